@@ -1,0 +1,111 @@
+using System.Collections;
+
+namespace DalsavoParser
+{
+	/// <summary> Title: LeafNode<p>
+	/// 
+	/// Description: A node in the AST tree that represents a Literal or a Variable
+	/// access of some sort.<p>
+	/// 
+	/// </summary>
+	
+    public class LeafNode : ParseNode
+	{
+		protected Dalsavo.VOop m_key;
+		
+		protected int m_code;
+		
+		public LeafNode(Dalsavo.VOop key, int code)
+		{
+			m_key = key;
+			m_code = code;
+		}
+		
+		public override Dalsavo.VOop AsObject()
+		{
+			return m_key;
+		}
+		
+		public int GetCode()
+		{
+			return m_code;
+		}
+		
+		/// <summary>
+		/// Leaves for effect emit nothing, since a bare literal or variable has no side effect.
+		/// </summary>
+		public override void EmitForEffect(z_jy_z stack, System.Collections.ArrayList bytecodes)
+		{
+		}
+		
+		/// <summary>
+		/// Codes under 16 use byte index 0 and 16 to 31 use index 1; codes 32 to 95 map to index
+		/// code/32 + 1, e.g. 70 gives index 3 and offset 6. Codes of 256 and up split into index
+		/// code/256 - 1 and offset code % 256.
+		/// </summary>
+		public override void EmitExtended(int mode, System.Collections.ArrayList bytecodes)
+		{
+			int related = 0;
+			int byteIndex = 0;
+			if (m_code < 256)
+			{
+				if (m_code < 16)
+				{
+					byteIndex = 0;
+					related = m_code;
+				}
+				else if (m_code < 32)
+				{
+					// 16-31
+					byteIndex = 1;
+					related = m_code - 16;
+				}
+				else if (m_code < 96)
+				{
+					byteIndex = m_code / 32 + 1;
+					related = m_code % 32;
+				}
+				else
+				{
+                    Kernel.Vm.Error("Sends should be handled in z_ka_z");
+				}
+			}
+			else
+			{
+				related = m_code % 256;
+				byteIndex = m_code / 256 - 1;
+			}
+			
+			// Operands are written only when the offset fits in 6 bits; otherwise nothing is
+			// emitted.
+			if (related <= 63)
+			{
+				bytecodes.Add(mode);
+				bytecodes.Add((int) (byteIndex * 64 + related));
+			}
+		}
+		
+		public override Dalsavo.VOop LiteralValue()
+		{
+			return m_key;
+		}
+		
+		public override int SizeForEffect(z_js_z aCompilerUtil)
+		{
+			return 0;
+		}
+		
+		/// <summary>
+		/// One byte for codes under 256, two when the offset fits in 6 bits, else three.
+		/// </summary>
+		public override int SizeForValue(z_js_z aCompilerUtil)
+		{
+			if (m_code < 256)
+				return 1;
+			else if (m_code % 256 <= 63)
+				return 2;
+			else
+				return 3;
+		}
+	}
+}

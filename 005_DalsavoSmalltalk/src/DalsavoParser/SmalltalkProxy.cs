@@ -1,0 +1,68 @@
+using Kernel;
+using Dalsavo;
+using DalsavoSmalltalk;
+using antlr;
+using System.IO;
+
+namespace DalsavoParser
+{
+	public class SmalltalkProxy : ProxyBase, ICompiler, IParser
+	{
+		ICompilerProxy m_compilerProxy;
+
+		public SmalltalkProxy( )
+		{
+			m_compilerProxy = new CompilerProxy( this );
+			// The compiler proxy is told each token kind of the Smalltalk grammar, so these
+			// numbers must match the token types of the grammar in use.
+			m_compilerProxy.SetTypeChar(79);
+			m_compilerProxy.SetTypeDec(80);
+			m_compilerProxy.SetTypeIdent(58);
+			m_compilerProxy.SetTypeInt(81);
+			m_compilerProxy.SetTypePseudoReceiver(88);
+			m_compilerProxy.SetTypeReservedSymbol(87);
+			m_compilerProxy.SetTypeStr(82);
+		}
+
+		public IAbstractNode ParseMethod(string text, bool install, ICompileFactory f)
+		{
+			IAbstractNode node = null;
+			DalsavoSmalltalk.SmalltalkLexer l = new DalsavoSmalltalk.SmalltalkLexer(new StringReader( text ));
+			DalsavoSmalltalk.SmalltalkParser p = new DalsavoSmalltalk.SmalltalkParser(l);
+			// Parses the whole text as one method; an empty tree means nothing was parsed and the
+			// caller gets null.
+			p.method();
+			CommonAST ast = (CommonAST) p.getAST();
+			if( ast == null )
+			{
+				return null;
+			}
+			DalsavoSmalltalk.Smalltalk2Normal t = new DalsavoSmalltalk.Smalltalk2Normal();
+			node = t.start(ast,f);
+			// When install is false the parsed method is removed instead, so the caller decides
+			// whether it stays in the system.
+			if( !install ) node.Remove(); else node.Install();
+			return node;
+		}
+
+		public VCompiledMethod CompileMethod(string text)
+		{
+			return m_compilerProxy.CompileMethod(text);
+		}
+
+		public VCompiledMethod CompileMethod(VBehavior currentClass, string text, bool install)
+		{
+			return m_compilerProxy.CompileMethod(currentClass,text,install);
+		}
+
+		public IAbstractNode ParseMethod(string text)
+		{
+			return m_compilerProxy.ParseMethod(text);
+		}
+
+		public VClass ParseSubclass(VBehavior currentClass, string text)
+		{
+			return m_compilerProxy.ParseSubclass(currentClass,text);
+		}
+	}
+}

@@ -1,0 +1,44 @@
+using System;
+using Kernel;
+using System.Runtime.Serialization;
+
+
+
+namespace Dalsavo {
+	/// <summary>
+	/// Interned name; the runtime expects exactly one instance per string in ClassFactory.Symbols.
+	/// </summary>
+	[Serializable()]
+		public class VSymbol : VOop, IComparable {
+           protected String m_string;
+
+		public VSymbol(String str) : base(Kernel.ClassFactory.SymbolClass)
+			{ m_string = str; }
+
+		protected VSymbol(SerializationInfo info, StreamingContext context) : 
+			base(info, context)
+		{
+            m_string = info.GetString("string");
+			// Registering on deserialize stops a second copy of the symbol from existing beside
+			// the loaded one.
+			ClassFactory.Symbols[m_string] = this; 
+//System assumes that all symbols are in the symbol table.			
+		}
+
+		public override VSymbol AsSymbol() {return this;}
+
+		// to implement generic sorting of symbols
+		public int CompareTo(Object sym)
+			{return m_string.CompareTo(((VSymbol) sym).ToString());}
+
+		public override void GetObjectData(SerializationInfo info, StreamingContext context)
+		{
+			base.GetObjectData(info, context);
+			info.AddValue("string", m_string);
+		}
+
+		public override bool IsSymbol() {return true;}
+
+		public override String ToString() {return m_string;}
+    }
+}

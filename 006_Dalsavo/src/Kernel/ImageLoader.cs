@@ -1,0 +1,54 @@
+using System;
+using System.IO;
+using System.Collections;
+using System.Runtime.Serialization.Formatters.Binary;
+using System.Security.Permissions;
+
+namespace Kernel
+{
+internal class ImageLoader : Vm
+{
+    internal static ArrayList objects;
+
+    internal ImageLoader()
+    {
+        objects = null;
+    }
+
+    internal static void Count(object obj)
+    {
+        if (!objects.Contains(obj)) objects.Add(obj);
+    }
+
+    internal bool Load(string imageName) {
+        objects = new ArrayList();
+        if ((imageName == null) || (!File.Exists(imageName)))
+            return false;
+        Vm.z_ff_z = imageName;
+        BinaryFormatter formatter = new BinaryFormatter();
+        Stream reader = File.Open(z_ff_z, FileMode.Open,
+            FileAccess.Read, FileShare.None);
+        formatter.Deserialize(reader);
+        reader.Close();
+        Console.WriteLine("image saved " + z_fy_z);
+        Console.WriteLine(objects.Count + " objects read");
+        objects = null;
+        return true;
+
+    }
+
+    internal int SaveImage() {
+        objects = new ArrayList();
+        BinaryFormatter formatter = new BinaryFormatter();
+        Stream writer = File.Open(z_ff_z, FileMode.Create,
+            FileAccess.Write, FileShare.None);
+        formatter.Serialize(writer, new ImageRoot());
+        writer.Close();
+        int answer = objects.Count;
+        objects = null;
+        return answer;
+
+    }
+}
+
+}

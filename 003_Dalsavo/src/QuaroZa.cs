@@ -368,7 +368,7 @@ namespace Dalsavo {
       if (_lic.Length == 0) {
 	_lic += "00000000000";
       }
-      // A licence must be at least 11 characters and all digits before License.IsDeveloper is
+      // A licence must be at least 11 characters and all digits before VmBase.CheckLicense is
       // consulted. Otherwise developer mode stays off.
       if (_lic.Length < 11) {
 	Console.WriteLine("License must be empty or at least 8 digits ["+_lic+"]");
@@ -383,7 +383,7 @@ namespace Dalsavo {
 	}
       }
 
-      _dev = License.IsDeveloper(_lic);
+      _dev = VmBase.CheckLicense(_lic);
       return _dev;
     }
 

@@ -29,7 +29,7 @@ namespace DalsavoParser
 		
 		public VCompiledMethod CompileMethod(String text)
 		{
-			return CompileMethod(Kernel.z_c_z.z_ae_z.z_ag_z, text, false);
+			return CompileMethod(Kernel.VmBase.nilObject.m_class, text, false);
 		}
 		
 		public VCompiledMethod CompileMethod(VBehavior currentClass, String text, bool install)
@@ -49,7 +49,7 @@ namespace DalsavoParser
 		public IAbstractNode ParseMethod(string text)
 		{
 			return m_parser.ParseMethod(text, false,
-                          SetTypes(new CompileFactory(Kernel.z_c_z.z_ae_z.z_ag_z, text)));
+                          SetTypes(new CompileFactory(Kernel.VmBase.nilObject.m_class, text)));
 		}
 		
 		public VClass ParseSubclass(VBehavior currentClass, String text)

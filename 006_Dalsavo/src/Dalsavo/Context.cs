@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 
 using Kernel;
-using static Kernel.Smalltalk;
+using static Kernel.VmBase;
 
 namespace Dalsavo
 {
@@ -94,7 +94,7 @@ namespace Dalsavo
 		protected int m_nargs;
 		protected VProcess m_process;
 		
-		public VBlockContext(VProcess process, VContext context, int pc, int args) : base(k_BlockContext)
+		public VBlockContext(VProcess process, VContext context, int pc, int args) : base(blockContextClass)
 		{
 			ContextReset();
 			m_process = process;
@@ -152,7 +152,7 @@ namespace Dalsavo
 		
 		public override VOop Value()
 		{
-			return k_nil;
+			return nilObject;
 		}
 	}
 }

@@ -54,7 +54,7 @@ namespace Dalsavo
         private VBehavior FindClass(VBehavior current, string chunk) {
             VBehavior result = current;
             string[] tokens = chunk.Split(' ');
-            VClass c = Kernel.z_c_z.z_d_z(tokens[1]);
+            VClass c = Kernel.VmBase.ClassNamed(tokens[1]);
             current = (VBehavior) c;
             if(c != null)
                 result = current;

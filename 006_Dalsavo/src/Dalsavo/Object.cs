@@ -4,7 +4,7 @@ using System.Collections.Specialized;
 using System.Runtime.Serialization;
 
 using Kernel;
-using static Kernel.Smalltalk;
+using static Kernel.VmBase;
 
 namespace Dalsavo
 {
@@ -31,7 +31,7 @@ namespace Dalsavo
 				m_instanceVars = new VOop[size];
 				// Slots start as nil rather than null so callers never see an unset reference.
 				for ( int i = 0; i < size; i++ ) {
-					m_instanceVars[i] = k_nil;
+					m_instanceVars[i] = nilObject;
 				}
 			}
 			else {
@@ -91,7 +91,7 @@ namespace Dalsavo
 			if ( m_class == null )
 				return "(no class)";
 			
-			if ( this == k_nil )
+			if ( this == nilObject )
 				return "nil";
 				
 			return "a " + m_class.GetName();
@@ -110,7 +110,7 @@ namespace Dalsavo
 		protected HybridDictionary m_methodDict;
 		protected VBehavior m_superclass;
 		
-		public VBehavior(string[] instvars) : base(k_Class)
+		public VBehavior(string[] instvars) : base(behaviorClass)
 		{
 			m_instanceVariables = instvars;
 			
@@ -147,7 +147,7 @@ namespace Dalsavo
 		public VClass AddSubclass(string aString)
 		{
 			VClass aClass = Vm.ParseSubclass(this, aString);
-			Smalltalk.SetAndLog(aClass.GetName(), aClass);
+			VmBase.RegisterKernelClass(aClass.GetName(), aClass);
 			return aClass;
 		}
 		
@@ -240,7 +240,7 @@ namespace Dalsavo
 		public VCompiledMethod LookupSelector(string name)
 		{
 			VCompiledMethod method;
-			VSymbol selector = Smalltalk.StrAsSym(name);
+			VSymbol selector = VmBase.Intern(name);
 
 			method = LookupSelector(selector);
 			return method;

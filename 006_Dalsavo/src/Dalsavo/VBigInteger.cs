@@ -2,7 +2,7 @@ using System;
 using System.Runtime.Serialization;
 
 using Kernel;
-using static Kernel.Smalltalk;
+using static Kernel.VmBase;
 
 namespace Dalsavo
 {
@@ -19,27 +19,27 @@ namespace Dalsavo
 		/// The value is a runtime-loaded big integer type held as object; every operation goes
 		/// through reflection on that type.
 		/// </summary>
-		public VBigInteger(object val) : base(k_BigInteger)
+		public VBigInteger(object val) : base(bigIntegerClass)
 		{
 			m_value = val;
 		}
 		
-		public VBigInteger(string val) : base(k_BigInteger)
+		public VBigInteger(string val) : base(bigIntegerClass)
 		{
-			m_value = Activator.CreateInstance(k_BigIntType, new object[] {val});
+			m_value = Activator.CreateInstance(bigIntegerType, new object[] {val});
 		}
 		
 		protected VBigInteger(SerializationInfo info, StreamingContext context) : base(info, context)
 		{
 			// Restored by parsing the decimal string written in GetObjectData, so the type must
 			// round-trip through ToString.
-			m_value = Activator.CreateInstance(k_BigIntType,
+			m_value = Activator.CreateInstance(bigIntegerType,
 					new object[] {info.GetString("value")});
 		}
 		
 		public override VOop Add(VOop aNumber)
 		{
-			return new VBigInteger(k_BigIntType_Add.Invoke(
+			return new VBigInteger(bigIntAdd.Invoke(
 				m_value, new object[] { aNumber.BigIntGet() }));
 		}
 		
@@ -57,13 +57,13 @@ namespace Dalsavo
 		{
 			// Bitwise operations and Mod take the argument through IntGet, so the operand must fit
 			// in an int.
-			return new VBigInteger(k_BigIntType_And.Invoke(
+			return new VBigInteger(bigIntBitAnd.Invoke(
 				m_value, new object[] { anInteger.IntGet() }));
 		}
 		
 		public override VOop BitOr(VOop anInteger)
 		{
-			return new VBigInteger(k_BigIntType_Or.Invoke(
+			return new VBigInteger(bigIntBitOr.Invoke(
 				m_value, new object[] { anInteger.IntGet() }));
 		}
 		
@@ -79,7 +79,7 @@ namespace Dalsavo
 			if ( aNumber.IsZero() )
 				throw new VmException("Divide by zero");
 			
-			return new VBigInteger(k_BigIntType_Div.Invoke(
+			return new VBigInteger(bigIntDiv.Invoke(
 				m_value, new object[] { aNumber.BigIntGet() }));
 		}
 		
@@ -88,22 +88,22 @@ namespace Dalsavo
 			if ( aNumber.IsZero() )
 				throw new VmException("Divide by zero");
 			
-			return new VBigInteger(k_BigIntType_Div.Invoke(
+			return new VBigInteger(bigIntDiv.Invoke(
 				m_value, new object[] { aNumber.BigIntGet() }));
 		}
 		
 		public override VOop Eq(VOop aNumber)
 		{
-			bool bval = (bool)k_BigIntType_Eq.Invoke(
+			bool bval = (bool)bigIntEq.Invoke(
 				m_value, new object[] { aNumber.BigIntGet() });
-			return (bval == false) ? k_false : k_true;
+			return (bval == false) ? falseObject : trueObject;
 		}
 		
 		public override VOop Ge(VOop aNumber)
 		{
-			bool bval = (bool)k_BigIntType_Ge.Invoke(
+			bool bval = (bool)bigIntGe.Invoke(
 				m_value, new object[] { aNumber.BigIntGet() });
-			return (bval == false) ? k_false : k_true;
+			return (bval == false) ? falseObject : trueObject;
 		}
 		
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
@@ -115,28 +115,28 @@ namespace Dalsavo
 		
 		public override VOop Gt(VOop aNumber)
 		{
-			bool bval = (bool)k_BigIntType_Gt.Invoke(
+			bool bval = (bool)bigIntGt.Invoke(
 				m_value, new object[] { aNumber.BigIntGet() });
-			return (bval == false) ? k_false : k_true;
+			return (bval == false) ? falseObject : trueObject;
 		}
 		
 		public override int IntGet()
 		{
 			// Conversion to int is done by the big integer type and may fail when the value is out
 			// of range.
-			return (int)k_BigIntType_ToInt.Invoke(m_value, new object[] { });
+			return (int)bigIntIntValue.Invoke(m_value, new object[] { });
 		}
 		
 		public override void Inc()
 		{
 			// Inc and Negate change this object in place, unlike the arithmetic operations that
 			// return a new instance.
-			m_value = k_BigIntType_Inc.Invoke(m_value, new object[] { });
+			m_value = bigIntInc.Invoke(m_value, new object[] { });
 		}
 
 		public override void IntSet(int val)
 		{
-			m_value = Activator.CreateInstance(k_BigIntType, new object[] { val });
+			m_value = Activator.CreateInstance(bigIntegerType, new object[] { val });
 		}
 		
 		public override bool IsBigInteger()
@@ -151,52 +151,52 @@ namespace Dalsavo
 		
 		public override bool IsZero()
 		{
-			return (bool)k_BigIntType_IsZero.Invoke(m_value, new object[] { });
+			return (bool)bigIntIsZero.Invoke(m_value, new object[] { });
 		}
 		
 		public override VOop Le(VOop aNumber)
 		{
-			bool bval = (bool)k_BigIntType_Le.Invoke(
+			bool bval = (bool)bigIntLe.Invoke(
 				m_value, new object[] { aNumber.BigIntGet() });
-			return (bval == false) ? k_false : k_true;
+			return (bval == false) ? falseObject : trueObject;
 		}
 		
 		public override VOop Lt(VOop aNumber)
 		{
-			bool bval = (bool)k_BigIntType_Lt.Invoke(
+			bool bval = (bool)bigIntLt.Invoke(
 				m_value, new object[] { aNumber.BigIntGet() });
-			return (bval == false) ? k_false : k_true;
+			return (bval == false) ? falseObject : trueObject;
 		}
 		
 		public override VOop Mod(VOop aNumber)
 		{
-			return new VBigInteger(k_BigIntType_Rem.Invoke(
+			return new VBigInteger(bigIntMod.Invoke(
 				m_value, new object[] { aNumber.IntGet() }));
 		}
 		
 		public override VOop Mul(VOop aNumber)
 		{
-			return new VBigInteger(k_BigIntType_Mul.Invoke(
+			return new VBigInteger(bigIntMul.Invoke(
 				m_value, new object[] { aNumber.BigIntGet() }));
 		}
 		
 		public override VOop Ne(VOop aNumber)
 		{
-			bool bval = (bool)k_BigIntType_Eq.Invoke(
+			bool bval = (bool)bigIntEq.Invoke(
 				m_value, new object[] { aNumber.BigIntGet() });
 			// Ne reuses the equality call and inverts the result.
-			return bval ? k_false : k_true;
+			return bval ? falseObject : trueObject;
 		}
 		
 		public override VOop Negate()
 		{
-			m_value = k_BigIntType_Neg.Invoke(m_value, new object[] { });
+			m_value = bigIntNegate.Invoke(m_value, new object[] { });
 			return this;
 		}
 		
 		public override VOop Sub(VOop aNumber)
 		{
-			return new VBigInteger(k_BigIntType_Sub.Invoke(
+			return new VBigInteger(bigIntSub.Invoke(
 				m_value, new object[] { aNumber.BigIntGet() }));
 		}
 		

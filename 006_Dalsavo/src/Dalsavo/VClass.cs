@@ -4,7 +4,7 @@ using System.IO;
 using System.Runtime.Serialization;
 
 using Kernel;
-using static Kernel.Smalltalk;
+using static Kernel.VmBase;
 
 namespace Dalsavo
 {
@@ -75,10 +75,10 @@ namespace Dalsavo
 			
 			// When the type name does not resolve, the subclass is still returned, just without a
 			// mapped type.
-			Type mapType = Smalltalk.FindType(s3);
+			Type mapType = VmBase.FindType(s3);
 			if ( mapType != null ) {
 				subClass.SetMapType(mapType);
-				Smalltalk.TypeAtPut(mapType, subClass);
+				VmBase.MapType(mapType, subClass);
 			}
 			
 			return subClass;
@@ -125,12 +125,12 @@ namespace Dalsavo
 			VClass newClass;
 			
 			// Returns an existing class of that name unchanged, ignoring the given variable lists.
-			if ( (newClass = (VClass)Smalltalk.SymbolAt(Smalltalk.StrAsSym(name))) != null ) {
+			if ( (newClass = (VClass)VmBase.GetGlobal(VmBase.Intern(name))) != null ) {
 				return newClass;
 			}
 			
 			newClass = new VClass(name, instvars, clsvars);
-			Smalltalk.SymbolAtPut(name, newClass);
+			VmBase.DefineGlobal(name, newClass);
 			return newClass;
 		}
 		
@@ -201,11 +201,11 @@ namespace Dalsavo
 		
 		public override VOop Perform(VSymbol selector, params VOop[] arguments)
 		{
-			if ( selector == k_AddSubclass ) {
+			if ( selector == reservedSymbol1 ) {
 				return AddSubclass(arguments);
 			}
 			
-			if ( selector == k_AddSubclassMapped ) {
+			if ( selector == reservedSymbol2 ) {
 				return AddSubclassMapped(arguments);
 			}
 			

@@ -3,7 +3,7 @@ using System.Reflection;
 using System.Runtime.Serialization;
 
 using Kernel;
-using static Kernel.Smalltalk;
+using static Kernel.VmBase;
 
 namespace Dalsavo
 {
@@ -25,7 +25,7 @@ namespace Dalsavo
 		
 		public VCompiledMethod(byte[] bytecodes, VOop[] literals, int nArgs,
 				int nTemps, int nSelectors, int nStack,
-				MethodBase primitiveMethod, string text) : base(k_CompiledMethod)
+				MethodBase primitiveMethod, string text) : base(compiledMethodClass)
 		{
 			m_byteCodes = bytecodes;
 			m_literals = literals;

@@ -12,7 +12,7 @@ namespace Dalsavo {
 
 		private Decimal value;
 
-		public VDecimal(decimal val) : base(Kernel.ClassFactory.DecimalClass)
+		public VDecimal(decimal val) : base(Kernel.VmBase.decimalClass)
 			{value = val;}
 
 		protected VDecimal(SerializationInfo info, StreamingContext context) : 
@@ -33,7 +33,7 @@ namespace Dalsavo {
 		public override Object BigIntGet()
 			{ 
 				Object[] args = {Convert.ToInt64(value)};
-                return System.Activator.CreateInstance(Kernel.ClassFactory.BigIntType, args);
+                return System.Activator.CreateInstance(Kernel.VmBase.bigIntegerType, args);
 			}
 
 		public override decimal DecGet() {return value;}
@@ -58,13 +58,13 @@ namespace Dalsavo {
 		/// Comparisons answer with the runtime's shared true and false objects, not host booleans.
 		/// </summary>
 		public override VOop Eq(VOop aNumber)
-			{if (value!=aNumber.DecGet())	return Kernel.ClassFactory.RefFalse;
-			return Kernel.ClassFactory.RefTrue;}
+			{if (value!=aNumber.DecGet())	return Kernel.VmBase.falseObject;
+			return Kernel.VmBase.trueObject;}
 
 
 		public override VOop Ge(VOop aNumber) 
-			{if (value<aNumber.DecGet()) return Kernel.ClassFactory.RefFalse;
-			return Kernel.ClassFactory.RefTrue;}
+			{if (value<aNumber.DecGet()) return Kernel.VmBase.falseObject;
+			return Kernel.VmBase.trueObject;}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
@@ -75,8 +75,8 @@ namespace Dalsavo {
 
 
 		public override VOop Gt(VOop aNumber) 
-			{if (value<=aNumber.DecGet()) return Kernel.ClassFactory.RefFalse;
-			return Kernel.ClassFactory.RefTrue;}
+			{if (value<=aNumber.DecGet()) return Kernel.VmBase.falseObject;
+			return Kernel.VmBase.trueObject;}
 
 		/// <summary>
 		/// Mutates this object, so every holder of the reference sees the new value.
@@ -92,13 +92,13 @@ namespace Dalsavo {
 		public override bool IsZero() {return value == 0;}
 
 		public override VOop Le(VOop aNumber) 
-			{if (value>aNumber.DecGet()) return Kernel.ClassFactory.RefFalse;
-			return Kernel.ClassFactory.RefTrue;}
+			{if (value>aNumber.DecGet()) return Kernel.VmBase.falseObject;
+			return Kernel.VmBase.trueObject;}
 
 
 		public override VOop Lt(VOop aNumber) 
-			{if (value>=aNumber.DecGet()) return Kernel.ClassFactory.RefFalse;
-			return Kernel.ClassFactory.RefTrue;}
+			{if (value>=aNumber.DecGet()) return Kernel.VmBase.falseObject;
+			return Kernel.VmBase.trueObject;}
 
 		/// <summary>
 		/// A zero divisor is not checked here, so decimal % raises DivideByZeroException instead of
@@ -111,8 +111,8 @@ namespace Dalsavo {
 			{return new VDecimal(this.value * aNumber.DecGet());}
 
 		public override VOop Ne(VOop aNumber) 
-			{if (value==aNumber.DecGet()) return Kernel.ClassFactory.RefFalse;
-			return Kernel.ClassFactory.RefTrue;}
+			{if (value==aNumber.DecGet()) return Kernel.VmBase.falseObject;
+			return Kernel.VmBase.trueObject;}
 
 
 		/// <summary>

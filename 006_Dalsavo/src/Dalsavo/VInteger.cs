@@ -11,7 +11,7 @@ namespace Dalsavo {
 
 		private  int value;
 
-		public VInteger(int val) : base(Kernel.ClassFactory.IntegerClass)
+		public VInteger(int val) : base(Kernel.VmBase.integerClass)
 			{value = val;}
 
 		protected VInteger(SerializationInfo info, StreamingContext context) : 
@@ -31,7 +31,7 @@ namespace Dalsavo {
 				if (aNumber.IsDecimal())
 					return new VDecimal(value + aNumber.DecGet());
 				Object[] arg = {aNumber.BigIntGet()};
-				return new VBigInteger(Kernel.ClassFactory.BigIntAdd.Invoke(BigIntGet(), arg));
+				return new VBigInteger(Kernel.VmBase.bigIntAdd.Invoke(BigIntGet(), arg));
 				}
 			catch (OverflowException)
 				{return new VBigInteger(BigIntGet()).Add(aNumber);}
@@ -47,7 +47,7 @@ namespace Dalsavo {
 		public override object BigIntGet() 
 			{
 			Object[] args = {value};
-			return System.Activator.CreateInstance(Kernel.ClassFactory.BigIntType, args);
+			return System.Activator.CreateInstance(Kernel.VmBase.bigIntegerType, args);
 			}
         
 		public override VOop BitAnd(VOop anInteger) 
@@ -84,7 +84,7 @@ namespace Dalsavo {
 			{if (aNumber.IsZero()) throw new VmException("Divide by zero");
 			 if (aNumber.IsInteger()) return new VInteger(value/aNumber.IntGet());
 			 Object[] args = {aNumber.BigIntGet()};
-			return new VBigInteger(Kernel.ClassFactory.BigIntDiv.Invoke
+			return new VBigInteger(Kernel.VmBase.bigIntDiv.Invoke
 			(BigIntGet(), args));
 			}
 
@@ -94,32 +94,32 @@ namespace Dalsavo {
 		/// </summary>
 		public override VOop Eq(VOop aNumber)
 			{if (aNumber.IsInteger())
-				{if (value!=aNumber.IntGet()) return (Kernel.ClassFactory.RefFalse);
-				return (Kernel.ClassFactory.RefTrue);}
+				{if (value!=aNumber.IntGet()) return (Kernel.VmBase.falseObject);
+				return (Kernel.VmBase.trueObject);}
 			if (aNumber.IsDecimal())
-				{if (value!=aNumber.DecGet()) return Kernel.ClassFactory.RefFalse;
-				return Kernel.ClassFactory.RefTrue;}
+				{if (value!=aNumber.DecGet()) return Kernel.VmBase.falseObject;
+				return Kernel.VmBase.trueObject;}
 			Object[] args = {aNumber.BigIntGet()};
 			// The reflected call returns a boxed bool, which is unboxed here and mapped to the
 			// runtime's true or false.
-			bool retobj = (bool)Kernel.ClassFactory.BigIntEquals.Invoke(BigIntGet(), args);
-			if (retobj) return Kernel.ClassFactory.RefTrue;
-			return Kernel.ClassFactory.RefFalse;} 
+			bool retobj = (bool)Kernel.VmBase.bigIntEq.Invoke(BigIntGet(), args);
+			if (retobj) return Kernel.VmBase.trueObject;
+			return Kernel.VmBase.falseObject;} 
 
 
 		public override VOop Ge(VOop aNumber) {
 			if (aNumber.IsInteger())
 				{
-				if (value<aNumber.IntGet()) return Kernel.ClassFactory.RefFalse;
-				return Kernel.ClassFactory.RefTrue;}
+				if (value<aNumber.IntGet()) return Kernel.VmBase.falseObject;
+				return Kernel.VmBase.trueObject;}
 			if (aNumber.IsDecimal())
 				{
-				if (value<aNumber.DecGet()) return Kernel.ClassFactory.RefFalse;
-				return Kernel.ClassFactory.RefTrue;}
+				if (value<aNumber.DecGet()) return Kernel.VmBase.falseObject;
+				return Kernel.VmBase.trueObject;}
 			Object[] args = {aNumber.BigIntGet()};
-			bool retobj = (bool)Kernel.ClassFactory.BigIntGe.Invoke(BigIntGet(), args);
-			if (retobj) return Kernel.ClassFactory.RefTrue;
-			return Kernel.ClassFactory.RefFalse;} 
+			bool retobj = (bool)Kernel.VmBase.bigIntGe.Invoke(BigIntGet(), args);
+			if (retobj) return Kernel.VmBase.trueObject;
+			return Kernel.VmBase.falseObject;} 
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)
 		{
@@ -132,16 +132,16 @@ namespace Dalsavo {
 		public override VOop Gt(VOop aNumber) {
 			if (aNumber.IsInteger())
 				{
-				if (value<=aNumber.IntGet()) return Kernel.ClassFactory.RefFalse;
-				return Kernel.ClassFactory.RefTrue;}
+				if (value<=aNumber.IntGet()) return Kernel.VmBase.falseObject;
+				return Kernel.VmBase.trueObject;}
 			if (aNumber.IsDecimal())
 				{
-				if (value<=aNumber.DecGet()) return Kernel.ClassFactory.RefFalse;
-				return Kernel.ClassFactory.RefTrue;}
+				if (value<=aNumber.DecGet()) return Kernel.VmBase.falseObject;
+				return Kernel.VmBase.trueObject;}
 			Object[] args = {aNumber.BigIntGet()};
-			bool retobj = (bool)Kernel.ClassFactory.BigIntGt.Invoke(BigIntGet(), args);
-			if (retobj) return Kernel.ClassFactory.RefTrue;
-			return Kernel.ClassFactory.RefFalse;} 
+			bool retobj = (bool)Kernel.VmBase.bigIntGt.Invoke(BigIntGet(), args);
+			if (retobj) return Kernel.VmBase.trueObject;
+			return Kernel.VmBase.falseObject;} 
 
 
 		public override int IntGet() {return value;} 
@@ -164,31 +164,31 @@ namespace Dalsavo {
 		public override VOop Le(VOop aNumber) {
 			if (aNumber.IsInteger())
 				{
-				if (value>aNumber.IntGet()) return Kernel.ClassFactory.RefFalse;
-				return Kernel.ClassFactory.RefTrue;}
+				if (value>aNumber.IntGet()) return Kernel.VmBase.falseObject;
+				return Kernel.VmBase.trueObject;}
 			if (aNumber.IsDecimal())
 				{
-				if (value>aNumber.DecGet()) return Kernel.ClassFactory.RefFalse;
-				return Kernel.ClassFactory.RefTrue;}
+				if (value>aNumber.DecGet()) return Kernel.VmBase.falseObject;
+				return Kernel.VmBase.trueObject;}
 			Object[] args = {aNumber.BigIntGet()};
-			bool retobj = (bool)Kernel.ClassFactory.BigIntLe.Invoke(BigIntGet(), args);
-			if (retobj) return Kernel.ClassFactory.RefTrue;
-			return Kernel.ClassFactory.RefFalse;} 
+			bool retobj = (bool)Kernel.VmBase.bigIntLe.Invoke(BigIntGet(), args);
+			if (retobj) return Kernel.VmBase.trueObject;
+			return Kernel.VmBase.falseObject;} 
 
 
 		public override VOop Lt(VOop aNumber) {
 			if (aNumber.IsInteger())
 				{
-				if (value>=aNumber.IntGet()) return Kernel.ClassFactory.RefFalse;
-				return Kernel.ClassFactory.RefTrue;}
+				if (value>=aNumber.IntGet()) return Kernel.VmBase.falseObject;
+				return Kernel.VmBase.trueObject;}
 			if (aNumber.IsDecimal())
 				{
-				if (value>=aNumber.DecGet()) return Kernel.ClassFactory.RefFalse;
-				return Kernel.ClassFactory.RefTrue;}
+				if (value>=aNumber.DecGet()) return Kernel.VmBase.falseObject;
+				return Kernel.VmBase.trueObject;}
 			Object[] args = {aNumber.BigIntGet()};
-			bool retobj = (bool)Kernel.ClassFactory.BigIntLt.Invoke(BigIntGet(), args);
-			if (retobj) return Kernel.ClassFactory.RefTrue;
-			return Kernel.ClassFactory.RefFalse;} 
+			bool retobj = (bool)Kernel.VmBase.bigIntLt.Invoke(BigIntGet(), args);
+			if (retobj) return Kernel.VmBase.trueObject;
+			return Kernel.VmBase.falseObject;} 
 
 
 		/// <summary>
@@ -209,7 +209,7 @@ namespace Dalsavo {
 				if (aNumber.IsDecimal())
 					return new VDecimal(value * aNumber.DecGet());
 				Object[] arg = {aNumber.BigIntGet()};
-				return new VBigInteger(Kernel.ClassFactory.BigIntMul.Invoke(BigIntGet(), arg));
+				return new VBigInteger(Kernel.VmBase.bigIntMul.Invoke(BigIntGet(), arg));
 				}
 			catch (OverflowException)
 				{return new VBigInteger(BigIntGet()).Mul(aNumber);}
@@ -220,10 +220,10 @@ namespace Dalsavo {
 		/// </summary>
 		public override VOop Ne(VOop aNumber)
 			{if (aNumber.IsInteger())
-				{if (value==aNumber.IntGet()) return Kernel.ClassFactory.RefFalse;
-				return Kernel.ClassFactory.RefTrue;}
-			if (value==aNumber.DecGet()) return Kernel.ClassFactory.RefFalse;
-			return Kernel.ClassFactory.RefTrue;}
+				{if (value==aNumber.IntGet()) return Kernel.VmBase.falseObject;
+				return Kernel.VmBase.trueObject;}
+			if (value==aNumber.DecGet()) return Kernel.VmBase.falseObject;
+			return Kernel.VmBase.trueObject;}
 
 		public override VOop Negate()
 			{value *= -1; return this;}
@@ -234,7 +234,7 @@ namespace Dalsavo {
 			 if (aNumber.IsDecimal())
 				return new VDecimal(this.value - aNumber.DecGet());
 			 Object[] args = {aNumber.BigIntGet()};
-			return new VBigInteger(Kernel.ClassFactory.BigIntSub.Invoke
+			return new VBigInteger(Kernel.VmBase.bigIntSub.Invoke
 				(BigIntGet(), args));
 			}
 

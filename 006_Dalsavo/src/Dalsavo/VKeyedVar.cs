@@ -15,7 +15,7 @@ namespace Dalsavo {
 		private System.Collections.Hashtable m_hashtable;
 
 		public VKeyedVar(VSymbol aKey, System.Collections.Hashtable aHashtable)
-			: base(Kernel.ClassFactory.VariableBindingClass)
+			: base(Kernel.VmBase.keyedVariableClass)
 			{key = aKey; m_hashtable = aHashtable;}
 
 		protected VKeyedVar(SerializationInfo info, StreamingContext context) : 
@@ -40,7 +40,7 @@ namespace Dalsavo {
 		/// </summary>
 		public override VOop Value() 
 			{VOop val = (VOop)m_hashtable[key];
-			if (val == null) return ClassFactory.RefNil;
+			if (val == null) return VmBase.nilObject;
 			return val; }
 
 		public override void Value(VOop val) {

@@ -15,7 +15,7 @@ namespace Dalsavo {
 		private VSymbol selector;
 
 		public VMessage(VOop receiver, VSymbol selector, VOop[] arguments)
-			: base(Kernel.ClassFactory.MessageClass)
+			: base(Kernel.VmBase.messageClass)
 			{this.arguments = arguments; this.receiver = receiver; this.selector = selector;}
 
 		protected VMessage(SerializationInfo info, StreamingContext context) : 

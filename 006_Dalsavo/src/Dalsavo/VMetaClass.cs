@@ -13,7 +13,7 @@ namespace Dalsavo {
         private VClass m_this;
 
         public VMetaClass(VClass thisClass, string[] clsvars)
-            : base(clsvars) { m_this = thisClass; m_class = Kernel.ClassFactory.RefMetaClass; }
+            : base(clsvars) { m_this = thisClass; m_class = Kernel.VmBase.metaClassClass; }
 
         protected VMetaClass(SerializationInfo info, StreamingContext context) :
             base(info, context)

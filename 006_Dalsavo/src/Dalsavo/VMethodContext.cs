@@ -13,7 +13,7 @@ namespace Dalsavo {
         public VOop receiver;
 
         public VMethodContext(VOop aReceiver, VCompiledMethod aMethod)
-            : base(Kernel.ClassFactory.MethodContextClass)
+            : base(Kernel.VmBase.methodContextClass)
             {
             // Reset has to come before reserving slots, or the stack pointer would start from a
             // stale value.

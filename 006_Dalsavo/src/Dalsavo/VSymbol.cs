@@ -6,13 +6,13 @@ using System.Runtime.Serialization;
 
 namespace Dalsavo {
 	/// <summary>
-	/// Interned name; the runtime expects exactly one instance per string in ClassFactory.Symbols.
+	/// Interned name; the runtime expects exactly one instance per string in VmBase.symbolTable.
 	/// </summary>
 	[Serializable()]
 		public class VSymbol : VOop, IComparable {
            protected String m_string;
 
-		public VSymbol(String str) : base(Kernel.ClassFactory.SymbolClass)
+		public VSymbol(String str) : base(Kernel.VmBase.symbolClass)
 			{ m_string = str; }
 
 		protected VSymbol(SerializationInfo info, StreamingContext context) : 
@@ -21,7 +21,7 @@ namespace Dalsavo {
             m_string = info.GetString("string");
 			// Registering on deserialize stops a second copy of the symbol from existing beside
 			// the loaded one.
-			ClassFactory.Symbols[m_string] = this; 
+			VmBase.symbolTable[m_string] = this; 
 //System assumes that all symbols are in the symbol table.			
 		}
 

@@ -12,7 +12,7 @@ namespace Dalsavo {
 		protected Object m_object;
 
 		public VUnMappedObject(Object anObject) : 
-			base(Kernel.ClassFactory.UnMappedObjectClass)
+			base(Kernel.VmBase.unmappedObjectClass)
 			{m_object = anObject;} 
 
 

@@ -24,13 +24,13 @@ internal class ImageLoader : Vm
         objects = new ArrayList();
         if ((imageName == null) || (!File.Exists(imageName)))
             return false;
-        Vm.z_ff_z = imageName;
+        Vm.ImageFilename = imageName;
         BinaryFormatter formatter = new BinaryFormatter();
-        Stream reader = File.Open(z_ff_z, FileMode.Open,
+        Stream reader = File.Open(ImageFilename, FileMode.Open,
             FileAccess.Read, FileShare.None);
         formatter.Deserialize(reader);
         reader.Close();
-        Console.WriteLine("image saved " + z_fy_z);
+        Console.WriteLine("image saved " + VmBase.dateSaved);
         Console.WriteLine(objects.Count + " objects read");
         objects = null;
         return true;
@@ -40,7 +40,7 @@ internal class ImageLoader : Vm
     internal int SaveImage() {
         objects = new ArrayList();
         BinaryFormatter formatter = new BinaryFormatter();
-        Stream writer = File.Open(z_ff_z, FileMode.Create,
+        Stream writer = File.Open(ImageFilename, FileMode.Create,
             FileAccess.Write, FileShare.None);
         formatter.Serialize(writer, new ImageRoot());
         writer.Close();

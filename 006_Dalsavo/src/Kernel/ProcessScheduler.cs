@@ -4,7 +4,7 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 
 namespace Kernel {
-internal class ProcessScheduler : z_c_z {
+internal class ProcessScheduler : VmBase {
     internal delegate void ClassesDelegate(object sender, EventArgs dummy);
     /**
      * Hook for callbacks informing that the classes changed.
@@ -96,7 +96,7 @@ internal class ProcessScheduler : z_c_z {
             VProcess process = new VProcess(method);
             do {
                 Vm.ProcessIdle();
-            } while (!process.z_ea_z(100));
+            } while (!process.Interpret(100));
             result = process.getStackTop();
         }
         return result;
@@ -111,7 +111,7 @@ internal class ProcessScheduler : z_c_z {
             process.setRequestor(requestor);
             do {
                 Vm.ProcessIdle();
-            } while (!process.z_ea_z(100));
+            } while (!process.Interpret(100));
             result = process.getStackTop();
         }
         return result;
@@ -144,7 +144,7 @@ internal class ProcessScheduler : z_c_z {
 
     internal static void RunMethodWithArguments(Dalsavo.VCompiledMethod method, Dalsavo.VOop[] arguments) {
         VProcess process = new VProcess(method);
-        foreach (Dalsavo.VOop o in arguments) process.z_cx_z(o);
+        foreach (Dalsavo.VOop o in arguments) process.Push(o);
         AddProcess(process);
     }
 
@@ -152,7 +152,7 @@ internal class ProcessScheduler : z_c_z {
         VProcess process = new VProcess(block, args);
         do {
             Vm.ProcessIdle();
-        } while (!process.z_ea_z(100));
+        } while (!process.Interpret(100));
         if (process.getRequestor() != null) {
             Vm.RaiseProcessCallback(process.getRequestor(), process.getStackTop());
         }
@@ -190,7 +190,7 @@ internal class ProcessScheduler : z_c_z {
 
             if (NextProcess()) {
                 // Execute 100 virtual machine instructions
-                if (currentProcess.z_ea_z(100)) {
+                if (currentProcess.Interpret(100)) {
                     // Finished - raise callback
                     RemoveCurrentProcess();
                 }
@@ -202,7 +202,7 @@ internal class ProcessScheduler : z_c_z {
 
     internal static void Start(string imageName, string scriptName) {
         LoadImage(imageName, scriptName);
-        z_ht_z();
+        LoadStartupAssemblies();
         schedulerThread = new Thread(new ThreadStart(Schedule));
         schedulerThread.IsBackground = true;
         schedulerThread.Start();

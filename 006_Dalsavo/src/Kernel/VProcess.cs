@@ -6,7 +6,7 @@ using System.Reflection.Emit;
 namespace Kernel
 {
 	//==========================================================================================
-	public class VProcess : VCharacterized
+	public class VProcess : VmBase
 	{
 		private VContext m_activeContext;          // the current executing context
 		private uint m_argCount;            // the argument count
@@ -51,7 +51,7 @@ namespace Kernel
 		internal VProcess(VCompiledMethod method)
 			{
 			Initialize();
-			VMethodContext aContext = new VMethodContext(NilObject,method);
+			VMethodContext aContext = new VMethodContext(nilObject,method);
 			NewActiveContext(aContext);
 			}
 		//==========================================================================================
@@ -110,12 +110,12 @@ namespace Kernel
 			// m_homeReceiver comes from the home method context, so code in a block reads and
 			// writes the enclosing method's receiver and temps.
 			m_homeContext = aContext.HomeContext();
-			m_method = m_homeContext.m_method;
+			m_method = m_homeContext.mthd;
 			m_byteCodes = m_method.ByteCodes();
 			m_literals = m_method.Literals();
 
-			m_ip = aContext.m_ip;
-			m_homeReceiver = m_receiver = m_homeContext.m_receiver;
+			m_ip = aContext.pc;
+			m_homeReceiver = m_receiver = m_homeContext.receiver;
 			m_stack = aContext.m_stack;
 			m_sp = aContext.m_stackp;
 			}
@@ -164,11 +164,11 @@ namespace Kernel
 		internal void JumpIfFalse(int offset)
 			{
 			VOop temp = m_stack[m_sp];
-			if (temp == FalseObject)
+			if (temp == falseObject)
 				m_ip += offset;
-			else if (temp != TrueObject)
+			else if (temp != trueObject)
 				{
-				m_selector = ValueSelector;
+				m_selector = specialSelector23;
 				m_argCount = 0;
 				SendSelector();
 				return;
@@ -180,11 +180,11 @@ namespace Kernel
 		internal void JumpIfTrue(int offset)
 			{
 			VOop temp = m_stack[m_sp];
-			if (temp == TrueObject)
+			if (temp == trueObject)
 				m_ip += offset;
-			else if (temp != FalseObject)
+			else if (temp != falseObject)
 				{
-				m_selector = ValueSelector;
+				m_selector = specialSelector23;
 				m_argCount = 0;
 				SendSelector();
 				return;
@@ -214,34 +214,34 @@ namespace Kernel
 			{
 			int nargs = m_primitiveMethod.GetParameters().Length;
 			object[] args;
-			// Up to seven parameters reuse the shared arrays in VCharacterized instead of
+			// Up to seven parameters reuse the shared arrays in VmBase instead of
 			// allocating each call. Their entries are cleared after the call so they do not keep
 			// host objects alive.
 			switch (nargs)
 				{
 				case 0:
-					args = VCharacterized.ArgArray0;
+					args = VmBase.args0;
 					break;
 				case 1:
-					args = VCharacterized.ArgArray1;
+					args = VmBase.args1;
 					break;
 				case 2:
-					args = VCharacterized.ArgArray2;
+					args = VmBase.args2;
 					break;
 				case 3:
-					args = VCharacterized.ArgArray3;
+					args = VmBase.args3;
 					break;
 				case 4:
-					args = VCharacterized.ArgArray4;
+					args = VmBase.args4;
 					break;
 				case 5:
-					args = VCharacterized.ArgArray5;
+					args = VmBase.args5;
 					break;
 				case 6:
-					args = VCharacterized.ArgArray6;
+					args = VmBase.args6;
 					break;
 				case 7:
-					args = VCharacterized.ArgArray7;
+					args = VmBase.args7;
 					break;
 				default:
 					args = new object[nargs];
@@ -340,14 +340,14 @@ namespace Kernel
 		internal VOop getStackTop()
 			{
 			// An empty stack reads as nil.
-			return (m_sp < 0) ? NilObject : m_stack[m_sp];
+			return (m_sp < 0) ? nilObject : m_stack[m_sp];
 			}
 		//------------------------------------------------------------------------------------------
 		private void StoreContextRegisters(VContext aContext)
 			{
 			if (aContext != null)
 				{
-				aContext.m_ip = m_ip;
+				aContext.pc = m_ip;
 				aContext.m_stackp = m_sp;
 				}
 			}
@@ -726,25 +726,25 @@ namespace Kernel
 							m_stack[++m_sp] = m_homeReceiver; break;
 	
 						/*113*/case 113: 
-							m_stack[++m_sp] = TrueObject; break;
+							m_stack[++m_sp] = trueObject; break;
 
 						/*114*/case 114: 
-							m_stack[++m_sp] = FalseObject; break;
+							m_stack[++m_sp] = falseObject; break;
 
 						/*115*/case 115: 
-							m_stack[++m_sp] = NilObject; break;
+							m_stack[++m_sp] = nilObject; break;
 							
 						/*116*/case 116: 
-							m_stack[++m_sp] = MinusOneObject; break;
+							m_stack[++m_sp] = specialObject1; break;
 							
 						/*117*/case 117: 
-							m_stack[++m_sp] = ZeroObject; break;
+							m_stack[++m_sp] = specialObject4; break;
 							
 						/*118*/case 118: 
-							m_stack[++m_sp] = OneObject; break;
+							m_stack[++m_sp] = specialObject2; break;
 							
 						/*119*/case 119: 
-							m_stack[++m_sp] = TwoObject; break;
+							m_stack[++m_sp] = specialObject3; break;
 							
 						/*120*/case 120: 
 							// Cases 120-124 return from the home method context to its sender, so
@@ -753,13 +753,13 @@ namespace Kernel
 							ReturnValue(m_homeReceiver,m_homeContext.Sender()); break;
 							
 						/*121*/case 121: 
-							ReturnValue(TrueObject,m_homeContext.Sender()); break;
+							ReturnValue(trueObject,m_homeContext.Sender()); break;
 							
 						/*122*/case 122: 
-							ReturnValue(FalseObject,m_homeContext.Sender()); break;
+							ReturnValue(falseObject,m_homeContext.Sender()); break;
 							
 						/*123*/case 123: 
-							ReturnValue(NilObject,m_homeContext.Sender()); break;
+							ReturnValue(nilObject,m_homeContext.Sender()); break;
 							
 						/*124*/case 124: 
 							ReturnValue(m_stack[m_sp],m_homeContext.Sender()); break;
@@ -1071,7 +1071,7 @@ namespace Kernel
 								{
 								// the receiver and argument are in m_stack[m_sp-1]
 								// and m_stack[m_sp]
-								m_selector = VCharacterized.PlusSelector;
+								m_selector = VmBase.specialSelector1;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1085,7 +1085,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Sub(m);
 							else
 								{
-								m_selector = VCharacterized.MinusSelector;
+								m_selector = VmBase.specialSelector22;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1099,7 +1099,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Lt(m);
 							else
 								{
-								m_selector = VCharacterized.LessThanSelector;
+								m_selector = VmBase.specialSelector15;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1113,7 +1113,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Gt(m);
 							else
 								{
-								m_selector = VCharacterized.GreaterThanSelector;
+								m_selector = VmBase.specialSelector13;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1127,7 +1127,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Le(m);
 							else
 								{
-								m_selector = VCharacterized.LessEqualSelector;
+								m_selector = VmBase.specialSelector14;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1141,7 +1141,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Ge(m);
 							else
 								{
-								m_selector = VCharacterized.GreaterEqualSelector;
+								m_selector = VmBase.specialSelector12;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1155,7 +1155,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Eq(m);
 							else
 								{
-								m_selector = VCharacterized.EqualSelector;
+								m_selector = VmBase.specialSelector10;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1169,7 +1169,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Ne(m);
 							else
 								{
-								m_selector = VCharacterized.NotEqualSelector;
+								m_selector = VmBase.specialSelector18;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1183,7 +1183,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Mul(m);
 							else
 								{
-								m_selector = VCharacterized.TimesSelector;
+								m_selector = VmBase.specialSelector17;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1197,7 +1197,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Div(m);
 							else
 								{
-								m_selector = VCharacterized.DivideSelector;
+								m_selector = VmBase.specialSelector8;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1211,7 +1211,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Mod(m);
 							else
 								{
-								m_selector = VCharacterized.ModSelector;
+								m_selector = VmBase.specialSelector16;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1229,7 +1229,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.DivInt(m);
 							else
 								{
-								m_selector = VCharacterized.IntDivSelector;
+								m_selector = VmBase.specialSelector9;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1245,7 +1245,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.BitAnd(m);
 							else
 								{
-								m_selector = VCharacterized.BitAndSelector;
+								m_selector = VmBase.specialSelector4;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1259,7 +1259,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.BitOr(m);
 							else
 								{
-								m_selector = VCharacterized.BitOrSelector;
+								m_selector = VmBase.specialSelector5;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1273,7 +1273,7 @@ namespace Kernel
 								m_stack[--m_sp] = (l.InstanceAt(m.IntGet() - 1));
 							else
 								{
-								m_selector = VCharacterized.AtSelector;
+								m_selector = VmBase.specialSelector2;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1293,7 +1293,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VCharacterized.AtPutSelector;
+								m_selector = VmBase.specialSelector3;
 								m_argCount = 2;
 								SendSelector();
 								}
@@ -1308,7 +1308,7 @@ namespace Kernel
 							m = m_stack[m_sp];
 							// Compares the wrapped host objects with Equals, not by identity of
 							// the VOop.
-							m_stack[--m_sp] = (l.AsObject().Equals(m.AsObject())) ? TrueObject : FalseObject;
+							m_stack[--m_sp] = (l.AsObject().Equals(m.AsObject())) ? trueObject : falseObject;
 							break;
 
 						/*199*/case 199: 
@@ -1323,7 +1323,7 @@ namespace Kernel
 							break;
 
 						/*201*/case 201:
-							// implements: popped2 = m_stack[m_sp]; msgSel = ValueSelector;
+							// implements: popped2 = m_stack[m_sp]; msgSel = specialSelector23;
 							l = m_stack[m_sp];
 							if(l.IsBlock())
 								{
@@ -1332,7 +1332,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VCharacterized.ValueSelector;
+								m_selector = VmBase.specialSelector23;
 								m_argCount = 0;
 								SendSelector();
 								}
@@ -1348,7 +1348,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VCharacterized.ValueWithArgSelector;
+								m_selector = VmBase.specialSelector24;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1373,7 +1373,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VCharacterized.ValueWithArgumentsSelector;
+								m_selector = VmBase.specialSelector25;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1394,7 +1394,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VCharacterized.PerformSelector;
+								m_selector = VmBase.specialSelector19;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1416,7 +1416,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VCharacterized.PerformWithSelector;
+								m_selector = VmBase.specialSelector20;
 								m_argCount = 2;
 								SendSelector();
 								}
@@ -1442,7 +1442,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VCharacterized.PerformWithArgumentsSelector;
+								m_selector = VmBase.specialSelector21;
 								m_argCount = 2;
 								SendSelector();
 								}

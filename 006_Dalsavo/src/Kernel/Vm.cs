@@ -19,7 +19,7 @@ public class Vm : z_bo_z
   private static ICompiler defaultCompiler = null;
   private static ICompiler pythonCompiler = null;
   private static ICompiler smalltalkCompiler = null;
-  public static string z_ff_z = "Dalsavo.im";
+  public static string ImageFilename = "Dalsavo.im";
   private static IProcessIdle processIdleHandler = null;
 
   private static string lastExceptionMessage;
@@ -45,16 +45,16 @@ public class Vm : z_bo_z
   //=================end events
 
   public static void AddStartupAssembly(string assemblyName){
-    z_c_z.z_fh_z(assemblyName);
+    VmBase.AddStartupAssembly(assemblyName);
   }
   public static ArrayList AllInstances(VClass aClass) {
-    return(z_c_z.z_fi_z(aClass));
+    return(VmBase.AllInstancesOf(aClass));
   }
   public static VClass ArrayClass() {
-    return(z_c_z.z_bi_z);
+    return(VmBase.arrayClass);
   }
   public static VClass CharClass() {
-    return(z_c_z.z_fj_z);
+    return(VmBase.charClass);
   }
   /// <summary>
   /// This requires a default compiler to have been set through one of the Set...Compiler methods;
@@ -75,7 +75,7 @@ public class Vm : z_bo_z
     return(defaultCompiler.CompileMethod(aClass,text,true));
   }
   public static void DoIt(Object requestor, string text) { 
-    z_a_z.z_fk_z(requestor,text);
+    ProcessScheduler.ExecuteAsync(requestor,text);
   }
   /// <summary>
   /// The message is written to the console before the throw, so it appears even if a caller catches
@@ -100,7 +100,7 @@ public class Vm : z_bo_z
   /// so a message left over from an earlier failure can make this call report an error too.
   /// </summary>
   public static bool Eval(string expr, ref Object retval, ref string errorMsg) {
-    retval = z_a_z.z_b_z(null,expr).AsObject();
+    retval = ProcessScheduler.Evaluate(null,expr).AsObject();
     errorMsg = ExceptionMessage();
     return (errorMsg == null);
   }
@@ -112,74 +112,74 @@ public class Vm : z_bo_z
   }
     
   public static VOop FalseObject() {
-    return(z_c_z.z_q_z);
+    return(VmBase.falseObject);
   }
   public static VClass FindClass(string name) {
-    return(z_c_z.z_d_z(name));
+    return(VmBase.ClassNamed(name));
   }
   public static MethodBase FindMethod(Object[] args) {
-    return(z_c_z.z_fl_z(args));
+    return(VmBase.FindMethod(args));
   }
   public static Object FindObject(Object key) {
-    return(z_c_z.z_aj_z(key));
+    return(VmBase.GetGlobal(key));
   }
   public static Type FindType(string className) {
-    return(z_c_z.z_ah_z(className));
+    return(VmBase.FindType(className));
   }
   public static int GetObjectCount() {
-    return(z_c_z.z_fm_z());
+    return(VmBase.CountInstances());
   }
   public static string GetStartupString() {
-    return(z_c_z.z_fn_z());
+    return(VmBase.GetStartupString());
   }
   public static void HaltCurrentProcess() {
-    z_a_z.z_fo_z();
+    ProcessScheduler.HaltCurrent();
   }
   public static VClass HandlerClass() {
-    return(z_c_z.z_bt_z);
+    return(VmBase.handlerClass);
   }
   /// <summary>
   /// Order matters here: the first call runs before the image and script are loaded, and the
   /// startup string is evaluated only after loading.
   /// </summary>
-  public static void z_fp_z(string imageName,string scriptName) {
-    z_c_z.z_fq_z();
-    z_a_z.z_fr_z(imageName,scriptName);
-    Eval(z_c_z.z_fn_z());
+  public static void loadImage(string imageName,string scriptName) {
+    VmBase.InitBigInteger();
+    ProcessScheduler.Start(imageName,scriptName);
+    Eval(VmBase.GetStartupString());
     }
   public static bool InstanceTracingEnabled() {
-    return(z_c_z.InstanceTracingEnabled);
+    return(VmBase.InstanceTracingEnabled);
   }
   /// <summary>
   /// Overloaded with the getter above; this form writes the shared tracing flag.
   /// </summary>
   public static void InstanceTracingEnabled(bool aBool) {
-    z_c_z.InstanceTracingEnabled = aBool;
+    VmBase.InstanceTracingEnabled = aBool;
   }
   public static VSymbol InternSymbol(string str) {
-    return(z_c_z.z_g_z(str));
+    return(VmBase.Intern(str));
   }
   public static Hashtable MethodImplementors(VSymbol methodName) {
-    return(z_c_z.z_fs_z(methodName));
+    return(VmBase.FindImplementors(methodName));
   }
   public static Hashtable MethodSenders(VSymbol methodName) {
-    return(z_c_z.z_ft_z(methodName));
+    return(VmBase.FindSenders(methodName));
   }
   public static VOop MinusOneObject() {
-    return(z_c_z.z_eb_z);
+    return(VmBase.specialObject1);
   }
   public static VOop NilObject() {
-    return(z_c_z.z_ae_z);
+    return(VmBase.nilObject);
   }
   public static VOop OneObject() {
-    return(z_c_z.z_ed_z);
+    return(VmBase.specialObject2);
   }
   public static VClass ParseSubclass(VBehavior currentClass, string text) {
     return(defaultCompiler.ParseSubclass(currentClass,text));
   }
   public static Object ParseTest(string text) {
     VCompiledMethod method = basicCompiler.CompileMethod(text);
-    Object retVal = z_a_z.z_fu_z(method);
+    Object retVal = ProcessScheduler.RunMethod(method);
     return retVal;
   }
   /// <summary>
@@ -209,10 +209,10 @@ public class Vm : z_bo_z
     Vm.lastExceptionMessage = e.Message;
   }
   public static void RemoveStartupAssembly(string assemblyName){
-    z_c_z.z_fv_z(assemblyName);
+    VmBase.RemoveStartupAssembly(assemblyName);
   }
   public static VClass Root() {
-    return(z_c_z.z_fw_z());
+    return(VmBase.RootClass());
   }
   /// <summary>
   /// Without the flag the method prints a notice and returns without writing anything. The
@@ -225,10 +225,10 @@ public class Vm : z_bo_z
       Console.WriteLine("Saving image requires developer license.");
       return;
       }
-    z_c_z.z_fy_z = DateTime.Now;    
-    z_bh_z imageWriter = new z_bh_z();
+    VmBase.dateSaved = DateTime.Now;    
+    ImageLoader imageWriter = new ImageLoader();
     int objectCount = imageWriter.SaveImage();
-    Console.WriteLine("image saved "+z_c_z.z_fy_z);
+    Console.WriteLine("image saved "+VmBase.dateSaved);
     Console.WriteLine(objectCount+" objects written");
   }
   /// <summary>
@@ -244,7 +244,7 @@ public class Vm : z_bo_z
   /// <summary>
   /// Replaces any earlier idle handler. Passing null turns idle callbacks off.
   /// </summary>
-  public static void z_gz_z(IProcessIdle processIdle) {
+  public static void AddProcessIdle(IProcessIdle processIdle) {
     Vm.processIdleHandler = processIdle;
     }
   /// <summary>
@@ -264,188 +264,188 @@ public class Vm : z_bo_z
       }
     }
   public static void SetStartupString(string startupString) {
-    z_c_z.z_ga_z(startupString);
+    VmBase.SetStartupString(startupString);
   }
   public static VClass StringClass() {
-    return(z_c_z.z_gb_z);
+    return(VmBase.stringClass);
   }
   /// <summary>
   /// Each standard selector has a getter and a setter overload. The setters replace the shared
   /// symbol for all later lookups, so callers should pass interned symbols from InternSymbol.
   /// </summary>
   public static VSymbol StdSelectorAdd() {
-    return(z_c_z.z_ef_z);
+    return(VmBase.specialSelector1);
   }
   public static void StdSelectorAdd(VSymbol aSymbol) {
-    z_c_z.z_ef_z = aSymbol;
+    VmBase.specialSelector1 = aSymbol;
   }
   public static VSymbol StdSelectorAt() {
-    return(z_c_z.z_et_z);
+    return(VmBase.specialSelector2);
   }
   public static void StdSelectorAt(VSymbol aSymbol) {
-    z_c_z.z_et_z = aSymbol;
+    VmBase.specialSelector2 = aSymbol;
   }
   public static VSymbol StdSelectorAtPut() {
-    return z_c_z.z_eu_z;
+    return VmBase.specialSelector3;
   }
   public static void StdSelectorAtPut(VSymbol aSymbol) {
-    z_c_z.z_eu_z = aSymbol;
+    VmBase.specialSelector3 = aSymbol;
   }
   public static VSymbol StdSelectorBitAnd() {
-    return z_c_z.z_er_z;
+    return VmBase.specialSelector4;
   }
   public static void StdSelectorBitAnd(VSymbol aSymbol) {
-    z_c_z.z_er_z = aSymbol;
+    VmBase.specialSelector4 = aSymbol;
   }
   public static VSymbol StdSelectorBitOr() {
-    return z_c_z.z_es_z;
+    return VmBase.specialSelector5;
   }
   public static void StdSelectorBitOr(VSymbol aSymbol) {
-    z_c_z.z_es_z = aSymbol;
+    VmBase.specialSelector5 = aSymbol;
   }
   public static VSymbol StdSelectorBlockCopy() {
-    return z_c_z.z_gc_z;
+    return VmBase.specialSelector6;
   }
   public static void StdSelectorBlockCopy(VSymbol aSymbol) {
-    z_c_z.z_gc_z = aSymbol;
+    VmBase.specialSelector6 = aSymbol;
   }
   public static VSymbol StdSelectorClass() {
-    return z_c_z.z_gd_z;
+    return VmBase.specialSelector7;
   }
   public static void StdSelectorClass(VSymbol aSymbol) {
-    z_c_z.z_gd_z = aSymbol;
+    VmBase.specialSelector7 = aSymbol;
   }
   public static VSymbol StdSelectorDivide() {
-    return z_c_z.z_eo_z;
+    return VmBase.specialSelector8;
   }
   public static void StdSelectorDivide(VSymbol aSymbol) {
-    z_c_z.z_eo_z = aSymbol;
+    VmBase.specialSelector8 = aSymbol;
   }
   public static VSymbol StdSelectorDivideInt() {
-    return z_c_z.z_eq_z;
+    return VmBase.specialSelector9;
   }
   public static void StdSelectorDivideInt(VSymbol aSymbol) {
-    z_c_z.z_eq_z = aSymbol;
+    VmBase.specialSelector9 = aSymbol;
   }
   public static VSymbol StdSelectorEq() {
-    return z_c_z.z_el_z;
+    return VmBase.specialSelector10;
   }
   public static void StdSelectorEq(VSymbol aSymbol) {
-    z_c_z.z_el_z = aSymbol;
+    VmBase.specialSelector10 = aSymbol;
   }
   public static VSymbol StdSelectorEquals() {
-    return z_c_z.z_ge_z;
+    return VmBase.specialSelector11;
   }
   public static void StdSelectorEquals(VSymbol aSymbol) {
-    z_c_z.z_ge_z = aSymbol;
+    VmBase.specialSelector11 = aSymbol;
   }
   public static VSymbol StdSelectorGe() {
-    return z_c_z.z_ek_z;
+    return VmBase.specialSelector12;
   }
   public static void StdSelectorGe(VSymbol aSymbol) {
-    z_c_z.z_ek_z = aSymbol;
+    VmBase.specialSelector12 = aSymbol;
   }
   public static VSymbol StdSelectorGt() {
-    return z_c_z.z_ei_z;
+    return VmBase.specialSelector13;
   }
   public static void StdSelectorGt(VSymbol aSymbol) {
-    z_c_z.z_ei_z = aSymbol;
+    VmBase.specialSelector13 = aSymbol;
   }
   public static VSymbol StdSelectorLe() {
-    return z_c_z.z_ej_z;
+    return VmBase.specialSelector14;
   }
   public static void StdSelectorLe(VSymbol aSymbol) {
-    z_c_z.z_ej_z = aSymbol;
+    VmBase.specialSelector14 = aSymbol;
   }
   public static VSymbol StdSelectorLt() {
-    return z_c_z.z_eh_z;
+    return VmBase.specialSelector15;
   }
   public static void StdSelectorLt(VSymbol aSymbol) {
-    z_c_z.z_eh_z = aSymbol;
+    VmBase.specialSelector15 = aSymbol;
   }
   public static VSymbol StdSelectorMod() {
-    return z_c_z.z_ep_z;
+    return VmBase.specialSelector16;
   }
   public static void StdSelectorMod(VSymbol aSymbol) {
-    z_c_z.z_ep_z = aSymbol;
+    VmBase.specialSelector16 = aSymbol;
   }
   public static VSymbol StdSelectorMultiply() {
-    return z_c_z.z_en_z;
+    return VmBase.specialSelector17;
   }
   public static void StdSelectorMultiply(VSymbol aSymbol) {
-    z_c_z.z_en_z = aSymbol;
+    VmBase.specialSelector17 = aSymbol;
   }
   public static VSymbol StdSelectorNe() {
-    return z_c_z.z_em_z;
+    return VmBase.specialSelector18;
   }
   public static void StdSelectorNe(VSymbol aSymbol) {
-    z_c_z.z_em_z = aSymbol;
+    VmBase.specialSelector18 = aSymbol;
   }
   public static VSymbol StdSelectorPerform() {
-    return z_c_z.z_ex_z;
+    return VmBase.specialSelector19;
   }
   public static void StdSelectorPerform(VSymbol aSymbol) {
-    z_c_z.z_ex_z = aSymbol;
+    VmBase.specialSelector19 = aSymbol;
   }
   public static VSymbol StdSelectorPerformArg() {
-    return z_c_z.z_ey_z;
+    return VmBase.specialSelector20;
   }
   public static void StdSelectorPerformArg(VSymbol aSymbol) {
-    z_c_z.z_ey_z = aSymbol;
+    VmBase.specialSelector20 = aSymbol;
   }
   public static VSymbol StdSelectorPerformWithArguments() {
-    return z_c_z.z_fz_z;
+    return VmBase.specialSelector21;
     }
   public static void StdSelectorPerformWithArguments(VSymbol aSymbol) {
-    z_c_z.z_fz_z = aSymbol;
+    VmBase.specialSelector21 = aSymbol;
   }
   public static VSymbol StdSelectorSubtract() {
-    return z_c_z.z_eg_z;
+    return VmBase.specialSelector22;
   }
   public static void StdSelectorSubtract(VSymbol aSymbol) {
-    z_c_z.z_eg_z = aSymbol;
+    VmBase.specialSelector22 = aSymbol;
   }
   public static VSymbol StdSelectorValue() {
-    return z_c_z.z_dh_z;
+    return VmBase.specialSelector23;
   }
   public static void StdSelectorValue(VSymbol aSymbol) {
-    z_c_z.z_dh_z = aSymbol;
+    VmBase.specialSelector23 = aSymbol;
   }
   public static VSymbol StdSelectorValueArg() {
-    return z_c_z.z_ev_z;
+    return VmBase.specialSelector24;
   }
   public static void StdSelectorValueArg(VSymbol aSymbol) {
-    z_c_z.z_ev_z = aSymbol;
+    VmBase.specialSelector24 = aSymbol;
   }
   public static VSymbol StdSelectorValueWithArguments() {
-    return z_c_z.z_ew_z;
+    return VmBase.specialSelector25;
     }
   public static void StdSelectorValueWithArguments(VSymbol aSymbol) {
-    z_c_z.z_ew_z = aSymbol;
+    VmBase.specialSelector25 = aSymbol;
   }
   public static VSymbol SubclassSelector() {
-    return z_c_z.z_al_z;
+    return VmBase.reservedSymbol1;
   }
   public static void SubclassSelector(VSymbol aSymbol) {
-    z_c_z.z_al_z = aSymbol;
+    VmBase.reservedSymbol1 = aSymbol;
   }
   public static VSymbol SubclassSelectorMapped() {
-    return z_c_z.z_am_z;
+    return VmBase.reservedSymbol2;
   }
   public static void SubclassSelectorMapped(VSymbol aSymbol) {
-    z_c_z.z_am_z = aSymbol;
+    VmBase.reservedSymbol2 = aSymbol;
   }
   public static Hashtable SystemDictionary() {
-    return z_c_z.z_gf_z;
+    return VmBase.systemDictionary;
   }
   public static VOop TrueObject() {
-    return(z_c_z.z_p_z);
+    return(VmBase.trueObject);
   }
   public static VOop TwoObject() {
-    return z_c_z.z_ee_z;
+    return VmBase.specialObject3;
   }
   public static VClass UndefinedClass() {
-    return z_c_z.z_gg_z;
+    return VmBase.undefinedObjectClass;
   }
   /// <summary>
   /// Joins four fields of the base type into "a b (c) d", with single spaces and parentheses around
@@ -458,7 +458,7 @@ public class Vm : z_bo_z
            z_bo_z.z_gk_z;
   }
   public static VOop ZeroObject() {
-    return(z_c_z.z_ec_z);
+    return(VmBase.specialObject4);
     }
 
 } // Vm

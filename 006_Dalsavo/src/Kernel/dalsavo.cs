@@ -109,11 +109,10 @@ namespace Kernel
 		internal static Dalsavo.VSymbol specialSelector24;
 		internal static Dalsavo.VSymbol specialSelector25;
 		/// <summary>
-		/// Static initializers run in textual order, so symbolTable is already built when this
-		/// Intern call runs. Moving this field above symbolTable would make Intern fail during type
-		/// initialization.
+		/// Interned by the static constructor: Intern creates a tracked VSymbol, so it must run
+		/// after ResetInstances has built instanceRefs, which no field initializer may precede.
 		/// </summary>
-		internal static Dalsavo.VSymbol doesNotUnderstandSymbol = Intern("doesNotUnderstand:");
+		internal static Dalsavo.VSymbol doesNotUnderstandSymbol;
 
 		protected static WeakReference[] instanceRefs;
 		protected static int instanceCount;
@@ -121,11 +120,12 @@ namespace Kernel
 
 		/// <summary>
 		/// Runs after all field initializers, so instanceRefs starts as an empty array. The first
-		/// TrackInstance then compacts and grows it.
+		/// TrackInstance, that of the doesNotUnderstand: symbol, then compacts and grows it.
 		/// </summary>
 		static VmBase()
 		{
 			ResetInstances();
+			doesNotUnderstandSymbol = Intern("doesNotUnderstand:");
 		}
 
 		protected VmBase()
@@ -538,7 +538,7 @@ namespace Kernel
 				case "CompiledMethod": compiledMethodClass = (Dalsavo.VClass)anObject; break;
 				case "Decimal": decimalClass = (Dalsavo.VClass)anObject; break;
 				case "Handler": handlerClass = (Dalsavo.VClass)anObject; break;
-				case "HandleVm": handleVmClass = (Dalsavo.VClass)anObject; break;
+				case "HandlerVm": handleVmClass = (Dalsavo.VClass)anObject; break;
 				case "Integer": integerClass = (Dalsavo.VClass)anObject; break;
 				case "KeyedVariable": keyedVariableClass = (Dalsavo.VClass)anObject; break;
 				case "Message": messageClass = (Dalsavo.VClass)anObject; break;
@@ -547,7 +547,7 @@ namespace Kernel
 				case "String": stringClass = (Dalsavo.VClass)anObject; break;
 				case "Symbol": symbolClass = (Dalsavo.VClass)anObject; break;
 				case "UndefinedObject": undefinedObjectClass = (Dalsavo.VClass)anObject; break;
-				case "UnmappedObject": unmappedObjectClass = (Dalsavo.VClass)anObject; break;
+				case "UnMappedObject": unmappedObjectClass = (Dalsavo.VClass)anObject; break;
 			}
 		}
 
@@ -611,7 +611,7 @@ namespace Dalsavo
 		/// </summary>
 		protected VOop(SerializationInfo info, StreamingContext context)
 		{
-			Kernel.z_bh_z.Count(this);
+			Kernel.ImageLoader.Count(this);
 			string classtyp = info.GetString("classtyp");
 			if (classtyp == "VClass")
 				m_class = (VBehavior)info.GetValue("class", typeof(Dalsavo.VClass));
@@ -697,7 +697,7 @@ namespace Dalsavo
 
 		public override void GetObjectData(System.Runtime.Serialization.SerializationInfo info, System.Runtime.Serialization.StreamingContext context)
 		{
-			Kernel.z_bh_z.Count(this);
+			Kernel.ImageLoader.Count(this);
 			string classtyp = (m_class is Dalsavo.VClass ? "VClass" : "VMetaClass");
 			info.AddValue("classtyp", classtyp);
 			if (classtyp == "VClass")
@@ -875,7 +875,7 @@ namespace Dalsavo
 		{
 			VCompiledMethod method = m_class.LookupSelector(selector);
 			if (method != null)
-				Kernel.z_a_z.z_bk_z(method, arguments);
+				Kernel.ProcessScheduler.RunMethodWithArguments(method, arguments);
 			return Kernel.VmBase.nilObject;
 		}
 
@@ -914,7 +914,7 @@ namespace Handlers
 {
     /// <summary>
     /// Wraps a script block as a .NET EventHandler obtained through AsObject. m_synchronous chooses
-    /// which of the two calls in z_a_z runs the block.
+    /// which of the two calls in ProcessScheduler runs the block.
     /// </summary>
     [Serializable()]
 	public class VHandler : Dalsavo.VOop
@@ -990,9 +990,9 @@ namespace Handlers
 		protected void Perform(object sender, System.EventArgs e)
 		{
 			if (m_synchronous)
-				Kernel.z_a_z.z_bu_z(m_block, null);
+				Kernel.ProcessScheduler.RunBlockAndWait(m_block, null);
 			else
-				Kernel.z_a_z.z_bv_z(m_block, null);
+				Kernel.ProcessScheduler.RunBlock(m_block, null);
 		}
 
 		/// <summary>
@@ -1001,9 +1001,9 @@ namespace Handlers
 		protected void PerformWithArgs(object sender, System.EventArgs e)
 		{
 			if (m_synchronous)
-				Kernel.z_a_z.z_bu_z(m_block, e);
+				Kernel.ProcessScheduler.RunBlockAndWait(m_block, e);
 			else
-				Kernel.z_a_z.z_bv_z(m_block, e);
+				Kernel.ProcessScheduler.RunBlock(m_block, e);
 		}
 
 	}

@@ -26,7 +26,7 @@ namespace QuaroZa.Tests
                 Assert.Equal(browser.StartHtm, url.Text);
                 Assert.Contains("<h1>QuaroZa</h1>", browser.Html);
 
-                var page = Path.Combine(Path.GetTempPath(), "QuaroZa.WebBrowserTests.htm");
+                var page = Path.GetTempFileName();
                 File.WriteAllText(page, "<html><body bgcolor=\"white\"><p>Second</p></body></html>");
                 browser.Navigate(page);
                 Assert.Equal(page, url.Text);

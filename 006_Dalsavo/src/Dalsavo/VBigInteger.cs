@@ -69,7 +69,7 @@ namespace Dalsavo
 		
 		public override decimal DecGet()
 		{
-			return Convert.ToDecimal(m_value);
+			return Convert.ToDecimal(m_value.ToString());
 		}
 		
 		public override VOop Div(VOop aNumber)

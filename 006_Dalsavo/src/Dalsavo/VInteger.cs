@@ -230,7 +230,8 @@ namespace Dalsavo {
 
 		public override VOop Sub(VOop aNumber)
 			{if (aNumber.IsInteger())
-				return new VInteger(this.value - aNumber.IntGet());
+				try {return new VInteger(checked(this.value - aNumber.IntGet()));}
+				catch (OverflowException) {return new VBigInteger(BigIntGet()).Sub(aNumber);}
 			 if (aNumber.IsDecimal())
 				return new VDecimal(this.value - aNumber.DecGet());
 			 Object[] args = {aNumber.BigIntGet()};

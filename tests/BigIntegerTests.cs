@@ -59,6 +59,12 @@ namespace QuaroZa.Tests
         [Fact]
         public void ABigIntegerSurvivesAnImageSaveAndLoad()
         {
+            Isolated.Run(SaveAndLoad);
+        }
+
+        static void SaveAndLoad()
+        {
+            new BigIntegerTests();
             string file = Path.GetTempFileName();
             Vm.ImageFilename = file;
             Vm.Eval("SavedBig := 1000000 * 1000000");

@@ -39,6 +39,12 @@ namespace QuaroZa.Tests
         [Fact]
         public void SavedImageRestoresTheGlobalsAndTheDateSaved()
         {
+            Isolated.Run(SaveAndLoad);
+        }
+
+        static void SaveAndLoad()
+        {
+            new ImageBuilder().Build();
             string file = Path.GetTempFileName();
             Vm.ImageFilename = file;
             VClass point = Vm.FindClass("Object").AddSubclass("SavedPoint", new[] { "x" }, new string[0]);

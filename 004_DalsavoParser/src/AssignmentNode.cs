@@ -11,20 +11,20 @@ namespace DalsavoParser
 	/// </summary>
 	public class AssignmentNode : ParseNode
 	{
-		private z_js_z m_encoder;
+		private CompilerUtil m_encoder;
 		
 		private ParseNode m_value;
 		
-		private z_jv_z m_variable;
+		private TempVar m_variable;
 		
-		public AssignmentNode(z_jv_z variable, ParseNode val, z_js_z encoder)
+		public AssignmentNode(TempVar variable, ParseNode val, CompilerUtil encoder)
 		{
 			m_variable = variable;
 			m_value = val;
 			m_encoder = encoder;
 		}
 		
-		public override void EmitForEffect(z_jy_z stack, System.Collections.ArrayList bytecodes)
+		public override void EmitForEffect(CodeStack stack, System.Collections.ArrayList bytecodes)
 		{
 			// The variable's setup code must come before the value, and the store after it.
 			m_variable.EmitBeforeStore(stack, bytecodes);
@@ -33,7 +33,7 @@ namespace DalsavoParser
 			m_variable.EmitStorePop(stack, bytecodes);
 		}
 		
-		public override void EmitForValue(z_jy_z stack, System.Collections.ArrayList bytecodes)
+		public override void EmitForValue(CodeStack stack, System.Collections.ArrayList bytecodes)
 		{
 			m_variable.EmitBeforeStore(stack, bytecodes);
 			m_value.EmitForValue(stack, bytecodes);
@@ -41,7 +41,7 @@ namespace DalsavoParser
 			m_variable.EmitStore(stack, bytecodes);
 		}
 		
-		public override void RegisterLiterals(z_js_z aCompilerUtil)
+		public override void RegisterLiterals(CompilerUtil aCompilerUtil)
 		{
 			m_value.RegisterLiterals(aCompilerUtil);
 		}
@@ -51,17 +51,17 @@ namespace DalsavoParser
 			return true;
 		}
 		
-		public override void AllocateTemps(z_js_z aCompilerUtil)
+		public override void AllocateTemps(CompilerUtil aCompilerUtil)
 		{
 			m_value.AllocateTemps(aCompilerUtil);
 		}
 		
-		public override int SizeForEffect(z_js_z aCompilerUtil)
+		public override int SizeForEffect(CompilerUtil aCompilerUtil)
 		{
 			return m_value.SizeForValue(aCompilerUtil) + m_variable.SizeOfStorePop(aCompilerUtil);
 		}
 		
-        public override int SizeForValue(z_js_z aCompilerUtil)
+        public override int SizeForValue(CompilerUtil aCompilerUtil)
 		{
 			return m_value.SizeForValue(aCompilerUtil) + m_variable.SizeOfStore(aCompilerUtil);
 		}

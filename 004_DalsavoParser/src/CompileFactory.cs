@@ -35,7 +35,7 @@ namespace DalsavoParser
 		
 		private Dalsavo.VBehavior m_behavior;
 		
-		private z_js_z m_compilerUtil;
+		private CompilerUtil m_compilerUtil;
 		
 		private IAbstractNode[] m_temps;
 		
@@ -57,17 +57,17 @@ namespace DalsavoParser
 		{
 			m_args = new IAbstractNode[0];
 			m_behavior = aBehavior;
-            m_compilerUtil = new z_js_z(m_behavior, null);
+            m_compilerUtil = new CompilerUtil(m_behavior, null);
 			m_temps = new IAbstractNode[0];
 			m_text = text;
 		}
 		
-		public IAbstractNode CreateAssignPatternNode(IAbstractNode aVariable, IAbstractNode parseNode)
+		public IAbstractNode MakeAssignment(IAbstractNode aVariable, IAbstractNode parseNode)
 		{
-			return new AssignmentNode((z_jv_z) aVariable, (ParseNode) parseNode, m_compilerUtil);
+			return new AssignmentNode((TempVar) aVariable, (ParseNode) parseNode, m_compilerUtil);
 		}
 		
-		public IAbstractNode CreateBlockStructure(ArrayList argList, ArrayList stmtList, bool returns)
+		public IAbstractNode MakeBlock(ArrayList argList, ArrayList stmtList, bool returns)
 		{
 			ParseNode[] arguments = new ParseNode[argList.Count];
 			int i;
@@ -78,24 +78,27 @@ namespace DalsavoParser
 			for (int j = 0; j < stmtList.Count; j++)
 				stmts[j] = (ParseNode) stmtList[j];
 			
-			return new z_jp_z(arguments, stmts, returns);
+			return new Block(arguments, stmts, returns);
 		}
 		
-		public IAbstractNode CreateCascadePattern(IAbstractNode receiver, ArrayList msgs)
+		public IAbstractNode MakeCascade(IAbstractNode receiver, ArrayList msgs)
 		{
 			ParseNode[] args = new ParseNode[msgs.Count];
 			for (int i = 0; i < msgs.Count; i++)
 			{
 				args[i] = (ParseNode) msgs[i];
-				// Each cascaded message is marked before the cascade node takes it.
-				args[i].PrepareForCascade();
+				// Each cascaded message hands over its receiver before the cascade node takes it.
+				// The first one hands over what every message of the cascade is sent to.
+				IAbstractNode handedOver = args[i].PrepareForCascade();
+				if (i == 0)
+					receiver = handedOver;
 			}
-			return new z_jq_z((ParseNode) receiver, args);
+			return new Cascade((ParseNode) receiver, args);
 		}
 		
 		public IAbstractNode CreateReturn(IAbstractNode expression)
 		{
-            return new z_kz_z(expression);
+            return new ReturnNode(expression);
 		}
 		
 		public void Error(String msg)
@@ -132,76 +135,76 @@ namespace DalsavoParser
             }
         }
 
-		public IAbstractNode CreateLiteralArrayPattern(ArrayList arrayList)
+		public IAbstractNode MakeArray(ArrayList arrayList)
 		{
 			Object[] contents = new Object[arrayList.Count];
 			for (int i = 0; i < arrayList.Count; i++)
 				contents[i] = ((IAbstractNode) arrayList[i]).AsObject();
-			return m_compilerUtil.z_kk_z(new Dalsavo.VMappedObject(Kernel.Vm.ArrayClass(), contents));
+			return m_compilerUtil.CreateLiteral(new Dalsavo.VMappedObject(Kernel.Vm.ArrayClass(), contents));
 		}
 		
-		public IAbstractNode CreateLiteralConstantPattern(String txt, int type)
+		public IAbstractNode MakeLiteral(String txt, int type)
 		{
 			try
 			{
                 // Character literals take the second character of the token, skipping the leading
                 // marker.
                 if (type == TypeChar)
-                    return m_compilerUtil.z_kk_z(new Dalsavo.VMappedObject(Kernel.Vm.CharClass(), txt[1]));
+                    return m_compilerUtil.CreateLiteral(new Dalsavo.VMappedObject(Kernel.Vm.CharClass(), txt[1]));
 				
 				if (type == TypeDec)
 				{
-                    return m_compilerUtil.z_kk_z(new Dalsavo.VDecimal(Decimal.Parse(txt, System.Globalization.CultureInfo.InvariantCulture)));
+                    return m_compilerUtil.CreateLiteral(new Dalsavo.VDecimal(Decimal.Parse(txt, System.Globalization.CultureInfo.InvariantCulture)));
 				}
 				
 				if (type == TypeIdent)
 				{
-					return m_compilerUtil.z_kk_z(Kernel.Vm.InternSymbol(txt));
+					return m_compilerUtil.CreateLiteral(Kernel.Vm.InternSymbol(txt));
 				}
 				
                 if (type == TypeInt)
 				{
-					return m_compilerUtil.z_kk_z(ParseInteger(txt));
+					return m_compilerUtil.CreateLiteral(ParseInteger(txt));
 				}
 			
                 // Pseudo receivers and reserved symbols resolve as variable lookups at level 0,
                 // not as literal objects.
                 if (type == TypePseudoReceiver || type == TypeReservedSymbol)
 				{
-					return m_compilerUtil.z_kl_z(txt, 0);
+					return m_compilerUtil.CreateVar(txt, 0);
 				}
 			
                 if (type == TypeStr)
 				{
 					// Drops the surrounding quotes and turns each doubled quote into one, e.g.
 					// 'it''s' gives it's.
-					return m_compilerUtil.z_kk_z(new Dalsavo.VMappedObject(Kernel.Vm.StringClass(), txt.Substring(1, txt.Length - 2).Replace("''", "'")));
+					return m_compilerUtil.CreateLiteral(new Dalsavo.VMappedObject(Kernel.Vm.StringClass(), txt.Substring(1, txt.Length - 2).Replace("''", "'")));
 				}
 			
 				// Any other token type becomes an interned symbol.
-				return m_compilerUtil.z_kk_z(Kernel.Vm.InternSymbol(txt));
+				return m_compilerUtil.CreateLiteral(Kernel.Vm.InternSymbol(txt));
 			}
 			catch (Exception e)
 			{
 				// Any failure while converting falls back to a string literal of the raw token
 				// text.
-				return m_compilerUtil.z_kk_z(new Dalsavo.VMappedObject(Kernel.Vm.StringClass(), txt));
+				return m_compilerUtil.CreateLiteral(new Dalsavo.VMappedObject(Kernel.Vm.StringClass(), txt));
 			}
 		}
 		
-		public IAbstractNode CreateMessage(IAbstractNode aReceiver, String aSelector, ArrayList arguments, int msgType)
+		public IAbstractNode MakeMessage(IAbstractNode aReceiver, String aSelector, ArrayList arguments, int msgType)
 		{
 			return new z_jw_z((ParseNode) aReceiver, Kernel.Vm.InternSymbol(aSelector), arguments, msgType, m_compilerUtil);
 		}
 		
-		public IAbstractNode CreateMethod(String selector, ArrayList argList, ArrayList tempList, String primitive, ArrayList stmtList, bool ret)
+		public IAbstractNode MakeMethod(String selector, ArrayList argList, ArrayList tempList, String primitive, ArrayList stmtList, bool ret)
 		{
 			MethodBase primitiveMethod = null;
 			
 			char[] cleanit = new char[]{'<', ' ', '\'', '>'};
 			char[] splitit = new char[]{' '};
 			
-			z_jp_z stmts = (z_jp_z) CreateBlockStructure(new ArrayList(), stmtList, ret);
+			Block stmts = (Block) MakeBlock(new ArrayList(), stmtList, ret);
 			
 			IAbstractNode[] arguments = new IAbstractNode[argList.Count];
 			for (int i = 0; i < argList.Count; i++)
@@ -226,19 +229,19 @@ namespace DalsavoParser
                     arguments, temps, stmts, m_compilerUtil, primitiveMethod, m_text);
 		}
 
-		public IAbstractNode CreateReturnPattern(IAbstractNode expression)
+		public IAbstractNode MakeReturn(IAbstractNode expression)
 		{
 			return CreateReturn(expression);
 		}
 
-		public IAbstractNode CreateVariableAccessPattern(String txt, int level)
+		public IAbstractNode MakeTemporary(String txt, int level)
 		{
-			return m_compilerUtil.z_km_z(txt, level);
+			return m_compilerUtil.CreatePrimitive(txt, level);
 		}
 		
-		public IAbstractNode CreateVariableLookupPattern(String txt, int level)
+		public IAbstractNode MakeVariable(String txt, int level)
 		{
-			return m_compilerUtil.z_kl_z(txt, level);
+			return m_compilerUtil.CreateVar(txt, level);
 		}
 		
 		public int getNormalPattern()

@@ -4,16 +4,16 @@ using System.Collections;
 
 namespace DalsavoParser
 {
-	public class Block : AbstractNode, IAbstractNode
+	public class Block : ParseNode, IAbstractNode
 	{
-		private AbstractNode[] arguments;
+		private ParseNode[] arguments;
 		private Literal literal;
 		private LiteralSelector code;
 		private bool returns;
 		private int byteSize;
-		private AbstractNode[] statements;
+		private ParseNode[] statements;
 		
-		public Block(AbstractNode[] argNodes, AbstractNode[] statements, bool returns)
+		public Block(ParseNode[] argNodes, ParseNode[] statements, bool returns)
 		{
 			arguments = argNodes;
 			this.returns = returns;
@@ -33,65 +33,73 @@ namespace DalsavoParser
 			if(stop < 1) return;
 
 			for(int i = 0;i < stop;i++) {
-				statements[i].Bytecodes(stack, bytecodes);
+				statements[i].EmitForEffect(stack, bytecodes);
 			}
 		}
 
-		public override void Bytecodes(CodeStack stack, ArrayList bytecodes)
+		public override void EmitForEffect(CodeStack stack, ArrayList bytecodes)
 		{
-		}
-
-		public override void InlineBytecodes(CodeStack stack, ArrayList bytecodes)
-		{
-			if(IsReturnSelf()) {
-				BlockFullBytecodes(stack, bytecodes);
-				stack.Pop(1);
-			} else {
-				LiteralBytecodes(stack, bytecodes);
-				statements[statements.Length - 1].Bytecodes(stack, bytecodes);
-			}
-		}
-
-		public override void BlockFullBytecodes(CodeStack stack, ArrayList bytecodes)
-		{
-			LiteralBytecodes(stack, bytecodes);
-			statements[statements.Length - 1].BlockBytecodes(stack, bytecodes);
 		}
 
 		/// <summary>
-		/// Emission follows the same layout BlockSize counted: byte 137, the argument count, the
+		/// A block literal whose value is not used emits nothing, so it takes no bytes.
+		/// </summary>
+		public override int SizeForEffect(CompilerUtil aCompilerUtil)
+		{
+			return 0;
+		}
+
+		public override void EmitStatement(CodeStack stack, ArrayList bytecodes)
+		{
+			if(IsReturnNode()) {
+				EmitMethodBody(stack, bytecodes);
+				stack.Pop(1);
+			} else {
+				LiteralBytecodes(stack, bytecodes);
+				statements[statements.Length - 1].EmitForEffect(stack, bytecodes);
+			}
+		}
+
+		public override void EmitMethodBody(CodeStack stack, ArrayList bytecodes)
+		{
+			LiteralBytecodes(stack, bytecodes);
+			statements[statements.Length - 1].EmitForValue(stack, bytecodes);
+		}
+
+		/// <summary>
+		/// Emission follows the same layout SizeForValue counted: byte 137, the argument count, the
 		/// blockCopy: send, the body length, the argument stores, the body, then byte 125 only for
 		/// a block that does not return.
 		/// </summary>
-		public override void BlockBytecodes(CodeStack stack, ArrayList bytecodes)
+		public override void EmitForValue(CodeStack stack, ArrayList bytecodes)
 		{
 			bytecodes.Add((byte)137);
 			stack.Push(this);
-			literal.BlockBytecodes(stack, bytecodes);
-			code.Bytecodes(stack, 1, bytecodes);
-			BlockBytes(byteSize, 164, bytecodes);
+			literal.EmitForValue(stack, bytecodes);
+			code.EmitSend(stack, 1, bytecodes);
+			EmitLongJump(byteSize, 164, bytecodes);
 			
 			stack.Push(arguments.Length);
 			
 			// Arguments are stored last first, in the reverse of their declared order.
 			for(int i = arguments.Length - 1;i >= 0;i--) {
-				arguments[i].ReceiverBytecodes(stack, bytecodes);
+				arguments[i].EmitStorePop(stack, bytecodes);
 			}
 			
-			BlockFullBytecodes(stack, bytecodes);
+			EmitMethodBody(stack, bytecodes);
 			
 			if(!returns) bytecodes.Add((byte)125);
 
 			stack.Pop(1);
 		}
 
-		public override void Gather(CompilerUtil aCompilerUtil)
+		public override void RegisterLiterals(CompilerUtil aCompilerUtil)
 		{
-			foreach(AbstractNode node in arguments) {
-				node.Gather(aCompilerUtil);
+			foreach(ParseNode node in arguments) {
+				node.RegisterLiterals(aCompilerUtil);
 			}
-			foreach(AbstractNode node in statements) {
-				node.Gather(aCompilerUtil);
+			foreach(ParseNode node in statements) {
+				node.RegisterLiterals(aCompilerUtil);
 			}
 		}
 
@@ -102,24 +110,24 @@ namespace DalsavoParser
 		private void EnsureStatements()
 		{
 			if(statements.Length == 0) {
-				statements = new AbstractNode[1];
-				statements[0] = AbstractNode.selfNode;
+				statements = new ParseNode[1];
+				statements[0] = ParseNode.s_selfNode;
 			}
 		}
 
-		public override AbstractNode GetReceiver() {
+		public override ParseNode GetReceiver() {
 			return arguments[0];
 		}
 
-		public AbstractNode[] GetArguments() {
+		public ParseNode[] GetArguments() {
 			return arguments;
 		}
 
-		public AbstractNode[] GetStatements() {
+		public ParseNode[] GetStatements() {
 			return statements;
 		}
 		
-		public override bool IsNilNode(AbstractNode aNode)
+		public override bool IsNilNode(ParseNode aNode)
 		{
 			if (returns) {
 				return false;
@@ -134,7 +142,7 @@ namespace DalsavoParser
 			return arguments.Length;
 		}
 
-		public override void OptimizeIfTrue()
+		public override void Cleanup()
 		{
 			// The returns flag makes this run at most once, so the last statement is never wrapped
 			// in a return node twice.
@@ -142,43 +150,43 @@ namespace DalsavoParser
 			returns = true;
 			EnsureStatements();
 			this.statements[statements.Length - 1] = 
-				this.statements[statements.Length - 1].ReturnNode();
+				this.statements[statements.Length - 1].AsReturnNode();
 		}
 
-		public override bool IsReturnSelf()
+		public override bool IsReturnNode()
 		{
 			return returns;
 		}
-		public override void OptimizeAddSelfReturn()
+		public override void Optimize()
 		{
 			EnsureStatements();
 			if (!returns)
 			{
 				// The comparison is by reference. Self is appended only when it is not already
 				// last, so repeated calls never add it twice.
-				if((object)statements[statements.Length - 1] != (object)AbstractNode.selfNode)
+				if((object)statements[statements.Length - 1] != (object)ParseNode.s_selfNode)
 				{
-					AbstractNode[] s = new AbstractNode[statements.Length + 1];
+					ParseNode[] s = new ParseNode[statements.Length + 1];
 					for(int i = 0; i < statements.Length; i++)
 					{
 						s[i] = statements[i];
 					}
-					s[statements.Length] = AbstractNode.selfNode;
+					s[statements.Length] = ParseNode.s_selfNode;
 					statements = s;
 				}
-				OptimizeIfTrue();
+				Cleanup();
 			}
 		}
 		
-		public override void CollectLiterals(CompilerUtil aCompilerUtil) 
+		public override void AllocateTemps(CompilerUtil aCompilerUtil) 
 		{
-			if(code != null) code.CollectLiterals(aCompilerUtil);
-			if(literal != null) literal.CollectLiterals(aCompilerUtil);
-			foreach(AbstractNode node in arguments) {
-				node.CollectLiterals(aCompilerUtil);
+			if(code != null) code.AllocateTemps(aCompilerUtil);
+			if(literal != null) literal.AllocateTemps(aCompilerUtil);
+			foreach(ParseNode node in arguments) {
+				node.AllocateTemps(aCompilerUtil);
 			}
-			foreach(AbstractNode node in statements) {
-				node.CollectLiterals(aCompilerUtil);
+			foreach(ParseNode node in statements) {
+				node.AllocateTemps(aCompilerUtil);
 			}
 		}
 		
@@ -197,29 +205,29 @@ namespace DalsavoParser
 			size = 0;
 			
 			for(i = 0;i < stop;i++) {
-				size = size + statements[i].ByteCodeSize(aCompilerUtil);
+				size = size + statements[i].SizeForEffect(aCompilerUtil);
 			}
 
 			return size;
 		}
 
-		public override int InlineSize(CompilerUtil aCompilerUtil)
+		public override int SizeForStatement(CompilerUtil aCompilerUtil)
 		{
 			if(returns) {
-				return BlockFullSize(aCompilerUtil);
+				return SizeForMethodBody(aCompilerUtil);
 			} else {
 				return LiteralSize(aCompilerUtil) + 
-					statements[statements.Length - 1].ByteCodeSize(aCompilerUtil);
+					statements[statements.Length - 1].SizeForEffect(aCompilerUtil);
 			}
 		}
 
-		public override int BlockFullSize(CompilerUtil aCompilerUtil)
+		public override int SizeForMethodBody(CompilerUtil aCompilerUtil)
 		{
 			return (LiteralSize(aCompilerUtil) + 
-				statements[statements.Length - 1].BlockSize(aCompilerUtil));
+				statements[statements.Length - 1].SizeForValue(aCompilerUtil));
 		}
 
-		public override int BlockSize(CompilerUtil aCompilerUtil)
+		public override int SizeForValue(CompilerUtil aCompilerUtil)
 		{
 			ArrayList args;
 			int byteSize;
@@ -228,30 +236,30 @@ namespace DalsavoParser
 			code = aCompilerUtil.CreateLiteralSelector(Vm.InternSymbol("blockCopy:"));
 			
 			// byteSize is the body size plus, for a block that does not return, one byte for the
-			// trailing pop. It is stored in this.byteSize for BlockBytecodes to emit later.
-			// BlockSize must therefore run before BlockBytecodes, which also relies on literal and
+			// trailing pop. It is stored in this.byteSize for EmitForValue to emit later.
+			// SizeForValue must therefore run before EmitForValue, which also relies on literal and
 			// code being set here.
-			byteSize = BlockFullSize(aCompilerUtil)
+			byteSize = SizeForMethodBody(aCompilerUtil)
 						+(returns ? 0 : 1);  // add one for byte code to pop the result of the block (won't be executed of course except if the block is sent value)		
 			
 			args = new ArrayList();
 			
-			foreach(AbstractNode node in arguments) {
+			foreach(ParseNode node in arguments) {
 				args.Add(node);
 			}
 			
-			foreach(AbstractNode node in args) {
-				byteSize += node.ReceiverBytesSize(aCompilerUtil);
+			foreach(ParseNode node in args) {
+				byteSize += node.SizeOfStorePop(aCompilerUtil);
 			}
 			
 			this.byteSize = byteSize;
 			// The total is 1 leading byte, the argument-count literal, the blockCopy: send, 2
-			// bytes for the encoded body length, then the body. It must match what BlockBytecodes
+			// bytes for the encoded body length, then the body. It must match what EmitForValue
 			// emits byte for byte.
 			return (
 				1 + 
-				this.literal.BlockSize(aCompilerUtil)+
-				this.code.ByteCodeSize(aCompilerUtil, 1, false) + 
+				this.literal.SizeForValue(aCompilerUtil)+
+				this.code.SizeOfSend(aCompilerUtil, 1, false) + 
 				2+byteSize);
 		}
 		
@@ -259,88 +267,88 @@ namespace DalsavoParser
 		/// The node is wrapped as the single statement of a block with no arguments that does not
 		/// return.
 		/// </summary>
-		public static Block NullBlock(AbstractNode aNode) {
-			AbstractNode[] args = new AbstractNode[0];
-			AbstractNode[] stmts = new AbstractNode[1];
+		public static Block NullBlock(ParseNode aNode) {
+			ParseNode[] args = new ParseNode[0];
+			ParseNode[] stmts = new ParseNode[1];
 			stmts[0] = aNode;
 
 			return new Block(args, stmts, false);
 		}
 	}
 	
-	public class Cascade : AbstractNode
+	public class Cascade : ParseNode
 	{
-		private AbstractNode[] messages;
-		private AbstractNode receiver;
+		private ParseNode[] messages;
+		private ParseNode receiver;
 
-		public Cascade(AbstractNode receiver, AbstractNode[] messages)
+		public Cascade(ParseNode receiver, ParseNode[] messages)
 		{
 			this.receiver = receiver;
 			this.messages = messages;
 		}
 		
-		public override void BlockBytecodes(CodeStack stack, ArrayList bytecodes)
+		public override void EmitForValue(CodeStack stack, ArrayList bytecodes)
 		{
-			receiver.BlockBytecodes(stack, bytecodes);
+			receiver.EmitForValue(stack, bytecodes);
 			
 			// Each message but the last has its result popped. Only the last message's result
 			// stays as the value of the cascade.
 			for(int i = 0;i < messages.Length - 1;i++) {
 				bytecodes.Add((byte)136);
 				stack.Push(this);
-				messages[i].BlockBytecodes(stack, bytecodes);
+				messages[i].EmitForValue(stack, bytecodes);
 				stack.Pop();
-				PopBytecodes(stack, bytecodes);
+				EmitPop(stack, bytecodes);
 			}
 
-			messages[messages.Length - 1].BlockBytecodes(stack, bytecodes);
+			messages[messages.Length - 1].EmitForValue(stack, bytecodes);
 		}
 
-		public override void Gather(CompilerUtil aCompilerUtil)
+		public override void RegisterLiterals(CompilerUtil aCompilerUtil)
 		{
-			receiver.Gather(aCompilerUtil);
-			foreach(AbstractNode node in messages) {
-				node.Gather(aCompilerUtil);
+			receiver.RegisterLiterals(aCompilerUtil);
+			foreach(ParseNode node in messages) {
+				node.RegisterLiterals(aCompilerUtil);
 			}
 		}
-		public AbstractNode Receiver() {
+		public ParseNode Receiver() {
 			return receiver;
 		}
 
-		public override void CollectLiterals(CompilerUtil aCompilerUtil)
+		public override void AllocateTemps(CompilerUtil aCompilerUtil)
 		{
-			receiver.CollectLiterals(aCompilerUtil);
-			foreach(AbstractNode node in messages) {
-				node.CollectLiterals(aCompilerUtil);
+			receiver.AllocateTemps(aCompilerUtil);
+			foreach(ParseNode node in messages) {
+				node.AllocateTemps(aCompilerUtil);
 			}
 		}
 
-		public override int BlockSize(CompilerUtil aCompilerUtil)
+		public override int SizeForValue(CompilerUtil aCompilerUtil)
 		{
 			int size;
 			
 			// Each message except the last adds two bytes beyond its own size. This must stay in
-			// step with the 136 byte and the pop that BlockBytecodes emits for each intermediate
+			// step with the 136 byte and the pop that EmitForValue emits for each intermediate
 			// message.
-			size = receiver.BlockSize(aCompilerUtil) + ((messages.Length - 1) * 2);
+			size = receiver.SizeForValue(aCompilerUtil) + ((messages.Length - 1) * 2);
 			
-			foreach(AbstractNode node in messages) {
-				size = size + node.BlockSize(aCompilerUtil);
+			foreach(ParseNode node in messages) {
+				size = size + node.SizeForValue(aCompilerUtil);
 			}
 			
 			return size;
 		}
 	}
 
-	internal class EmptyNode : AbstractNode
+	internal class EmptyNode : ParseNode
 	{
 		public EmptyNode()
 		{
 		}
-		public override void Bytecodes(CodeStack stack, ArrayList bytecodes)
+		public override void EmitForEffect(CodeStack stack, ArrayList bytecodes)
 		{
 		}
-		public override void BlockBytecodes(CodeStack stack, ArrayList bytecodes)
+		public override void EmitForValue(CodeStack stack, ArrayList bytecodes)
 		{
 		}
 	}

@@ -5,7 +5,7 @@ using Kernel;
 
 namespace DalsavoParser
 {
-	public class CompilerUtil : AbstractNode
+	public class CompilerUtil : ParseNode
 	{
 		private VBehavior cclass;
 		private Dalsavo.VContext context;
@@ -19,7 +19,7 @@ namespace DalsavoParser
 		
 		/// <summary>
 		/// The standard selectors are registered on Vm here, before any Setup call reads them back.
-		/// The static nodes on AbstractNode (self, thisContext, super, nil, false, true) are also
+		/// The static nodes on ParseNode (self, thisContext, super, nil, false, true) are also
 		/// assigned here, so they stay unset until CompilerUtil is first used.
 		/// </summary>
 		static CompilerUtil() 
@@ -60,22 +60,22 @@ namespace DalsavoParser
 			
 			Dalsavo.VSymbol sym = Vm.InternSymbol("self");
 			primitives[sym] = 
-				AbstractNode.selfNode = new TempVar(sym, 112); // "SELF"
+				ParseNode.s_selfNode = new TempVar(sym, 112); // "SELF"
 			sym = Vm.InternSymbol("thisContext");
 			primitives[sym] = 
-				AbstractNode.contextNode = new TempVar(sym, 137); // "THISCONTEXT"
+				ParseNode.s_contextNode = new TempVar(sym, 137); // "THISCONTEXT"
 			sym = Vm.InternSymbol("super");
 			primitives[sym] = 
-				AbstractNode.superNode = new TempVar(sym, 133); // "SUPER"
+				ParseNode.s_superNode = new TempVar(sym, 133); // "SUPER"
 			sym = Vm.InternSymbol("nil");
 			primitives[sym] =
-				AbstractNode.NilNode = new TempVar(sym, 115); // "NIL"
+				ParseNode.s_nilNode = new TempVar(sym, 115); // "NIL"
 			sym = Vm.InternSymbol("false");
 			primitives[sym] =
-				AbstractNode.FalseNode = new TempVar(sym, 114); // "FALSE"
+				ParseNode.s_falseNode = new TempVar(sym, 114); // "FALSE"
 			sym = Vm.InternSymbol("true");
 			primitives[sym] =
-				AbstractNode.TrueNode = new TempVar(sym, 113); // "TRUE"
+				ParseNode.s_trueNode = new TempVar(sym, 113); // "TRUE"
 		}
 		public CompilerUtil(VBehavior cclass, Dalsavo.VContext context)
 		{
@@ -137,18 +137,18 @@ namespace DalsavoParser
 			return literal;
 		}
 
-		public AbstractNode CreatePrimitive(string name, int level)
+		public ParseNode CreatePrimitive(string name, int level)
 		{
 			// Temporaries are keyed as name_level, so the same name at different levels makes
 			// distinct entries.
 			Dalsavo.VSymbol sym = Vm.InternSymbol(name + "_" + level);
-			AbstractNode var = SpecialTempVar(sym);
+			ParseNode var = SpecialTempVar(sym);
 
 			tempTable[sym] = var;
 			return var;
 		}
 
-		public AbstractNode CreateVar(string name, int level)
+		public ParseNode CreateVar(string name, int level)
 		{
 			Dalsavo.VSymbol key;
 			Dalsavo.VOop assoc;
@@ -158,7 +158,7 @@ namespace DalsavoParser
 			// temporaries are tried from level down to 0. Otherwise a new temporary is created at
 			// this level. For "x" at level 2 the search checks x_2, x_1, then x_0.
 			if ((tempTable[Vm.InternSymbol(name)]) != null){
-				return  (AbstractNode)tempTable[Vm.InternSymbol(name)];
+				return  (ParseNode)tempTable[Vm.InternSymbol(name)];
 			}
 
 			// An empty name throws here, because name[0] is out of range.
@@ -171,7 +171,7 @@ namespace DalsavoParser
 			for (int i = level;i >= 0;i--) {
 				key = Vm.InternSymbol(name+"_"+i);
 				if ((tempTable[key]) != null){
-					return  (AbstractNode)tempTable[key];
+					return  (ParseNode)tempTable[key];
 				}
 			}
 

@@ -34,7 +34,7 @@ namespace DalsavoParser
 		/// <summary>
 		/// Leaves for effect emit nothing, since a bare literal or variable has no side effect.
 		/// </summary>
-		public override void EmitForEffect(z_jy_z stack, System.Collections.ArrayList bytecodes)
+		public override void EmitForEffect(CodeStack stack, System.Collections.ArrayList bytecodes)
 		{
 		}
 		
@@ -67,7 +67,7 @@ namespace DalsavoParser
 				}
 				else
 				{
-                    Kernel.Vm.Error("Sends should be handled in z_ka_z");
+                    Kernel.Vm.Error("Sends should be handled in LiteralSelector");
 				}
 			}
 			else
@@ -76,12 +76,19 @@ namespace DalsavoParser
 				byteIndex = m_code / 256 - 1;
 			}
 			
-			// Operands are written only when the offset fits in 6 bits; otherwise nothing is
-			// emitted.
+			// The operand byte holds an offset of 6 bits. Larger offsets take the three-byte form
+			// 132, whose kinds are: push receiver variable 2, push literal 3, push literal variable
+			// 4, store receiver variable 5, pop into receiver variable 6, pop into literal variable 7.
 			if (related <= 63)
 			{
 				bytecodes.Add(mode);
 				bytecodes.Add((int) (byteIndex * 64 + related));
+			}
+			else
+			{
+				bytecodes.Add(132);
+				bytecodes.Add((mode == 128 ? (byteIndex == 0 ? 2 : byteIndex + 1) : mode == 129 ? 5 : (byteIndex == 0 ? 6 : 7)) << 5);
+				bytecodes.Add(related);
 			}
 		}
 		
@@ -90,7 +97,7 @@ namespace DalsavoParser
 			return m_key;
 		}
 		
-		public override int SizeForEffect(z_js_z aCompilerUtil)
+		public override int SizeForEffect(CompilerUtil aCompilerUtil)
 		{
 			return 0;
 		}
@@ -98,7 +105,7 @@ namespace DalsavoParser
 		/// <summary>
 		/// One byte for codes under 256, two when the offset fits in 6 bits, else three.
 		/// </summary>
-		public override int SizeForValue(z_js_z aCompilerUtil)
+		public override int SizeForValue(CompilerUtil aCompilerUtil)
 		{
 			if (m_code < 256)
 				return 1;

@@ -8,14 +8,14 @@ namespace DalsavoParser
 	public class MethodNode : ParseNode
 	{
 		private ParseNode[] m_arguments;
-		private z_jp_z m_block;
-		private z_js_z m_compilerUtil;
+		private Block m_block;
+		private CompilerUtil m_compilerUtil;
 		private MethodBase m_primitiveMethod;
 		private VSymbol m_selector;
 		private ParseNode[] m_temps;
 		private String m_text;
 
-		public MethodNode(VSymbol selector, IAbstractNode[] arguments, IAbstractNode[] temps, z_jp_z aBlock, z_js_z aCompilerUtil, MethodBase primitiveMethod, String text)
+		public MethodNode(VSymbol selector, IAbstractNode[] arguments, IAbstractNode[] temps, Block aBlock, CompilerUtil aCompilerUtil, MethodBase primitiveMethod, String text)
 		{
 			this.m_arguments = new ParseNode[arguments.Length];
 			for (int i = 0; i < m_arguments.Length; i++)
@@ -29,7 +29,7 @@ namespace DalsavoParser
 				m_temps[k] = (ParseNode) temps[k];
 			m_text = text;
 		}
-		public z_jp_z GetBlock()
+		public Block GetBlock()
 		{
 			return m_block;
 		}
@@ -43,13 +43,13 @@ namespace DalsavoParser
 			m_block.RegisterLiterals(m_compilerUtil);
 			// Literal count is taken right after registration, before sizing or emitting can add
 			// more.
-			int literalCount = m_compilerUtil.z_ks_z().Length;
+			int literalCount = m_compilerUtil.Literals().Length;
 			m_block.AllocateTemps(m_compilerUtil);
 			int point = m_block.SizeForMethodBody(m_compilerUtil);
-			int tempCount = m_compilerUtil.z_kv_z();
-			VOop[] literals = m_compilerUtil.z_ks_z();
+			int tempCount = m_compilerUtil.NextTempOffset();
+			VOop[] literals = m_compilerUtil.Literals();
 			
-			z_jy_z stack = new z_jy_z();
+			CodeStack stack = new CodeStack();
 			System.Collections.ArrayList bytecodes = new System.Collections.ArrayList();
 			m_block.EmitMethodBody(stack, bytecodes);
 			// Maximum stack depth reached while emitting is stored in the method.

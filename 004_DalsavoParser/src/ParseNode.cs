@@ -10,17 +10,17 @@ namespace DalsavoParser
 	/// </summary>
 	public abstract class ParseNode : BaseAST, IAbstractNode
 	{
-        protected static z_jv_z s_selfNode;
+        protected static TempVar s_selfNode;
 
-        protected static z_jv_z s_superNode;
+        protected static TempVar s_superNode;
 		
-		protected static z_jv_z s_nilNode;
+		protected static TempVar s_nilNode;
 		
-        protected static z_jv_z s_trueNode;
+        protected static TempVar s_trueNode;
 		
-        protected static z_jv_z s_falseNode;
+        protected static TempVar s_falseNode;
 		
-        protected static z_jv_z s_contextNode;
+        protected static TempVar s_contextNode;
 		
         protected String m_name;
 
@@ -47,9 +47,9 @@ namespace DalsavoParser
 			return Kernel.Vm.NilObject();
 		}
 		
-		public virtual z_kz_z AsReturnNode()
+		public virtual ReturnNode AsReturnNode()
 		{
-			return new z_kz_z(this);
+			return new ReturnNode(this);
 		}
 
 		public virtual bool IsReturnNode()
@@ -71,7 +71,7 @@ namespace DalsavoParser
         /// Pops the condition from the stack model. Distance 0 emits just a pop; a false jump of 1
         /// to 8 uses one short opcode; any other jump uses two-byte long form.
         /// </summary>
-        public void EmitJumpIf(bool condition, int dist, z_jy_z stack, System.Collections.ArrayList bytecodes)
+        public void EmitJumpIf(bool condition, int dist, CodeStack stack, System.Collections.ArrayList bytecodes)
 		{
 			stack.Pop(1);
 			if (dist == 0)
@@ -132,31 +132,31 @@ namespace DalsavoParser
 		/// <summary>
 		/// Value is pushed, then dropped, so the statement leaves the stack unchanged.
 		/// </summary>
-		public virtual void EmitForEffect(z_jy_z stack, System.Collections.ArrayList bytecodes)
+		public virtual void EmitForEffect(CodeStack stack, System.Collections.ArrayList bytecodes)
 		{
 		    EmitForValue(stack, bytecodes);
 			stack.Pop();
 			EmitPop(stack, bytecodes);
 		}
 
-		public virtual void EmitStatement(z_jy_z stack, System.Collections.ArrayList bytecodes)
+		public virtual void EmitStatement(CodeStack stack, System.Collections.ArrayList bytecodes)
 		{
 			EmitForEffect(stack, bytecodes);
 		}
 
-        public virtual void EmitMethodBody(z_jy_z stack, System.Collections.ArrayList bytecodes)
+        public virtual void EmitMethodBody(CodeStack stack, System.Collections.ArrayList bytecodes)
 		{
             EmitForValue(stack, bytecodes);
 		}
 
-		public virtual void EmitReturnValue(z_jy_z stack, System.Collections.ArrayList bytecodes)
+		public virtual void EmitReturnValue(CodeStack stack, System.Collections.ArrayList bytecodes)
 		{
 			EmitForValue(stack, bytecodes);
 			// Appends the return-top opcode after the value.
 			bytecodes.Add((byte)124);
 		}
 
-		public virtual void EmitForValue(z_jy_z stack, System.Collections.ArrayList bytecodes)
+		public virtual void EmitForValue(CodeStack stack, System.Collections.ArrayList bytecodes)
 		{
 		}
 
@@ -219,7 +219,7 @@ namespace DalsavoParser
 			}
 		}
 
-		public virtual void EmitBeforeStore(z_jy_z stack, System.Collections.ArrayList bytecodes)
+		public virtual void EmitBeforeStore(CodeStack stack, System.Collections.ArrayList bytecodes)
 		{
 		}
 
@@ -255,15 +255,15 @@ namespace DalsavoParser
 			bytecodes.Add(op);
 		}
 
-        public virtual void EmitStore(z_jy_z stack, System.Collections.ArrayList bytecodes)
+        public virtual void EmitStore(CodeStack stack, System.Collections.ArrayList bytecodes)
 		{
 		}
 
-		public virtual void EmitStorePop(z_jy_z stack, System.Collections.ArrayList bytecodes)
+		public virtual void EmitStorePop(CodeStack stack, System.Collections.ArrayList bytecodes)
 		{
 		}
 
-		public virtual void RegisterLiterals(z_js_z aCompilerUtil)
+		public virtual void RegisterLiterals(CompilerUtil aCompilerUtil)
 		{
 		}
 
@@ -315,6 +315,27 @@ namespace DalsavoParser
 		public virtual bool IsNilNode()
 		{
 			return false;
+		}
+
+		/// <summary>
+		/// True for a block whose one statement is just aNode.
+		/// </summary>
+		public virtual bool IsNilNode(ParseNode aNode)
+		{
+			return false;
+		}
+
+		/// <summary>
+		/// True for a node that can stand as an inlined block: a block without arguments.
+		/// </summary>
+		public virtual bool IsEmpty()
+		{
+			return false;
+		}
+
+		public virtual int NumberOfArguments()
+		{
+			return 0;
 		}
 
 		public virtual bool IsTrueNode()
@@ -375,7 +396,7 @@ namespace DalsavoParser
 			return m_position;
 		}
 
-		public void EmitPop(z_jy_z stack, System.Collections.ArrayList bytecodes)
+		public void EmitPop(CodeStack stack, System.Collections.ArrayList bytecodes)
 		{
 			bytecodes.Add((byte)135);
 		}
@@ -387,8 +408,18 @@ namespace DalsavoParser
 		public virtual void Cleanup()
 		{
 		}
+
+		public void Install()
+		{
+			Optimize();
+		}
+
+		public void Remove()
+		{
+			Cleanup();
+		}
 		
-		public virtual void AllocateTemps(z_js_z aCompilerUtil)
+		public virtual void AllocateTemps(CompilerUtil aCompilerUtil)
 		{
 		}
 
@@ -420,32 +451,32 @@ namespace DalsavoParser
 			}
 		}
 
-		public virtual int SizeForEffect(z_js_z aCompilerUtil)
+		public virtual int SizeForEffect(CompilerUtil aCompilerUtil)
 		{
 			// One extra byte for the pop that EmitForEffect adds.
 			return SizeForValue(aCompilerUtil) + 1;
 		}
-		public virtual int SizeForStatement(z_js_z aCompilerUtil)
+		public virtual int SizeForStatement(CompilerUtil aCompilerUtil)
 		{
 			return SizeForEffect(aCompilerUtil);
 		}
-		public virtual int SizeForMethodBody(z_js_z aCompilerUtil)
+		public virtual int SizeForMethodBody(CompilerUtil aCompilerUtil)
 		{
 			return SizeForValue(aCompilerUtil);
 		}
-		public virtual int SizeForReturn(z_js_z aCompilerUtil)
+		public virtual int SizeForReturn(CompilerUtil aCompilerUtil)
 		{
 			return SizeForValue(aCompilerUtil) + 1;
 		}
-		public virtual int SizeOfStore(z_js_z aCompilerUtil)
+		public virtual int SizeOfStore(CompilerUtil aCompilerUtil)
 		{
 			return 0;
 		}
-		public virtual int SizeOfStorePop(z_js_z aCompilerUtil)
+		public virtual int SizeOfStorePop(CompilerUtil aCompilerUtil)
 		{
 			return 0;
 		}
-		public virtual int SizeForValue(z_js_z aCompilerUtil)
+		public virtual int SizeForValue(CompilerUtil aCompilerUtil)
 		{
 			return 0;
 		}

@@ -60,8 +60,8 @@ namespace DalsavoParser
                         SetTypes(new CompileFactory(currentClass, text)));
 			if (code == null)
 				return null;
-			z_jp_z node = code.GetBlock();
-			VMessage node2 = (VMessage)node.z_mb_z()[0].AsObject();
+			Block node = code.GetBlock();
+			VMessage node2 = (VMessage)node.GetStatements()[0].AsObject();
 			VClass cl = (VClass) node2.Eval();
 			return cl;
 		}

@@ -6,13 +6,13 @@ using System.IO;
 
 namespace DalsavoParser
 {
-	public class SmalltalkProxy : ProxyBase, ICompiler, IParser
+	public class SmalltalkProxy : z_bo_z, ICompiler, IParser
 	{
 		ICompilerProxy m_compilerProxy;
 
 		public SmalltalkProxy( )
 		{
-			m_compilerProxy = new CompilerProxy( this );
+			m_compilerProxy = new World( this );
 			// The compiler proxy is told each token kind of the Smalltalk grammar, so these
 			// numbers must match the token types of the grammar in use.
 			m_compilerProxy.SetTypeChar(79);

@@ -242,7 +242,7 @@ public 	class Smalltalk2Normal : TreeParser
 			// restore-then-advance pattern follows every descent in this file.
 			_t = tmp34_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_ch_z (unary_pattern, args, temps, primexpr, stmt_list, return_found);
+			rc = f.MakeMethod (unary_pattern, args, temps, primexpr, stmt_list, return_found);
 		}
     catch( RecognitionException ex ) {
 			reportError(ex);
@@ -497,7 +497,7 @@ public 	class Smalltalk2Normal : TreeParser
 						_t = retTree_;
 						// The flags are OR-ed across statements, so one statement reporting true
 						// makes the whole result true.
-						return_found |= stmt.z_bx_z (); 
+						return_found |= stmt.IsReturnNode (); 
 						stmts.Add ( stmt );
 					}
 					else
@@ -593,7 +593,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp42_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_ck_z (v.getText(), m_level);
+			rc = f.MakeVariable (v.getText(), m_level);
 		}
     catch( RecognitionException ex ) {
 			reportError(ex);
@@ -640,7 +640,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp43_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_cb_z (var_name, expr);
+			rc = f.MakeAssignment (var_name, expr);
 		}
     catch( RecognitionException ex ) {
 			reportError(ex);
@@ -684,8 +684,8 @@ public 	class Smalltalk2Normal : TreeParser
 						
 					case CASCADED_MESSAGES: 
 					{
-						// The cascade gets the original primary as its receiver, not the result of
-						// the first message, so every cascaded message is sent to the same object.
+						// The factory sends every cascaded message to the receiver of the first
+						// message's last send, which that message hands over.
 						rc = cascades(_t, f, psv, rc);
 						_t = retTree_;
 						break;
@@ -798,7 +798,7 @@ public 	class Smalltalk2Normal : TreeParser
 			_t = _t.getNextSibling();
 			// Binary sends always have exactly one argument.
 			args.Add ( operand );
-			rc = f.z_cg_z (rcvr, selector, args, MsgType ( selector, f ));
+			rc = f.MakeMessage (rcvr, selector, args, MsgType ( selector, f ));
 		}
     catch( RecognitionException ex ) {
 			reportError(ex);
@@ -946,7 +946,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp47_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_cg_z (rc, unused_selector, unused_args, MsgType ( unused_selector, f ));
+			rc = f.MakeMessage (rc, unused_selector, unused_args, MsgType ( unused_selector, f ));
 		}
     catch( RecognitionException ex ) {
 			reportError(ex);
@@ -1011,7 +1011,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp49_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_cc_z (args, stmt_list, return_found);
+			rc = f.MakeBlock (args, stmt_list, return_found);
 		}
 		
 		catch( RecognitionException ex ) {
@@ -1124,7 +1124,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp51_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_cj_z (p.getText(), m_level );
+			rc = f.MakeTemporary (p.getText(), m_level );
 		}
 		
 		catch( RecognitionException ex ) {
@@ -1159,7 +1159,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp52_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_cd_z (rcvr, casc);
+			rc = f.MakeCascade (rcvr, casc);
 		}
 		
 		catch( RecognitionException ex ) {
@@ -1456,7 +1456,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp54_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_cg_z (rcvr, prim_or_selector, args, MsgType(prim_or_selector, f));
+			rc = f.MakeMessage (rcvr, prim_or_selector, args, MsgType(prim_or_selector, f));
 		}
 		
 		catch( RecognitionException ex ) {
@@ -1638,7 +1638,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp55_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_cf_z (p.getText(), LIT_CHAR);
+			rc = f.MakeLiteral (p.getText(), LIT_CHAR);
 		}
 		
 		catch( RecognitionException ex ) {
@@ -1693,7 +1693,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp57_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_cf_z (p.getText(), RESERVED_SYMBOL);
+			rc = f.MakeLiteral (p.getText(), RESERVED_SYMBOL);
 		}
 		
 		catch( RecognitionException ex ) {
@@ -1722,7 +1722,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp58_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_cf_z (p.getText(), LIT_STR);
+			rc = f.MakeLiteral (p.getText(), LIT_STR);
 		}
 		
 		catch( RecognitionException ex ) {
@@ -1821,7 +1821,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp60_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_cf_z (p.getText(), LIT_INT);
+			rc = f.MakeLiteral (p.getText(), LIT_INT);
 		}
 		
 		catch( RecognitionException ex ) {
@@ -1850,7 +1850,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp61_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_cf_z (p.getText(), LIT_DEC);
+			rc = f.MakeLiteral (p.getText(), LIT_DEC);
 		}
 		
 		catch( RecognitionException ex ) {
@@ -1955,7 +1955,7 @@ public 	class Smalltalk2Normal : TreeParser
 				throw new NoViableAltException(_t);
 			}
 			 }
-			rc = f.z_cf_z ( s, LIT_SYMBOL );
+			rc = f.MakeLiteral ( s, LIT_SYMBOL );
 		}
 		
 		catch( RecognitionException ex ) {
@@ -2000,7 +2000,7 @@ public 	class Smalltalk2Normal : TreeParser
 					
 				}
 			}    // ( ... )*
-			rc = f.z_ce_z ( ar );
+			rc = f.MakeArray ( ar );
 		}
 		
 		catch( RecognitionException ex ) {
@@ -2094,7 +2094,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp62_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_cf_z (p.getText(), PSEUDO_RECEIVER);
+			rc = f.MakeLiteral (p.getText(), PSEUDO_RECEIVER);
 		}
 		
 		catch( RecognitionException ex ) {
@@ -2126,7 +2126,7 @@ public 	class Smalltalk2Normal : TreeParser
 			
 			_t = tmp63_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.z_ci_z ( expr );
+			rc = f.MakeReturn ( expr );
 		}
 		
 		catch( RecognitionException ex ) {

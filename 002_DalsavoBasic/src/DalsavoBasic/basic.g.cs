@@ -2972,6 +2972,8 @@ public 	class BasicParser : DalsavoParser.LLkParser
 		{
 			astFactory.addASTChild(currentAST, returnAST);
 		}
+		if (LA(1) == ASSIGN)
+		{
 		AST tmp295_AST = null;
 		tmp295_AST = astFactory.create(LT(1));
 		astFactory.makeASTRoot(currentAST, tmp295_AST);
@@ -2980,6 +2982,7 @@ public 	class BasicParser : DalsavoParser.LLkParser
 		if (0 ==  inputState.guessing)
 		{
 			astFactory.addASTChild(currentAST, returnAST);
+		}
 		}
 		assignementExpression_AST = (AST)currentAST.root;
 		returnAST = assignementExpression_AST;

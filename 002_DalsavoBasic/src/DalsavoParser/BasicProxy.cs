@@ -6,13 +6,13 @@ using Dalsavo;
 public class BasicProxy : z_bo_z, ICompiler, IParser
 {
     /// <summary>
-    /// Never assigned in the shown code, so every delegating member throws NullReferenceException
-    /// unless something else sets this field first.
+    /// The compiler built over this parser; every delegating member goes through it.
     /// </summary>
     private ICompilerProxy m_compilerProxy;
 
     public BasicProxy()
     {
+        m_compilerProxy = new World(this);
     }
 
     /// <summary>

@@ -88,5 +88,14 @@ namespace QuaroZa.Tests
             Assert.Equal("unexpected token: 'Then'", Assert.Throws<NoViableAltException>(() =>
                 Parse((IDENTIFIER, "total"), (ASSIGN, "="), (THEN, "Then"), (STATEMENT_END, "\n"))).Message);
         }
+
+        // The Basic compiler builds no method, so there is nothing to run.
+        [Fact]
+        public void ParseTestOfBasicTextAnswersNull()
+        {
+            new Kernel.ImageBuilder().Build();
+            Kernel.Vm.SetBasicCompiler(new BasicProxy(), false);
+            Assert.Null(Kernel.Vm.ParseTest("Dim total"));
+        }
     }
 }

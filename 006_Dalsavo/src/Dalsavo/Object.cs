@@ -159,7 +159,7 @@ namespace Dalsavo
 		{
 			if ( MethodCount() > 0 ) {
 				w.WriteChunkStart();
-				w.WriteLine("MethodsFor: " + this);
+				w.WriteLine("$MethodsFor " + this);
 				w.WriteChunkEnd();
 
 				VSymbol[] selectors = GetMethodSelectors();

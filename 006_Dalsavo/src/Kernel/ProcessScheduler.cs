@@ -76,7 +76,15 @@ internal class ProcessScheduler : VmBase {
 
         if (requestor == Vm.NilObject()) requestor = null;
 
-        Dalsavo.VCompiledMethod method = Vm.CompileMethod("doIt\n" + text);
+        Dalsavo.VCompiledMethod method;
+        try {
+            method = Vm.CompileMethod("doIt\n" + text);
+        } catch (Exception e) {
+            // A requestor gets a compile error as its answer; without one it propagates.
+            if (requestor == null) throw;
+            Vm.RaiseProcessCallback(requestor, e);
+            return;
+        }
         if (method == null) return;
         // Create a process for it and add it to the queue
         VProcess process = new VProcess(method);

@@ -202,11 +202,29 @@ public class Vm : z_bo_z
       }
   }
   /// <summary>
-  /// Only the message is kept; the process and the exception object are dropped. Eval reads this
-  /// field as its error report.
+  /// Tells the requestor of an error by its message alone, as a VmException's text. A failed
+  /// primitive's own exception is told rather than the reflection wrapper around it.
+  /// </summary>
+  internal static void RaiseProcessCallback(
+    object requestor, Exception e)
+  { VmEventDelegate handlers = vmEventHandlers;
+    Exception cause = (e is TargetInvocationException) ? e.InnerException : e;
+    if (handlers != null) {
+      handlers(requestor,new VmEventArgs(new VmException(cause.Message, cause)));
+      }
+  }
+  /// <summary>
+  /// The exception, not the stack top, is the answer that a requestor receives; the process
+  /// then drops its requestor, so that no end-of-process callback follows. Only the message is
+  /// kept; Eval reads this field as its error report.
   /// </summary>
   public static void RaiseProcessException(VProcess process,Exception e) {
     Vm.lastExceptionMessage = e.Message;
+    object requestor = process.getRequestor();
+    if (requestor != null) {
+      process.setRequestor(null);
+      RaiseProcessCallback(requestor, e);
+      }
   }
   public static void RemoveStartupAssembly(string assemblyName){
     VmBase.RemoveStartupAssembly(assemblyName);

@@ -34,10 +34,12 @@ namespace QuaroZa.Tests
             Vm.SetBasicCompiler(new DalsavoParser.BasicProxy(), false);
             Vm.SetSmalltalkCompiler(new DalsavoParser.SmalltalkProxy(), true);
             Vm.loadImage(null, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "QuaroZa.st"));
+            AppDomain.CurrentDomain.DomainUnload += delegate { Shutdown(); };
         }
 
-        // Closes the windows on their thread and stops the pumping there, so that unloading the
-        // domain does not abort the scheduler thread inside the window system.
+        // Run as the test's domain unloads: closes the windows on their thread and stops the
+        // pumping there, so that the unload does not abort the scheduler thread inside the
+        // window system.
         static void Shutdown()
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
@@ -115,31 +117,24 @@ namespace QuaroZa.Tests
         static void Workspace()
         {
             Boot();
-            try
-            {
-                Form workspace = Open("Workspace open", "Workspace");
-                TextBox text = Find<TextBox>(workspace, "text");
+            Form workspace = Open("Workspace open", "Workspace");
+            TextBox text = Find<TextBox>(workspace, "text");
 
-                On(text, () => text.Text = "3 + 4");
-                Click(workspace, "Print it");
-                WaitFor(() => On(text, () => text.Text) == "3 + 4 7");
+            On(text, () => text.Text = "3 + 4");
+            Click(workspace, "Print it");
+            WaitFor(() => On(text, () => text.Text) == "3 + 4 7");
 
-                On(text, () => { text.Text = "Answer := 6 * 7. 3 + 4"; text.Select(0, 15); });
-                Click(workspace, "Do it");
-                WaitFor(() => Vm.Eval("^Answer") as int? == 42);
-                Assert.Equal("Answer := 6 * 7. 3 + 4", On(text, () => text.Text));
+            On(text, () => { text.Text = "Answer := 6 * 7. 3 + 4"; text.Select(0, 15); });
+            Click(workspace, "Do it");
+            WaitFor(() => Vm.Eval("^Answer") as int? == 42);
+            Assert.Equal("Answer := 6 * 7. 3 + 4", On(text, () => text.Text));
 
-                On(text, () => text.Text = "3 foo");
-                Click(workspace, "Print it");
-                WaitFor(() => On(text, () => text.Text) == "3 foo method foo not found");
-                On(text, () => text.Text = "3 +");
-                Click(workspace, "Do it");
-                WaitFor(() => On(text, () => text.Text).StartsWith("3 + unexpected token"));
-            }
-            finally
-            {
-                Shutdown();
-            }
+            On(text, () => text.Text = "3 foo");
+            Click(workspace, "Print it");
+            WaitFor(() => On(text, () => text.Text) == "3 foo method foo not found");
+            On(text, () => text.Text = "3 +");
+            Click(workspace, "Do it");
+            WaitFor(() => On(text, () => text.Text).StartsWith("3 + unexpected token"));
         }
 
         [Fact]
@@ -162,41 +157,34 @@ namespace QuaroZa.Tests
         static void ClassBrowser()
         {
             Boot();
-            try
-            {
-                Form browser = Open("ClassBrowser open", "Class Browser");
-                TreeView classes = Find<TreeView>(browser, "classes");
-                ListBox selectors = Find<ListBox>(browser, "selectors");
-                TextBox source = Find<TextBox>(browser, "source");
+            Form browser = Open("ClassBrowser open", "Class Browser");
+            TreeView classes = Find<TreeView>(browser, "classes");
+            ListBox selectors = Find<ListBox>(browser, "selectors");
+            TextBox source = Find<TextBox>(browser, "source");
 
-                On(classes, () => classes.SelectedNode = Node(classes.Nodes, "Object"));
-                Assert.StartsWith("Object subclass: #NameOfSubclass", On(source, () => source.Text));
-                On(source, () => source.Text = "Object subclass: #Probe instanceVariableNames: '' classVariableNames: ''");
-                Click(browser, "Accept");
-                On(classes, () => classes.SelectedNode = Node(classes.Nodes, "Probe"));
-                On(source, () => source.Text = "answer\n\t^42");
-                Click(browser, "Accept");
-                On(source, () => source.Text = "caller\n\t^self answer + 1");
-                Click(browser, "Accept");
-                Assert.Equal(43, Vm.Eval("^Probe new caller"));
+            On(classes, () => classes.SelectedNode = Node(classes.Nodes, "Object"));
+            Assert.StartsWith("Object subclass: #NameOfSubclass", On(source, () => source.Text));
+            On(source, () => source.Text = "Object subclass: #Probe instanceVariableNames: '' classVariableNames: ''");
+            Click(browser, "Accept");
+            On(classes, () => classes.SelectedNode = Node(classes.Nodes, "Probe"));
+            On(source, () => source.Text = "answer\n\t^42");
+            Click(browser, "Accept");
+            On(source, () => source.Text = "caller\n\t^self answer + 1");
+            Click(browser, "Accept");
+            Assert.Equal(43, Vm.Eval("^Probe new caller"));
 
-                Select(selectors, "answer");
-                Assert.Equal("answer\n\t^42", On(source, () => source.Text));
-                On(source, () => source.Text = "answer\n\t^99");
-                Click(browser, "Accept");
-                Assert.Equal(100, Vm.Eval("^Probe new caller"));
+            Select(selectors, "answer");
+            Assert.Equal("answer\n\t^42", On(source, () => source.Text));
+            On(source, () => source.Text = "answer\n\t^99");
+            Click(browser, "Accept");
+            Assert.Equal(100, Vm.Eval("^Probe new caller"));
 
-                Select(selectors, "answer");
-                Click(browser, "Senders");
-                Form senders = Window("Senders of answer");
-                ListBox found = Find<ListBox>(senders, "methods");
-                Assert.Equal(new[] { "Probe>>caller" }, On(found, () => found.Items.Cast<object>().Select(o => o.ToString()).ToArray()));
-                Assert.Equal("caller\n\t^self answer + 1", On(found, () => Find<TextBox>(senders, "source").Text));
-            }
-            finally
-            {
-                Shutdown();
-            }
+            Select(selectors, "answer");
+            Click(browser, "Senders");
+            Form senders = Window("Senders of answer");
+            ListBox found = Find<ListBox>(senders, "methods");
+            Assert.Equal(new[] { "Probe>>caller" }, On(found, () => found.Items.Cast<object>().Select(o => o.ToString()).ToArray()));
+            Assert.Equal("caller\n\t^self answer + 1", On(found, () => Find<TextBox>(senders, "source").Text));
         }
 
         [Fact]
@@ -229,7 +217,6 @@ namespace QuaroZa.Tests
             }
             finally
             {
-                Shutdown();
                 Directory.Delete(folder, true);
             }
         }
@@ -243,16 +230,9 @@ namespace QuaroZa.Tests
         static void WebBrowser()
         {
             Boot();
-            try
-            {
-                Form window = Open("WebBrowser open", "Web Browser");
-                Dalsavo.WebBrowser browser = window.Controls.OfType<Dalsavo.WebBrowser>().Single();
-                WaitFor(() => On(browser, () => browser.Html).Contains("<h1>QuaroZa</h1>"));
-            }
-            finally
-            {
-                Shutdown();
-            }
+            Form window = Open("WebBrowser open", "Web Browser");
+            Dalsavo.WebBrowser browser = window.Controls.OfType<Dalsavo.WebBrowser>().Single();
+            WaitFor(() => On(browser, () => browser.Html).Contains("<h1>QuaroZa</h1>"));
         }
 
         [Fact]
@@ -297,16 +277,9 @@ namespace QuaroZa.Tests
             StringWriter transcript = new StringWriter();
             Console.SetOut(TextWriter.Synchronized(transcript));
             Boot();
-            try
-            {
-                Vm.DoIt(null, "FileOutStream fileOutAll");
-                WaitFor(() => transcript.ToString().Contains("Filed out FileOutAll.st"));
-                File.WriteAllText("classes.txt", Classes());
-            }
-            finally
-            {
-                Shutdown();
-            }
+            Vm.DoIt(null, "FileOutStream fileOutAll");
+            WaitFor(() => transcript.ToString().Contains("Filed out FileOutAll.st"));
+            File.WriteAllText("classes.txt", Classes());
         }
 
         static void FileBackIn()
@@ -327,27 +300,20 @@ namespace QuaroZa.Tests
         static void Handlers()
         {
             Boot();
-            try
-            {
-                EventHandler click = (EventHandler)Vm.Eval("^Handler on: [Clicked := true]");
-                click(null, EventArgs.Empty);
-                Assert.Equal(true, Vm.Eval("^Clicked"));
+            EventHandler click = (EventHandler)Vm.Eval("^Handler on: [Clicked := true]");
+            click(null, EventArgs.Empty);
+            Assert.Equal(true, Vm.Eval("^Clicked"));
 
-                KeyEventHandler key = (KeyEventHandler)Vm.Eval("^Handler onKey: [:event | Key := event keyValue]");
-                key(null, new KeyEventArgs(Keys.A));
-                Assert.Equal((int)Keys.A, Vm.Eval("^Key"));
+            KeyEventHandler key = (KeyEventHandler)Vm.Eval("^Handler onKey: [:event | Key := event keyValue]");
+            key(null, new KeyEventArgs(Keys.A));
+            Assert.Equal((int)Keys.A, Vm.Eval("^Key"));
 
-                Vm.VmEventDelegate answer = (Vm.VmEventDelegate)Vm.Eval(
-                    "Requestor := Object new. ^HandlerVm for: Requestor on: [:event | Answer := event message]");
-                answer(new object(), new VmEventArgs(1));
-                Assert.Same(Vm.NilObject(), Vm.Eval("^Answer"));
-                answer(Vm.Eval("^Requestor"), new VmEventArgs(2));
-                Assert.Equal(2, Vm.Eval("^Answer"));
-            }
-            finally
-            {
-                Shutdown();
-            }
+            Vm.VmEventDelegate answer = (Vm.VmEventDelegate)Vm.Eval(
+                "Requestor := Object new. ^HandlerVm for: Requestor on: [:event | Answer := event message]");
+            answer(new object(), new VmEventArgs(1));
+            Assert.Same(Vm.NilObject(), Vm.Eval("^Answer"));
+            answer(Vm.Eval("^Requestor"), new VmEventArgs(2));
+            Assert.Equal(2, Vm.Eval("^Answer"));
         }
 
         [Fact]
@@ -359,20 +325,13 @@ namespace QuaroZa.Tests
         static void Halt()
         {
             Boot();
-            try
-            {
-                object requestor = new object();
-                ManualResetEvent ended = new ManualResetEvent(false);
-                Vm.VmEvent += (sender, e) => { if (sender == requestor) ended.Set(); };
-                Vm.DoIt(requestor, "[true] whileTrue");
-                Assert.False(ended.WaitOne(500));
-                Vm.HaltCurrentProcess();
-                Assert.True(ended.WaitOne(5000));
-            }
-            finally
-            {
-                Shutdown();
-            }
+            object requestor = new object();
+            ManualResetEvent ended = new ManualResetEvent(false);
+            Vm.VmEvent += (sender, e) => { if (sender == requestor) ended.Set(); };
+            Vm.DoIt(requestor, "[true] whileTrue");
+            Assert.False(ended.WaitOne(500));
+            Vm.HaltCurrentProcess();
+            Assert.True(ended.WaitOne(5000));
         }
     }
 }

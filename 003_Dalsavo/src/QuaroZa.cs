@@ -13,6 +13,7 @@ namespace Dalsavo {
     private System.Windows.Forms.MenuItem mi_file;
     private System.Windows.Forms.MenuItem mi_exit;
     private System.Windows.Forms.MenuItem mi_save;
+    private System.Windows.Forms.MenuItem mi_fileIn;
     private System.Windows.Forms.MenuItem menuItem2;
     private System.Windows.Forms.OpenFileDialog m_openFileDialog;
     private System.Windows.Forms.MenuItem mi_tools;
@@ -71,6 +72,7 @@ namespace Dalsavo {
       this.mn_main = new System.Windows.Forms.MainMenu();
       this.mi_file = new System.Windows.Forms.MenuItem();
       this.mi_save = new System.Windows.Forms.MenuItem();
+      this.mi_fileIn = new System.Windows.Forms.MenuItem();
       this.menuItem2 = new System.Windows.Forms.MenuItem();
       this.mi_exit = new System.Windows.Forms.MenuItem();
       this.mi_tools = new System.Windows.Forms.MenuItem();
@@ -117,6 +119,7 @@ namespace Dalsavo {
       this.mi_file.Index = 0;
       this.mi_file.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
                                                                             this.mi_save,
+                                                                            this.mi_fileIn,
                                                                             this.menuItem2,
                                                                             this.mi_exit});
       this.mi_file.Text = "File";
@@ -127,14 +130,20 @@ namespace Dalsavo {
       this.mi_save.Text = "Save";
       this.mi_save.Click += new System.EventHandler(this.mi_save_Click);
       // 
+      // mi_fileIn
+      // 
+      this.mi_fileIn.Index = 1;
+      this.mi_fileIn.Text = "File In...";
+      this.mi_fileIn.Click += new System.EventHandler(this.mi_fileIn_Click);
+      // 
       // menuItem2
       // 
-      this.menuItem2.Index = 1;
+      this.menuItem2.Index = 2;
       this.menuItem2.Text = "-";
       // 
       // mi_exit
       // 
-      this.mi_exit.Index = 2;
+      this.mi_exit.Index = 3;
       this.mi_exit.Text = "Exit";
       this.mi_exit.Click += new System.EventHandler(this.mi_exit_Click);
       // 
@@ -223,7 +232,7 @@ namespace Dalsavo {
       this.Name = "QuaroZa";
       this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
       this.Text = "Transcript - QuaroZa 1.0 (218) ";
-      this.Activated += new System.EventHandler(this.QuaroZa_Activated);
+      this.Shown += new System.EventHandler(this.QuaroZa_Activated);
       ((System.ComponentModel.ISupportInitialize)(this.m_statusMsg)).EndInit();
       ((System.ComponentModel.ISupportInitialize)(this.m_threadsMsg)).EndInit();
       this.ResumeLayout(false);
@@ -241,7 +250,7 @@ namespace Dalsavo {
 	}
       }
 
-      // Settings and the image are loaded later, on the first Activated event, once the window
+      // Settings and the image are loaded later, when the window is first shown, once the window
       // exists to show output.
       Application.Run(new QuaroZa());
     }
@@ -288,7 +297,8 @@ namespace Dalsavo {
     }
 
     private void QuaroZa_Activated(object sender, System.EventArgs e) {
-      // Activated fires on every refocus, so setup runs only the first time.
+      // Shown, not Activated, starts setup: without a window manager X11 never activates the
+      // window. Setup runs only the first time.
       if (first_shown) {
 	first_shown = false;	// prevent any infinite loops
 	getSettings();

@@ -111,7 +111,6 @@ namespace Dalsavo
 			m_home = (VMethodContext)info.GetValue("home", typeof(VMethodContext));
 			m_initpc = info.GetInt32("initpc");
 			m_nargs = info.GetInt32("nargs");
-			m_process = (VProcess)info.GetValue("process", typeof(VProcess));
 		}
 		
 		public override VBlockContext AsBlockContext()
@@ -126,7 +125,6 @@ namespace Dalsavo
 			info.AddValue("home", m_home, typeof(VMethodContext));
 			info.AddValue("initpc", m_initpc);
 			info.AddValue("nargs", m_nargs);
-			info.AddValue("process", m_process, typeof(VProcess));
 		}
 
 		public override VMethodContext HomeContext()

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -18,8 +17,7 @@ namespace QuaroZa.Tests
     /// </summary>
     public class ClassLibraryTests
     {
-        // Pumps window messages while the VM idles, as the transcript window does. The menus'
-        // processes run on the scheduler thread, which so pumps the windows that they open.
+        // Pumps window messages while the VM idles, as the transcript window does.
         class Idle : IProcessIdle
         {
             public void ProcessIdle()
@@ -28,8 +26,12 @@ namespace QuaroZa.Tests
             }
         }
 
+        // The test's thread plays the program's: its first window stands in for the transcript,
+        // on whose thread the tools open their windows, while the menus' expressions run on the
+        // scheduler thread.
         static void Boot()
         {
+            new Form { Text = "Transcript" }.Show();
             Vm.AddProcessIdle(new Idle());
             Vm.SetBasicCompiler(new DalsavoParser.BasicProxy(), false);
             Vm.SetSmalltalkCompiler(new DalsavoParser.SmalltalkProxy(), true);
@@ -37,13 +39,12 @@ namespace QuaroZa.Tests
             AppDomain.CurrentDomain.DomainUnload += delegate { Shutdown(); };
         }
 
-        // Run as the test's domain unloads: closes the windows on their thread and stops the
-        // pumping there, so that the unload does not abort the scheduler thread inside the
-        // window system.
+        // Run as the test's domain unloads: closes the windows and stops the scheduler thread's
+        // pumping, so that the unload does not abort that thread inside the window system.
         static void Shutdown()
         {
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                On(form, () => form.Dispose());
+                form.Dispose();
             Vm.AddProcessIdle(null);
             Thread.Sleep(100);
         }
@@ -73,17 +74,6 @@ namespace QuaroZa.Tests
             return form;
         }
 
-        // The windows belong to the scheduler thread, so the test works them on that thread.
-        static T On<T>(Control control, Func<T> action)
-        {
-            return (T)control.Invoke(action);
-        }
-
-        static void On(Control control, Action action)
-        {
-            control.Invoke(action);
-        }
-
         static T Find<T>(Control parent, string nameOrText) where T : Control
         {
             foreach (Control child in parent.Controls)
@@ -99,13 +89,17 @@ namespace QuaroZa.Tests
 
         static void Click(Form form, string text)
         {
-            Button button = Find<Button>(form, text);
-            On(button, () => button.PerformClick());
+            Find<Button>(form, text).PerformClick();
         }
 
         static void Select(ListBox list, string item)
         {
-            On(list, () => list.SelectedIndex = list.Items.Cast<object>().Select(o => o.ToString()).ToList().IndexOf(item));
+            list.SelectedIndex = Items(list).ToList().IndexOf(item);
+        }
+
+        static string[] Items(ListBox list)
+        {
+            return list.Items.Cast<object>().Select(o => o.ToString()).ToArray();
         }
 
         [Fact]
@@ -120,21 +114,22 @@ namespace QuaroZa.Tests
             Form workspace = Open("Workspace open", "Workspace");
             TextBox text = Find<TextBox>(workspace, "text");
 
-            On(text, () => text.Text = "3 + 4");
+            text.Text = "3 + 4";
             Click(workspace, "Print it");
-            WaitFor(() => On(text, () => text.Text) == "3 + 4 7");
+            WaitFor(() => text.Text == "3 + 4 7");
 
-            On(text, () => { text.Text = "Answer := 6 * 7. 3 + 4"; text.Select(0, 15); });
+            text.Text = "Answer := 6 * 7. 3 + 4";
+            text.Select(0, 15);
             Click(workspace, "Do it");
             WaitFor(() => Vm.Eval("^Answer") as int? == 42);
-            Assert.Equal("Answer := 6 * 7. 3 + 4", On(text, () => text.Text));
+            Assert.Equal("Answer := 6 * 7. 3 + 4", text.Text);
 
-            On(text, () => text.Text = "3 foo");
+            text.Text = "3 foo";
             Click(workspace, "Print it");
-            WaitFor(() => On(text, () => text.Text) == "3 foo method foo not found");
-            On(text, () => text.Text = "3 +");
+            WaitFor(() => text.Text == "3 foo method foo not found");
+            text.Text = "3 +";
             Click(workspace, "Do it");
-            WaitFor(() => On(text, () => text.Text).StartsWith("3 + unexpected token"));
+            WaitFor(() => text.Text.StartsWith("3 + unexpected token"));
         }
 
         [Fact]
@@ -162,20 +157,20 @@ namespace QuaroZa.Tests
             ListBox selectors = Find<ListBox>(browser, "selectors");
             TextBox source = Find<TextBox>(browser, "source");
 
-            On(classes, () => classes.SelectedNode = Node(classes.Nodes, "Object"));
-            Assert.StartsWith("Object subclass: #NameOfSubclass", On(source, () => source.Text));
-            On(source, () => source.Text = "Object subclass: #Probe instanceVariableNames: '' classVariableNames: ''");
+            classes.SelectedNode = Node(classes.Nodes, "Object");
+            Assert.StartsWith("Object subclass: #NameOfSubclass", source.Text);
+            source.Text = "Object subclass: #Probe instanceVariableNames: '' classVariableNames: ''";
             Click(browser, "Accept");
-            On(classes, () => classes.SelectedNode = Node(classes.Nodes, "Probe"));
-            On(source, () => source.Text = "answer\n\t^42");
+            classes.SelectedNode = Node(classes.Nodes, "Probe");
+            source.Text = "answer\n\t^42";
             Click(browser, "Accept");
-            On(source, () => source.Text = "caller\n\t^self answer + 1");
+            source.Text = "caller\n\t^self answer + 1";
             Click(browser, "Accept");
             Assert.Equal(43, Vm.Eval("^Probe new caller"));
 
             Select(selectors, "answer");
-            Assert.Equal("answer\n\t^42", On(source, () => source.Text));
-            On(source, () => source.Text = "answer\n\t^99");
+            Assert.Equal("answer\n\t^42", source.Text);
+            source.Text = "answer\n\t^99";
             Click(browser, "Accept");
             Assert.Equal(100, Vm.Eval("^Probe new caller"));
 
@@ -183,8 +178,8 @@ namespace QuaroZa.Tests
             Click(browser, "Senders");
             Form senders = Window("Senders of answer");
             ListBox found = Find<ListBox>(senders, "methods");
-            Assert.Equal(new[] { "Probe>>caller" }, On(found, () => found.Items.Cast<object>().Select(o => o.ToString()).ToArray()));
-            Assert.Equal("caller\n\t^self answer + 1", On(found, () => Find<TextBox>(senders, "source").Text));
+            Assert.Equal(new[] { "Probe>>caller" }, Items(found));
+            Assert.Equal("caller\n\t^self answer + 1", Find<TextBox>(senders, "source").Text);
         }
 
         [Fact]
@@ -207,11 +202,12 @@ namespace QuaroZa.Tests
                 TextBox path = Find<TextBox>(browser, "folder");
                 ListBox files = Find<ListBox>(browser, "files");
                 MethodInfo onKeyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic);
-                On(path, () => { path.Text = folder; onKeyDown.Invoke(path, new object[] { new KeyEventArgs(Keys.Return) }); });
-                Assert.Equal(new[] { "probe.st" }, On(files, () => files.Items.Cast<object>().Select(o => o.ToString()).ToArray()));
+                path.Text = folder;
+                onKeyDown.Invoke(path, new object[] { new KeyEventArgs(Keys.Return) });
+                Assert.Equal(new[] { "probe.st" }, Items(files));
 
                 Select(files, "probe.st");
-                Assert.Equal(code, On(files, () => Find<TextBox>(browser, "text").Text));
+                Assert.Equal(code, Find<TextBox>(browser, "text").Text);
                 Click(browser, "File in");
                 Assert.Equal(42, Vm.Eval("^FiledProbe new answer"));
             }
@@ -232,7 +228,7 @@ namespace QuaroZa.Tests
             Boot();
             Form window = Open("WebBrowser open", "Web Browser");
             Dalsavo.WebBrowser browser = window.Controls.OfType<Dalsavo.WebBrowser>().Single();
-            WaitFor(() => On(browser, () => browser.Html).Contains("<h1>QuaroZa</h1>"));
+            WaitFor(() => browser.Html.Contains("<h1>QuaroZa</h1>"));
         }
 
         [Fact]

@@ -28,10 +28,15 @@ namespace QuaroZa.Tests
 
         // The test's thread plays the program's: its first window stands in for the transcript,
         // on whose thread the tools open their windows, while the menus' expressions run on the
-        // scheduler thread.
+        // scheduler thread. Console output goes to the transcript's text box.
+        static TextBox transcript;
+
         static void Boot()
         {
-            new Form { Text = "Transcript" }.Show();
+            Form window = new Form { Text = "Transcript" };
+            transcript = new TextBox { Multiline = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill, Parent = window };
+            window.Show();
+            Console.SetOut(new TranscriptWriter(transcript));
             Vm.AddProcessIdle(new Idle());
             Vm.SetBasicCompiler(new DalsavoParser.BasicProxy(), false);
             Vm.SetSmalltalkCompiler(new DalsavoParser.SmalltalkProxy(), true);
@@ -130,6 +135,10 @@ namespace QuaroZa.Tests
             text.Text = "3 +";
             Click(workspace, "Do it");
             WaitFor(() => text.Text.StartsWith("3 + unexpected token"));
+
+            text.Text = "1 to: 100 do: [:i | Transcript show: i printString; cr]";
+            Click(workspace, "Do it");
+            WaitFor(() => transcript.Text.EndsWith("99" + Environment.NewLine + "100" + Environment.NewLine));
         }
 
         [Fact]
@@ -270,11 +279,9 @@ namespace QuaroZa.Tests
 
         static void FileOutAll()
         {
-            StringWriter transcript = new StringWriter();
-            Console.SetOut(TextWriter.Synchronized(transcript));
             Boot();
             Vm.DoIt(null, "FileOutStream fileOutAll");
-            WaitFor(() => transcript.ToString().Contains("Filed out FileOutAll.st"));
+            WaitFor(() => transcript.Text.Contains("Filed out FileOutAll.st"));
             File.WriteAllText("classes.txt", Classes());
         }
 

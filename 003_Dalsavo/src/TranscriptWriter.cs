@@ -28,6 +28,12 @@ namespace Dalsavo {
       if (m_transcript == null) {
         return;
       }
+      // Output from another thread, such as the VM's scheduler thread, is passed to the box's own
+      // thread: appended from elsewhere, the box's scrolling waits forever on the window system.
+      if (m_transcript.InvokeRequired) {
+        m_transcript.BeginInvoke(new Action<string>(Write), s);
+        return;
+      }
       // When the appended text would pass MaxLength, the older first half of the transcript is
       // dropped, so the box keeps its newest output. For example, 30000 characters become the last
       // 15000 before appending.

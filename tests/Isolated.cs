@@ -9,12 +9,14 @@ namespace QuaroZa.Tests
     /// </summary>
     static class Isolated
     {
-        public static void Run(CrossAppDomainDelegate body)
+        // The body finds data, when given, as the domain's "data".
+        public static void Run(CrossAppDomainDelegate body, object data = null)
         {
             AppDomain domain = AppDomain.CreateDomain("isolated", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
                 domain.SetData("body", body);
+                domain.SetData("data", data);
                 domain.DoCallBack(RunBody);
             }
             finally

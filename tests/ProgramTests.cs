@@ -11,13 +11,23 @@ namespace QuaroZa.Tests
 {
     public class ProgramTests
     {
-        // Starts QuaroZa.exe with the arguments, in a folder holding the settings file and in an
-        // application domain of its own, as a user starts it. Once the window is set up, the File
-        // menu items named are clicked, then Exit. Answers the window's title and transcript.
-        static string Run(string settings, string[] args, params string[] fileMenu)
+        static string Folder(string settings)
         {
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
             File.WriteAllText(Path.Combine(folder, Settings.DEFAULT_FILENAME), settings);
+            return folder;
+        }
+
+        static string Run(string settings, string[] args, params string[] fileMenu)
+        {
+            return RunIn(Folder(settings), args, fileMenu);
+        }
+
+        // Starts QuaroZa.exe with the arguments, in a folder holding the settings file and in an
+        // application domain of its own, as a user starts it. Once the window is set up, the File
+        // menu items named are clicked, then Exit. Answers the window's title and transcript.
+        static string RunIn(string folder, string[] args, params string[] fileMenu)
+        {
             string current = Environment.CurrentDirectory;
             AppDomain domain = AppDomain.CreateDomain("program", null, AppDomain.CurrentDomain.SetupInformation);
             try
@@ -79,6 +89,30 @@ namespace QuaroZa.Tests
             Assert.DoesNotContain("Image file", window);
 
             Assert.Contains("  license -> [00000000000]", Run("License:[]\n", new[] { "config" }));
+        }
+
+        [Fact]
+        public void AnImageBuiltFromTheLoaderIsLoadedAtStart()
+        {
+            string folder = Folder(File.ReadAllText(Settings.DEFAULT_FILENAME));
+            Isolated.Run(BuildAndSaveImage, Path.Combine(folder, "QuaroZa.im"));
+
+            string window = RunIn(folder, new string[0]);
+
+            Assert.Contains("Loading image file [QuaroZa.im]...", window);
+            Assert.Matches("image saved .*\\n\\d+ objects read\\r?\\nStarted", window);
+        }
+
+        // Boots from the loader and saves, as a developer does, calling the kernel past the
+        // licence check.
+        static void BuildAndSaveImage()
+        {
+            Vm.SetSmalltalkCompiler(new DalsavoParser.SmalltalkProxy(), true);
+            Vm.loadImage(null, "QuaroZa.st");
+            Vm.Eval("Greeting := ['Started']");
+            Vm.SetStartupString("Transcript show: Greeting value");
+            Vm.ImageFilename = (string)AppDomain.CurrentDomain.GetData("data");
+            new ImageLoader().SaveImage();
         }
 
         [Fact]

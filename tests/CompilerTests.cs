@@ -49,6 +49,10 @@ namespace QuaroZa.Tests
         {
             Assert.Equal(42, Vm.Eval("^[:a | a * 2] value: 21"));
             Assert.Equal(70, Vm.Eval("^3 + 4 + 1; * 10"));
+            object value = null;
+            string error = null;
+            Assert.False(Vm.Eval("^[:a | a] value", ref value, ref error));
+            Assert.Contains("arguments", error);
         }
 
         [Fact]
@@ -82,11 +86,18 @@ namespace QuaroZa.Tests
             Vm.CompileMethodAndInstallInClass("x: v\nx := v", point);
             Vm.CompileMethodAndInstallInClass("x\n^x", point);
             Vm.CompileMethodAndInstallInClass("w: v when: f\n1 to: 40 do: [:i | f ifTrue: [w := v]]. ^w", point);
+            Vm.CompileMethodAndInstallInClass("itself\n^self", point.GetClass());
+            // Point5 inherits x from Point4, whose x sends x to super once: Point3's x.
+            VClass point4 = Vm.ParseSubclass(point, "Point3 subclass: #Point4 instanceVariableNames: '' classVariableNames: ''");
+            Vm.CompileMethodAndInstallInClass("x\n^w == nil ifTrue: [w := 1. super x] ifFalse: [0]", point4);
+            Vm.ParseSubclass(point4, "Point4 subclass: #Point5 instanceVariableNames: '' classVariableNames: ''");
 
             Assert.Equal(new[] { "x", "y", "z", "a", "b", "c", "d", "e", "w" }, point.GetInstanceVariables());
             Assert.Equal(new object[] { 5, 7, Vm.NilObject() },
                 new[] { Vm.Eval("^(Point3 new x: 5) x"), Vm.Eval("^Point3 new w: 7 when: true"),
                     Vm.Eval("^Point3 new w: 7 when: false") });
+            Assert.Equal(5, Vm.Eval("^(Point5 new x: 5) x"));
+            Assert.Same(point, Vm.ParseSubclass(Vm.Root(), "Point3 itself"));
         }
 
         [Fact]

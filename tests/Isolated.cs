@@ -3,9 +3,8 @@ using System;
 namespace QuaroZa.Tests
 {
     /// <summary>
-    /// Runs a test body in an application domain of its own. Loading an image replaces the
-    /// interned symbols that the compiler's static nodes were made from, so a test that loads an
-    /// image runs apart from the others.
+    /// Runs a test body in an application domain of its own. Loading an image or starting the
+    /// scheduler replaces or keeps the VM's shared state, so such a test runs apart from the others.
     /// </summary>
     static class Isolated
     {

@@ -1,6 +1,8 @@
 using System;
 using System.Collections;
 using System.IO;
+using System.Linq;
+using System.Threading;
 using Dalsavo;
 using Kernel;
 using Xunit;
@@ -48,6 +50,8 @@ namespace QuaroZa.Tests
             string file = Path.GetTempFileName();
             Vm.ImageFilename = file;
             VClass point = Vm.FindClass("Object").AddSubclass("SavedPoint", new[] { "x" }, new string[0]);
+            VSymbol nil = Vm.InternSymbol("nil");
+            VmBase.systemDictionary[Vm.InternSymbol("Host")] = new VUnMappedObject(new object());
             DateTime saved = new DateTime(2020, 5, 17, 8, 30, 0);
             VmBase.dateSaved = saved;
             new ImageLoader().SaveImage();
@@ -61,7 +65,53 @@ namespace QuaroZa.Tests
             Assert.Equal(new[] { "x" }, loaded.GetInstanceVariables());
             Assert.Same(Vm.FindClass("Object"), loaded.GetSuperclass());
             Assert.Same(Vm.NilObject(), Vm.FindObject(Vm.InternSymbol("nil")));
+            Assert.Same(nil, Vm.InternSymbol("nil"));
+            Assert.StartsWith("an UnMappedObject", Vm.FindObject(Vm.InternSymbol("Host")).ToString());
             File.Delete(file);
+        }
+
+        [Fact]
+        public void HaltAndChangeNoticesWithNothingRunningOrListeningDoNothing()
+        {
+            Vm.HaltCurrentProcess();
+            ProcessScheduler.RaiseClassesChanged();
+            ProcessScheduler.RaiseMethodsChanged();
+        }
+
+        [Fact]
+        public void BlocksRunFromManyThreadsAllRunOnce()
+        {
+            Isolated.Run(RunFromManyThreads);
+        }
+
+        static void RunFromManyThreads()
+        {
+            Vm.SetSmalltalkCompiler(new DalsavoParser.SmalltalkProxy(), true);
+            Vm.loadImage(null, null);
+            Vm.Eval("Count := 0");
+            Func<int> count = () => ((VOop)Vm.FindObject(Vm.InternSymbol("Count"))).IntGet();
+            // Five rounds of forty blocks, added by eight threads that start together.
+            for (int round = 1; round <= 5; round++)
+            {
+                VBlockContext[] blocks = Enumerable.Range(0, 40).Select(i => (VBlockContext)Vm.Eval("^[Count := Count + 1]")).ToArray();
+                ManualResetEvent go = new ManualResetEvent(false);
+                Thread[] threads = Enumerable.Range(0, 8).Select(t => new Thread(() =>
+                {
+                    go.WaitOne();
+                    for (int i = t; i < 40; i += 8)
+                        ProcessScheduler.RunBlock(blocks[i], null);
+                })).ToArray();
+                foreach (Thread thread in threads)
+                    thread.Start();
+                go.Set();
+                foreach (Thread thread in threads)
+                    thread.Join();
+                DateTime end = DateTime.Now.AddSeconds(5);
+                while (count() < 40 * round && DateTime.Now < end)
+                    Thread.Sleep(20);
+                Thread.Sleep(100);
+                Assert.Equal(40 * round, count());
+            }
         }
 
         [Fact]

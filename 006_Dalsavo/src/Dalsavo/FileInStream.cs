@@ -39,6 +39,8 @@ namespace Dalsavo
                     isExpression = false;
                 } else if(text.StartsWith("$CommandMode")) {
                     isExpression = true;
+                } else if(text.Length == 0) {
+                // an empty chunk holds nothing to file in
                 } else if(isExpression) {
                     ProcessScheduler.Evaluate(null, text);
                 } else if(char.IsUpper(text[0])) {

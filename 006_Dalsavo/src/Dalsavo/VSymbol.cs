@@ -9,7 +9,7 @@ namespace Dalsavo {
 	/// Interned name; the runtime expects exactly one instance per string in VmBase.symbolTable.
 	/// </summary>
 	[Serializable()]
-		public class VSymbol : VOop, IComparable {
+		public class VSymbol : VOop, IComparable, IObjectReference {
            protected String m_string;
 
 		public VSymbol(String str) : base(Kernel.VmBase.symbolClass)
@@ -19,9 +19,9 @@ namespace Dalsavo {
 			base(info, context)
 		{
             m_string = info.GetString("string");
-			// Registering on deserialize stops a second copy of the symbol from existing beside
-			// the loaded one.
-			VmBase.symbolTable[m_string] = this; 
+			// A string not yet interned is registered with the loaded symbol; one already interned
+			// keeps its symbol, which GetRealObject hands to the loaded objects in place of this copy.
+			if (VmBase.symbolTable[m_string] == null) VmBase.symbolTable[m_string] = this; 
 //System assumes that all symbols are in the symbol table.			
 		}
 
@@ -36,6 +36,8 @@ namespace Dalsavo {
 			base.GetObjectData(info, context);
 			info.AddValue("string", m_string);
 		}
+
+		public Object GetRealObject(StreamingContext context) {return VmBase.symbolTable[m_string];}
 
 		public override bool IsSymbol() {return true;}
 

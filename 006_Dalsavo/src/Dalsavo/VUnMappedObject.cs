@@ -27,8 +27,8 @@ namespace Dalsavo {
 			base.GetObjectData(info, context);
 		}
 
-		public override string ToString() {return ("an UnMappedObject("+m_object.GetType()+")");}
+		public override string ToString() {return ("an UnMappedObject("+m_object?.GetType()+")");}
 
-		public override string TypeName() {return m_object.GetType().ToString();}	
+		public override string TypeName() {return m_object?.GetType().ToString();}	
 	}
 }

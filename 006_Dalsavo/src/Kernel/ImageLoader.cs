@@ -26,10 +26,9 @@ internal class ImageLoader : Vm
             return false;
         Vm.ImageFilename = imageName;
         BinaryFormatter formatter = new BinaryFormatter();
-        Stream reader = File.Open(ImageFilename, FileMode.Open,
-            FileAccess.Read, FileShare.None);
-        formatter.Deserialize(reader);
-        reader.Close();
+        using (Stream reader = File.Open(ImageFilename, FileMode.Open,
+            FileAccess.Read, FileShare.None))
+            formatter.Deserialize(reader);
         Console.WriteLine("image saved " + VmBase.dateSaved);
         Console.WriteLine(objects.Count + " objects read");
         objects = null;
@@ -40,10 +39,9 @@ internal class ImageLoader : Vm
     internal int SaveImage() {
         objects = new ArrayList();
         BinaryFormatter formatter = new BinaryFormatter();
-        Stream writer = File.Open(ImageFilename, FileMode.Create,
-            FileAccess.Write, FileShare.None);
-        formatter.Serialize(writer, new ImageRoot());
-        writer.Close();
+        using (Stream writer = File.Open(ImageFilename, FileMode.Create,
+            FileAccess.Write, FileShare.None))
+            formatter.Serialize(writer, new ImageRoot());
         int answer = objects.Count;
         objects = null;
         return answer;

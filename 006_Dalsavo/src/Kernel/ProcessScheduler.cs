@@ -54,6 +54,7 @@ internal class ProcessScheduler : VmBase {
      * then add the new process at the next slot.
      */
     private static bool AddProcess(VProcess aProcess) {
+        lock (processes) {
         if (processCount >= 50) return false;
         queueLocked = true;
 
@@ -70,6 +71,7 @@ internal class ProcessScheduler : VmBase {
         processes[Math.Min(currentIndex + 1, processCount - 1)] = aProcess;
         queueLocked = false;
         return true;
+        }
     }
 
     internal static void ExecuteAsync(object requestor, string text) {
@@ -89,7 +91,12 @@ internal class ProcessScheduler : VmBase {
         // Create a process for it and add it to the queue
         VProcess process = new VProcess(method);
         process.setRequestor(requestor);
-        AddProcess(process);
+        if (!AddProcess(process)) {
+            // A full queue is told as a compile error is.
+            Dalsavo.VmException full = new Dalsavo.VmException("The process queue is full");
+            if (requestor == null) throw full;
+            Vm.RaiseProcessCallback(requestor, full);
+        }
         return;
     }
 
@@ -126,7 +133,7 @@ internal class ProcessScheduler : VmBase {
     }
 
     internal static void HaltCurrent() {
-        currentProcess.halt();
+        currentProcess?.halt();
     }
 
     private static void LoadImage(string imageName, string scriptName) {
@@ -150,10 +157,10 @@ internal class ProcessScheduler : VmBase {
         AddProcess(process);
     }
 
-    internal static void RunMethodWithArguments(Dalsavo.VCompiledMethod method, Dalsavo.VOop[] arguments) {
-        VProcess process = new VProcess(method);
-        foreach (Dalsavo.VOop o in arguments) process.Push(o);
-        AddProcess(process);
+    internal static Dalsavo.VOop RunMethodWithArguments(Dalsavo.VOop receiver, Dalsavo.VSymbol selector, Dalsavo.VOop[] arguments) {
+        VProcess process = new VProcess(receiver, selector, arguments);
+        while (!process.Interpret(100)) Vm.ProcessIdle();
+        return process.getStackTop();
     }
 
     internal static void RunBlockAndWait(Dalsavo.VBlockContext block, System.EventArgs args) {
@@ -167,16 +174,16 @@ internal class ProcessScheduler : VmBase {
     }
 
     internal static void RaiseClassesChanged() {
-        classesChanged.Invoke(null, null);
+        classesChanged?.Invoke(null, null);
     }
 
     internal static void RaiseMethodsChanged() {
-        methodsChanged.Invoke(null, null);
+        methodsChanged?.Invoke(null, null);
     }
 
     // Advance to the next process in the queue.
     private static bool NextProcess() {
-        while (queueLocked) Thread.Sleep(20);
+        lock (processes) {
 
         // Increment to the next process.
         if ((currentIndex = currentIndex + 1) >= processCount) currentIndex = 0;
@@ -188,6 +195,7 @@ internal class ProcessScheduler : VmBase {
         // return.
         if (currentProcess != null) return true;
         return false;
+        }
     }
     /**
     * Run all queued processes.
@@ -220,15 +228,13 @@ internal class ProcessScheduler : VmBase {
      * Make a process ineligible for execution.
      */
     private static void RemoveCurrentProcess() {
-        // Wait until the queue is not being modified,
-        // then delete the process from the queue.
-        while (queueLocked)
-            Thread.Sleep(20);
-
         if (currentProcess.getRequestor() != null) {
             Vm.RaiseProcessCallback(currentProcess.getRequestor(), currentProcess.getStackTop());
         }
 
+        // Wait until the queue is not being modified,
+        // then delete the process from the queue.
+        lock (processes) {
         // Move each process to the left starting at the process
         // after the current one
         for (int i = currentIndex; i < processCount - 1; i++)
@@ -242,6 +248,7 @@ internal class ProcessScheduler : VmBase {
         processes[processCount = processCount - 1] = null;
         if (processCount == 0) {
             currentIndex = 0;
+        }
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Dalsavo;
 using System.Reflection;
 using System.Reflection.Emit;
@@ -53,6 +54,15 @@ namespace Kernel
 			Initialize();
 			VMethodContext aContext = new VMethodContext(nilObject,method);
 			NewActiveContext(aContext);
+			}
+		//------------------------------------------------------------------------------------------
+		internal VProcess(VOop receiver, VSymbol selector, VOop[] arguments)
+			{
+			// Sends the message as the perform: bytecodes do: receiver and arguments on the stack.
+			Initialize();
+			Push(receiver);
+			foreach (VOop o in arguments) Push(o);
+			Perform(receiver, selector);
 			}
 		//==========================================================================================
 		// Private Code
@@ -282,11 +292,13 @@ namespace Kernel
 		//------------------------------------------------------------------------------------------
 		private void ValueBlock()
 			{
-			// The number of values copied is the block's own Nargs, not m_argCount. The block is
-			// reset before its arguments are pushed onto its stack.
+			// A block takes exactly as many values as it declares. The block is reset before its
+			// arguments are pushed onto its stack.
 			VBlockContext aBlock = m_stack[m_sp - m_argCount].AsBlockContext();
 
 			int providedArgs = aBlock.Nargs();
+			if (providedArgs != m_argCount)
+				throw new VmException("wrong number of block arguments");
 			int i = m_sp - providedArgs;
 
 			aBlock.Reset();
@@ -356,8 +368,9 @@ namespace Kernel
 			{
 			// m_argCount has the number of message args
 			m_receiver = m_stack[m_sp - m_argCount];
-			// Lookup starts at the superclass of the receiver's own class.
-			SendSelectorToClass(m_receiver.m_class.GetSuperclass());
+			// Lookup starts at the superclass of the method's own class: the compiler adds it to
+			// the literals of a method that sends to super, after the other classes there.
+			SendSelectorToClass(m_literals.OfType<VBehavior>().Last().GetSuperclass());
 			}
 		//------------------------------------------------------------------------------------------
 		private void UnusedBytecode(byte bc)

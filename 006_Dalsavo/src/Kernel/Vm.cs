@@ -96,8 +96,8 @@ public class Vm : z_bo_z
     return(valueArg);
   }
   /// <summary>
-  /// Returns true only when no exception message is recorded. The message is read after evaluation,
-  /// so a message left over from an earlier failure can make this call report an error too.
+  /// Returns true only when no exception message is recorded. Evaluate clears the message before
+  /// it runs, and it is read after evaluation.
   /// </summary>
   public static bool Eval(string expr, ref Object retval, ref string errorMsg) {
     retval = ProcessScheduler.Evaluate(null,expr).AsObject();

@@ -868,14 +868,14 @@ namespace Dalsavo
 		}
 
 		/// <summary>
-		/// The lookup follows m_class. When no method is found, nothing runs and nilObject is
-		/// returned.
+		/// The lookup follows m_class. The method found runs to its end and its answer is
+		/// returned; when no method is found, nothing runs and nilObject is returned.
 		/// </summary>
 		public virtual VOop Perform(VSymbol selector, params VOop[] arguments)
 		{
 			VCompiledMethod method = m_class.LookupSelector(selector);
 			if (method != null)
-				Kernel.ProcessScheduler.RunMethodWithArguments(method, arguments);
+				return Kernel.ProcessScheduler.RunMethodWithArguments(this, selector, arguments);
 			return Kernel.VmBase.nilObject;
 		}
 

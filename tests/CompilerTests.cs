@@ -25,9 +25,9 @@ namespace QuaroZa.Tests
         [Fact]
         public void ConditionalsAnswerValuesAndRunAsStatements()
         {
-            Assert.Equal(new object[] { 1, 2, Vm.NilObject() },
+            Assert.Equal(new object[] { 1, 2, Vm.NilObject(), Vm.NilObject() },
                 new[] { Vm.Eval("^3 > 2 ifTrue: [1] ifFalse: [2]"), Vm.Eval("^3 > 2 ifFalse: [1] ifTrue: [2]"),
-                    Vm.Eval("^3 > 2 ifFalse: [1]") });
+                    Vm.Eval("^3 > 2 ifFalse: [1]"), Vm.Eval("^3 > 2 ifTrue: [] ifFalse: [2]") });
             // Forty statements in a loop would overflow the context's stack if each left a value.
             Assert.Equal(new object[] { 40, 40, 1 },
                 new[] { Vm.Eval("| x | 1 to: 40 do: [:i | i > 0 ifTrue: [x := i]]. ^x"),

@@ -295,11 +295,11 @@ namespace DalsavoParser {
       for (int i = 0; i < arguments.Count; ++i)
         argumentNodes[i] = (ParseNode)arguments[i];
       compilerUtil = aCompilerUtil;
-      // After a successful rewrite the selector may still be unset, and the "super" symbol fills
+      // After a successful rewrite the selector may still be unset, and the selector sent fills
       // it.
       if (this.RewriteSpecialForm(compilerUtil)) {
         if (selector == null)
-          selector = aCompilerUtil.SpecialLiteralSelector(Vm.InternSymbol("super"));
+          selector = compilerUtil.CreateLiteralSelector(aSelector);
       }
       else {
         selector = compilerUtil.CreateLiteralSelector(aSelector);
@@ -1025,9 +1025,8 @@ namespace DalsavoParser {
         return true;
       }
       else {
-        // The returned check is ignored here, so a non-block argument still gives true after the
-        // error is raised.
-        this.FirstArgumentIsBlock(aCompilerUtil);
+        if (!this.FirstArgumentIsBlock(aCompilerUtil))
+          return false;
         selector = compilerUtil.CreateLiteralSelector(messageType == 8 ? Vm.InternSymbol("whileTrue:") : Vm.InternSymbol("whileFalse:"));
         return true;
       }

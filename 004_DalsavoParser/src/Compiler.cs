@@ -17,7 +17,8 @@ namespace DalsavoParser
 		{
 			arguments = argNodes;
 			this.returns = returns;
-			this.statements = statements;
+			// An empty block answers nil, so its one statement is the nil node.
+			this.statements = statements.Length == 0 ? new ParseNode[] { s_nilNode } : statements;
 		}
 
 		public override bool IsEmpty()

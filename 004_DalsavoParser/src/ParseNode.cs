@@ -487,6 +487,8 @@ namespace DalsavoParser
 			{
 
 				case 0: 
+					return 0;
+
 				case 1: 
 				case 2: 
 				case 3: 

@@ -77,14 +77,15 @@ namespace DalsavoParser
 		
 		/// <summary>
 		/// Returns the text strictly between the first head and the last tail, e.g. "(ab)" with "("
-		/// and ")" gives "ab"; if either is absent, src comes back unchanged. Only a
-		/// single-character head is skipped, since the result starts at h + 1.
+		/// and ")" gives "ab"; if either is absent, or the last tail does not come after the first
+		/// head, src comes back unchanged. Only a single-character head is skipped, since the
+		/// result starts at h + 1.
 		/// </summary>
 		public static System.String stripFrontBack(System.String src, System.String head, System.String tail)
 		{
 			int h = src.IndexOf(head);
 			int t = src.LastIndexOf(tail);
-			if (h == - 1 || t == - 1)
+			if (h == - 1 || t == - 1 || t <= h)
 				return src;
 			return src.Substring(h + 1, t - (h + 1));
 		}

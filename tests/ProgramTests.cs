@@ -130,13 +130,17 @@ namespace QuaroZa.Tests
         }
 
         [Fact]
-        public void TranscriptDropsItsOlderHalfWhenFull()
+        public void TranscriptTakesEveryWriteAndDropsItsOlderHalfWhenFull()
         {
             TextBox box = new TextBox { Multiline = true, MaxLength = 20 };
             TextWriter transcript = new TranscriptWriter(box);
             transcript.Write("0123456789abcdefgh");
             transcript.Write("XYZ");
             Assert.Equal("9abcdefghXYZ", box.Text);
+            transcript.Write((string)null);
+            transcript.Write('!');
+            transcript.WriteLine();
+            Assert.Equal("9abcdefghXYZ!" + transcript.NewLine, box.Text);
         }
     }
 }

@@ -23,9 +23,13 @@ namespace Dalsavo {
     public TextBox GetTextBox() {
       return m_transcript;
     }
+    public override void Write(char c) {
+      Write(c.ToString());
+    }
     public override void Write(string s) {
-      // A writer rebuilt by deserialization has no text box, so its output is discarded.
-      if (m_transcript == null) {
+      // A writer rebuilt by deserialization has no text box, so its output is discarded; a null
+      // string writes nothing.
+      if (m_transcript == null || s == null) {
         return;
       }
       // Output from another thread, such as the VM's scheduler thread, is passed to the box's own

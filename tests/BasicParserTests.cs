@@ -50,7 +50,7 @@ namespace QuaroZa.Tests
         [Fact]
         public void ProgramParsesToItsTree()
         {
-            Assert.Equal("(DIM total) (IF (<0> total 0) ELSE) (FOR (ASSIGN i 1) (TO 10)) (Show (DIM t))",
+            Assert.Equal("(DIM total) (IF (<0> total 0) ELSE) (FOR (ASSIGN i 1) (TO 10)) (WITH total) (Show (DIM t))",
                 Parse(
                     // Dim total
                     (DIM, "Dim"), (IDENTIFIER, "total"), (STATEMENT_END, "\n"),
@@ -72,6 +72,12 @@ namespace QuaroZa.Tests
                     (IDENTIFIER, "total"), (ASSIGN, "="), (IDENTIFIER, "total"), (PLUS, "+"), (IDENTIFIER, "i"), (STATEMENT_END, "\n"),
                     // Next
                     (NEXT, "Next"), (STATEMENT_END, "\n"),
+                    // With total
+                    (WITH, "With"), (IDENTIFIER, "total"), (STATEMENT_END, "\n"),
+                    //     .Name = 1
+                    (DOT, "."), (IDENTIFIER, "Name"), (ASSIGN, "="), (DINT, "1"), (STATEMENT_END, "\n"),
+                    // End With
+                    (END, "End"), (WITH, "With"), (STATEMENT_END, "\n"),
                     // Private Sub Show(a, b): "(" is taken for arguments after a guess
                     (PRIVATE, "Private"), (SUB, "Sub"), (IDENTIFIER, "Show"),
                     (LPAREN, "("), (IDENTIFIER, "a"), (COMMA, ","), (IDENTIFIER, "b"), (RPAREN, ")"), (STATEMENT_END, "\n"),

@@ -1998,6 +1998,9 @@ public 	class BasicParser : DalsavoParser.LLkParser
 		{
 			astFactory.addASTChild(currentAST, returnAST);
 		}
+		// Inside the block a member access may begin with the dot alone.
+		Boolean outerWith = inWith;
+		inWith = true;
 		{ // ( ... )*
 		for (;;)
 		{
@@ -2016,6 +2019,7 @@ public 	class BasicParser : DalsavoParser.LLkParser
 			
 		}
 		}    // ( ... )*
+		inWith = outerWith;
 		AST tmp240_AST = null;
 		tmp240_AST = astFactory.create(LT(1));
 		match(END);

@@ -174,8 +174,9 @@ namespace Dalsavo
 
 		private void m_htmlBrowser_NavigateError(object sender, AxSHDocVw.DWebBrowserEvents2_NavigateErrorEvent e)
 		{
-			// Cancelling stops the control from showing its own error page for a failed address.
-			e.cancel = true;
+			// Cancelling stops the control from showing its own error page for a failed address,
+			// unless errors are to be reported.
+			e.cancel = !m_reportErrors;
 		}
 
 		private void m_htmlBrowser_NewWindow2(object sender, AxSHDocVw.DWebBrowserEvents2_NewWindow2Event e)

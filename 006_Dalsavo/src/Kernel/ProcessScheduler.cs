@@ -159,7 +159,9 @@ internal class ProcessScheduler : VmBase {
 
     internal static Dalsavo.VOop RunMethodWithArguments(Dalsavo.VOop receiver, Dalsavo.VSymbol selector, Dalsavo.VOop[] arguments) {
         VProcess process = new VProcess(receiver, selector, arguments);
-        while (!process.Interpret(100)) Vm.ProcessIdle();
+        do {
+            Vm.ProcessIdle();
+        } while (!process.Interpret(100));
         return process.getStackTop();
     }
 

@@ -22,7 +22,6 @@ internal class ProcessScheduler : VmBase {
     private static int processCount;
     private static VProcess[] processes;
     private static Thread schedulerThread;
-    private static bool queueLocked;
 
     internal static event ClassesDelegate ClassesEvent {
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -45,8 +44,6 @@ internal class ProcessScheduler : VmBase {
         processes = new VProcess[50];
         for (int i = 0; i < 50; i++)
             processes[i] = null;
-
-        queueLocked = false;
     }
 
     /**
@@ -56,7 +53,6 @@ internal class ProcessScheduler : VmBase {
     private static bool AddProcess(VProcess aProcess) {
         lock (processes) {
         if (processCount >= 50) return false;
-        queueLocked = true;
 
         // Increment the next available slot indicator
         processCount++;
@@ -69,7 +65,6 @@ internal class ProcessScheduler : VmBase {
         // Place the new process to the right of the
         // currently executing process.
         processes[Math.Min(currentIndex + 1, processCount - 1)] = aProcess;
-        queueLocked = false;
         return true;
         }
     }

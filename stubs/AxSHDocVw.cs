@@ -1,5 +1,5 @@
 // Stand-in for the ActiveX web browser: AxSHDocVw.AxWebBrowser, Internet Explorer's control,
-// which needs COM and Internet Explorer. It has only what 007_Dalsavo/src/WebBrowser.cs calls.
+// which needs COM and Internet Explorer. It has only what Dalsavo/WebBrowser.cs calls.
 // Navigate reads the page's text at once with WebClient (a local file or an address), keeps it
 // as the Document (see stubs/mshtml.cs) and raises NavigateComplete2 with the address as given.
 // An address that cannot be read raises NavigateError; unless that is cancelled, the document

@@ -1,5 +1,5 @@
 // Stand-in for the ActiveX web browser's document: mshtml.HTMLDocument, which needs COM and
-// Internet Explorer. It has only what 007_Dalsavo/src/WebBrowser.cs calls: body.innerHTML, which
+// Internet Explorer. It has only what Dalsavo/WebBrowser.cs calls: body.innerHTML, which
 // holds the page's text between <body ...> and </body> (all of it when there is no body tag) and
 // may be replaced. It parses no HTML and keeps nothing outside the body.
 using System;

@@ -1,5 +1,5 @@
-// Stand-in for the ANTLR 2 parser runtime that the generated parsers (005 SmalltalkParser.cs,
-// 002 basic.g.cs) and the lexer were written against. Written from their calls: token lookahead
+// Stand-in for the ANTLR 2 parser runtime that the generated parsers (DalsavoSmalltalk/SmalltalkParser.cs,
+// DalsavoBasic/basic.g.cs) and the lexer were written against. Written from their calls: token lookahead
 // with mark/rewind for guessing, token matching, bit sets, the recognition exceptions and the
 // character scanner under the lexer. The tree half is in TreeRuntime.cs.
 using System;

@@ -1,5 +1,5 @@
 // Stand-in for the tree half of the ANTLR 2 parser runtime that the generated parsers and the
-// tree walker (005 Smalltalk2Normal.cs) were written against. Written from their calls: tree
+// tree walker (DalsavoSmalltalk/Smalltalk2Normal.cs) were written against. Written from their calls: tree
 // nodes, tree building through ASTFactory/ASTPair/ASTArray, and the walker's matching of nodes.
 using System;
 

@@ -126,12 +126,12 @@ namespace Dalsavo
 
 		private void WebBrowser_Load(object sender, System.EventArgs e)
 		{
-			object zeroIndex = null;
+			object unset = null;
 			//web page contents can be resized 
 			m_htmlBrowser.Resizable = true;
 			m_htmlBrowser.Silent = true;
 			//load start page
-			m_htmlBrowser.Navigate(m_startHtm, ref zeroIndex, ref zeroIndex, ref zeroIndex, ref zeroIndex);
+			m_htmlBrowser.Navigate(m_startHtm, ref unset, ref unset, ref unset, ref unset);
 		}
 
 
@@ -162,8 +162,8 @@ namespace Dalsavo
 		public void Navigate(string aUrl)
 		{
 			// Null refs leave flags, target frame, post data and headers unset.
-			object zeroIndex = null;
-			m_htmlBrowser.Navigate(aUrl, ref zeroIndex, ref zeroIndex, ref zeroIndex, ref zeroIndex);
+			object unset = null;
+			m_htmlBrowser.Navigate(aUrl, ref unset, ref unset, ref unset, ref unset);
 		}
 
 		private void m_htmlBrowser_NavigateComplete2(object sender, AxSHDocVw.DWebBrowserEvents2_NavigateComplete2Event e)

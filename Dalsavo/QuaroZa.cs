@@ -31,8 +31,8 @@ namespace Dalsavo {
     private static string _lf = "";
     private static bool _tv = true;
     private static bool _dev = false;
-    private static bool verbose = false;
-    private static bool _versionInfo = false;
+    private static bool _showVersion = false;
+    private static bool _showConfig = false;
     private System.Windows.Forms.MenuItem menuItem3;
     private System.Windows.Forms.MenuItem mi_webBrowser;
     private System.Windows.Forms.StatusBar m_statusBar;
@@ -243,10 +243,10 @@ namespace Dalsavo {
     static void Main(string[] args) {
       for (int i = 0; i < args.Length; i++) {
 	if (args[i].ToLower().Equals("config")) {
-	  _versionInfo = true;
+	  _showConfig = true;
 	}
 	if (args[i].ToLower().Equals("version")) {
-	  verbose = true;
+	  _showVersion = true;
 	}
       }
 
@@ -399,11 +399,11 @@ namespace Dalsavo {
 
     private static bool showVersionInfo() {
       bool shown = false;
-      if (verbose) {
+      if (_showVersion) {
 	showVersion();
 	shown = true;
       }
-      if (_versionInfo) {
+      if (_showConfig) {
 	showConfiguration();
 	shown = true;
       }

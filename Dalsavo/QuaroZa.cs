@@ -232,7 +232,7 @@ namespace Dalsavo {
       this.Name = "QuaroZa";
       this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
       this.Text = "Transcript - QuaroZa 1.0 (218) ";
-      this.Shown += new System.EventHandler(this.QuaroZa_Activated);
+      this.Shown += new System.EventHandler(this.QuaroZa_Shown);
       ((System.ComponentModel.ISupportInitialize)(this.m_statusMsg)).EndInit();
       ((System.ComponentModel.ISupportInitialize)(this.m_threadsMsg)).EndInit();
       this.ResumeLayout(false);
@@ -296,7 +296,7 @@ namespace Dalsavo {
       Vm.DoIt(null, "Workspace open");
     }
 
-    private void QuaroZa_Activated(object sender, System.EventArgs e) {
+    private void QuaroZa_Shown(object sender, System.EventArgs e) {
       // Shown, not Activated, starts setup: without a window manager X11 never activates the
       // window. Setup runs only the first time.
       if (first_shown) {

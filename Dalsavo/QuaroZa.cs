@@ -315,24 +315,24 @@ namespace Dalsavo {
 
     public static void LoadImage() {
       // An existing image file takes precedence. The loader file is used only in developer mode
-      // when the image is missing. Exactly one of image and main is non-null when loadImage is
+      // when the image is missing. Exactly one of image and loader is non-null when loadImage is
       // called.
       string image = _ifn;
-      string main = _lf;
+      string loader = _lf;
       if (!File.Exists(image)) {
 	if (_dev) {
-	  if (!File.Exists(main)) {
-	    Console.WriteLine("Loader file ["+Path.GetFullPath(main)+"] not found.");
+	  if (!File.Exists(loader)) {
+	    Console.WriteLine("Loader file ["+Path.GetFullPath(loader)+"] not found.");
 	    return;
 	  }
 	  image = null;
-	  Console.WriteLine("Starting loader file ["+main+"]...");
+	  Console.WriteLine("Starting loader file ["+loader+"]...");
 	} else {
 	  Console.WriteLine("Image file ["+Path.GetFullPath(image)+"] not found.");
 	  return;
 	}
       } else {
-	main = null;
+	loader = null;
 	Console.WriteLine("Loading image file [" + image + "]...");
       }
 
@@ -340,7 +340,7 @@ namespace Dalsavo {
       Vm.SetBasicCompiler(new DalsavoParser.BasicProxy(), false);
       Vm.SetSmalltalkCompiler(new DalsavoParser.SmalltalkProxy(), true);
 
-      Vm.loadImage(image, main);
+      Vm.loadImage(image, loader);
     }
 
     private void mi_file_out_all_Click(object sender, System.EventArgs e) {
@@ -443,9 +443,9 @@ namespace Dalsavo {
       string shortenedLine = line;
       // Everything from the first "//" onward is dropped, including inside brackets. For example,
       // "Image:[a//b]" becomes "Image:[a".
-      int main = line.IndexOf("//");
-      if (main >= 0) {
-	shortenedLine = shortenedLine.Substring(0, main);
+      int commentStart = line.IndexOf("//");
+      if (commentStart >= 0) {
+	shortenedLine = shortenedLine.Substring(0, commentStart);
       }
       return shortenedLine.Trim();
     }

@@ -26,10 +26,10 @@ namespace Dalsavo {
     private bool first_shown;
     
     private static string _lic = "";
-    private static string _ifn = "QuaroZa.im";
-    private static string _gf = "";
-    private static string _lf = "";
-    private static bool _tv = true;
+    private static string _imageFile = "QuaroZa.im";
+    private static string _grammarFile = "";
+    private static string _loaderFile = "";
+    private static bool _transcriptVisible = true;
     private static bool _dev = false;
     private static bool _showVersion = false;
     private static bool _showConfig = false;
@@ -317,8 +317,8 @@ namespace Dalsavo {
       // An existing image file takes precedence. The loader file is used only in developer mode
       // when the image is missing. Exactly one of image and loader is non-null when loadImage is
       // called.
-      string image = _ifn;
-      string loader = _lf;
+      string image = _imageFile;
+      string loader = _loaderFile;
       if (!File.Exists(image)) {
 	if (_dev) {
 	  if (!File.Exists(loader)) {
@@ -427,16 +427,16 @@ namespace Dalsavo {
     }
 
     private static void setGrammar(string line) {
-      _gf = getFilename(line);
+      _grammarFile = getFilename(line);
     }
 
     private static void setLoader(string line) {
-      _lf = getFilename(line);
+      _loaderFile = getFilename(line);
     }
 
     private static void setTranscriptVisible(string line) {
       // Only the bracketed value "t", in either case, turns visibility on.
-      _tv = getFilename(line).ToLower().Equals("t");
+      _transcriptVisible = getFilename(line).ToLower().Equals("t");
     }
 	
     private static string trimComments(string line) {
@@ -467,17 +467,17 @@ namespace Dalsavo {
 
     private static void setImage(string line) {
       // The VM keeps its own copy of the image name because it is used there as well.
-      _ifn = getFilename(line);
-      Vm.ImageFilename = _ifn;//save _ifn on Vm for where it's used
+      _imageFile = getFilename(line);
+      Vm.ImageFilename = _imageFile;//save _imageFile on Vm for where it's used
     }
 
     private static void showConfiguration() {
       //gives same output via config option whether dev or not
       Console.Error.WriteLine("  license -> [" + _lic + "]");
-      Console.Error.WriteLine("    image -> [" + _ifn + "]");
-      Console.Error.WriteLine("  grammar -> [" + _gf + "]");
-      Console.Error.WriteLine("   loader -> [" + _lf + "]");
-      Console.Error.WriteLine("  visible -> [" + _tv + "]");
+      Console.Error.WriteLine("    image -> [" + _imageFile + "]");
+      Console.Error.WriteLine("  grammar -> [" + _grammarFile + "]");
+      Console.Error.WriteLine("   loader -> [" + _loaderFile + "]");
+      Console.Error.WriteLine("  visible -> [" + _transcriptVisible + "]");
       Console.Error.WriteLine("developer -> [" + _dev + "]");
     }
 

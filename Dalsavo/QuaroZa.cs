@@ -270,7 +270,6 @@ namespace Dalsavo {
     }
 
     private void mi_fileIn_Click(object sender, System.EventArgs e) {
-      Vm.UndefinedClass();
       m_openFileDialog.InitialDirectory = Application.StartupPath;
       m_openFileDialog.Filter = "Smalltalk files (*.st)|*.st|All files (*.*)|*.*";
       // A cancelled dialog leaves FileName empty, which the check below treats as nothing to load.

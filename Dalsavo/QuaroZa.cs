@@ -26,13 +26,13 @@ namespace Dalsavo {
     private bool first_shown;
     
     private static string _lic = "";
-    private static string _ifn = "QuaroZa.im";
-    private static string _gf = "";
-    private static string _lf = "";
-    private static bool _tv = true;
+    private static string _imageFile = "QuaroZa.im";
+    private static string _grammarFile = "";
+    private static string _loaderFile = "";
+    private static bool _transcriptVisible = true;
     private static bool _dev = false;
-    private static bool verbose = false;
-    private static bool _versionInfo = false;
+    private static bool _showVersion = false;
+    private static bool _showConfig = false;
     private System.Windows.Forms.MenuItem menuItem3;
     private System.Windows.Forms.MenuItem mi_webBrowser;
     private System.Windows.Forms.StatusBar m_statusBar;
@@ -232,7 +232,7 @@ namespace Dalsavo {
       this.Name = "QuaroZa";
       this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
       this.Text = "Transcript - QuaroZa 1.0 (218) ";
-      this.Shown += new System.EventHandler(this.QuaroZa_Activated);
+      this.Shown += new System.EventHandler(this.QuaroZa_Shown);
       ((System.ComponentModel.ISupportInitialize)(this.m_statusMsg)).EndInit();
       ((System.ComponentModel.ISupportInitialize)(this.m_threadsMsg)).EndInit();
       this.ResumeLayout(false);
@@ -243,10 +243,10 @@ namespace Dalsavo {
     static void Main(string[] args) {
       for (int i = 0; i < args.Length; i++) {
 	if (args[i].ToLower().Equals("config")) {
-	  _versionInfo = true;
+	  _showConfig = true;
 	}
 	if (args[i].ToLower().Equals("version")) {
-	  verbose = true;
+	  _showVersion = true;
 	}
       }
 
@@ -270,7 +270,6 @@ namespace Dalsavo {
     }
 
     private void mi_fileIn_Click(object sender, System.EventArgs e) {
-      Vm.UndefinedClass();
       m_openFileDialog.InitialDirectory = Application.StartupPath;
       m_openFileDialog.Filter = "Smalltalk files (*.st)|*.st|All files (*.*)|*.*";
       // A cancelled dialog leaves FileName empty, which the check below treats as nothing to load.
@@ -296,7 +295,7 @@ namespace Dalsavo {
       Vm.DoIt(null, "Workspace open");
     }
 
-    private void QuaroZa_Activated(object sender, System.EventArgs e) {
+    private void QuaroZa_Shown(object sender, System.EventArgs e) {
       // Shown, not Activated, starts setup: without a window manager X11 never activates the
       // window. Setup runs only the first time.
       if (first_shown) {
@@ -315,24 +314,24 @@ namespace Dalsavo {
 
     public static void LoadImage() {
       // An existing image file takes precedence. The loader file is used only in developer mode
-      // when the image is missing. Exactly one of image and main is non-null when loadImage is
+      // when the image is missing. Exactly one of image and loader is non-null when loadImage is
       // called.
-      string image = _ifn;
-      string main = _lf;
+      string image = _imageFile;
+      string loader = _loaderFile;
       if (!File.Exists(image)) {
 	if (_dev) {
-	  if (!File.Exists(main)) {
-	    Console.WriteLine("Loader file ["+Path.GetFullPath(main)+"] not found.");
+	  if (!File.Exists(loader)) {
+	    Console.WriteLine("Loader file ["+Path.GetFullPath(loader)+"] not found.");
 	    return;
 	  }
 	  image = null;
-	  Console.WriteLine("Starting loader file ["+main+"]...");
+	  Console.WriteLine("Starting loader file ["+loader+"]...");
 	} else {
 	  Console.WriteLine("Image file ["+Path.GetFullPath(image)+"] not found.");
 	  return;
 	}
       } else {
-	main = null;
+	loader = null;
 	Console.WriteLine("Loading image file [" + image + "]...");
       }
 
@@ -340,7 +339,7 @@ namespace Dalsavo {
       Vm.SetBasicCompiler(new DalsavoParser.BasicProxy(), false);
       Vm.SetSmalltalkCompiler(new DalsavoParser.SmalltalkProxy(), true);
 
-      Vm.loadImage(image, main);
+      Vm.loadImage(image, loader);
     }
 
     private void mi_file_out_all_Click(object sender, System.EventArgs e) {
@@ -399,11 +398,11 @@ namespace Dalsavo {
 
     private static bool showVersionInfo() {
       bool shown = false;
-      if (verbose) {
+      if (_showVersion) {
 	showVersion();
 	shown = true;
       }
-      if (_versionInfo) {
+      if (_showConfig) {
 	showConfiguration();
 	shown = true;
       }
@@ -427,25 +426,25 @@ namespace Dalsavo {
     }
 
     private static void setGrammar(string line) {
-      _gf = getFilename(line);
+      _grammarFile = getFilename(line);
     }
 
     private static void setLoader(string line) {
-      _lf = getFilename(line);
+      _loaderFile = getFilename(line);
     }
 
     private static void setTranscriptVisible(string line) {
       // Only the bracketed value "t", in either case, turns visibility on.
-      _tv = getFilename(line).ToLower().Equals("t");
+      _transcriptVisible = getFilename(line).ToLower().Equals("t");
     }
 	
     private static string trimComments(string line) {
       string shortenedLine = line;
       // Everything from the first "//" onward is dropped, including inside brackets. For example,
       // "Image:[a//b]" becomes "Image:[a".
-      int main = line.IndexOf("//");
-      if (main >= 0) {
-	shortenedLine = shortenedLine.Substring(0, main);
+      int commentStart = line.IndexOf("//");
+      if (commentStart >= 0) {
+	shortenedLine = shortenedLine.Substring(0, commentStart);
       }
       return shortenedLine.Trim();
     }
@@ -467,17 +466,17 @@ namespace Dalsavo {
 
     private static void setImage(string line) {
       // The VM keeps its own copy of the image name because it is used there as well.
-      _ifn = getFilename(line);
-      Vm.ImageFilename = _ifn;//save _ifn on Vm for where it's used
+      _imageFile = getFilename(line);
+      Vm.ImageFilename = _imageFile;//save _imageFile on Vm for where it's used
     }
 
     private static void showConfiguration() {
       //gives same output via config option whether dev or not
       Console.Error.WriteLine("  license -> [" + _lic + "]");
-      Console.Error.WriteLine("    image -> [" + _ifn + "]");
-      Console.Error.WriteLine("  grammar -> [" + _gf + "]");
-      Console.Error.WriteLine("   loader -> [" + _lf + "]");
-      Console.Error.WriteLine("  visible -> [" + _tv + "]");
+      Console.Error.WriteLine("    image -> [" + _imageFile + "]");
+      Console.Error.WriteLine("  grammar -> [" + _grammarFile + "]");
+      Console.Error.WriteLine("   loader -> [" + _loaderFile + "]");
+      Console.Error.WriteLine("  visible -> [" + _transcriptVisible + "]");
       Console.Error.WriteLine("developer -> [" + _dev + "]");
     }
 

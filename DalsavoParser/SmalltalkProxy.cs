@@ -15,13 +15,13 @@ namespace DalsavoParser
 			m_compilerProxy = new World( this );
 			// The compiler proxy is told each token kind of the Smalltalk grammar, so these
 			// numbers must match the token types of the grammar in use.
-			m_compilerProxy.SetTypeChar(79);
-			m_compilerProxy.SetTypeDec(80);
-			m_compilerProxy.SetTypeIdent(58);
-			m_compilerProxy.SetTypeInt(81);
-			m_compilerProxy.SetTypePseudoReceiver(88);
-			m_compilerProxy.SetTypeReservedSymbol(87);
-			m_compilerProxy.SetTypeStr(82);
+			m_compilerProxy.SetTypeChar(SmalltalkParser.LIT_CHAR);
+			m_compilerProxy.SetTypeDec(SmalltalkParser.LIT_DEC);
+			m_compilerProxy.SetTypeIdent(SmalltalkParser.Identifier);
+			m_compilerProxy.SetTypeInt(SmalltalkParser.LIT_INT);
+			m_compilerProxy.SetTypePseudoReceiver(SmalltalkParser.PSEUDO_RECEIVER);
+			m_compilerProxy.SetTypeReservedSymbol(SmalltalkParser.RESERVED_SYMBOL);
+			m_compilerProxy.SetTypeStr(SmalltalkParser.LIT_STR);
 		}
 
 		public IAbstractNode ParseMethod(string text, bool install, ICompileFactory f)

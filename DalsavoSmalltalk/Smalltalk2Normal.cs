@@ -924,8 +924,7 @@ public 	class Smalltalk2Normal : TreeParser
 	}
 	
 	/// <summary>
-	/// Unary sends pass an empty argument list. Despite the local names, the selector is what the
-	/// factory receives.
+	/// Unary sends pass an empty argument list.
 	/// </summary>
 	public   IAbstractNode  unaryMessage(AST _t,
 		ICompileFactory f, IAbstractNode rcvr
@@ -935,18 +934,18 @@ public 	class Smalltalk2Normal : TreeParser
 		
 		
 		try {      // for error handling
-			ArrayList unused_args = new ArrayList();
-			String unused_selector = "";     
+			ArrayList args = new ArrayList();
+			String selector = "";     
 			
 			AST tmp47_AST_in = (AST) _t;
 			match(_t,UNARY_MESSAGE);
 			_t = _t.getFirstChild();
-			unused_selector = unarySelector(_t);
+			selector = unarySelector(_t);
 			_t = retTree_;
 			
 			_t = tmp47_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.MakeMessage (rc, unused_selector, unused_args, MsgType ( unused_selector, f ));
+			rc = f.MakeMessage (rc, selector, args, MsgType ( selector, f ));
 		}
     catch( RecognitionException ex ) {
 			reportError(ex);

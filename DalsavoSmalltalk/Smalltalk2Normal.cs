@@ -215,7 +215,7 @@ public 	class Smalltalk2Normal : TreeParser
 		
 		
 		try {      // for error handling
-			String unary_pattern, primexpr;
+			String selector, primexpr;
 			ArrayList args = new ArrayList();
 			ArrayList stmt_list = new ArrayList();
 			ArrayList temps = new ArrayList();
@@ -227,7 +227,7 @@ public 	class Smalltalk2Normal : TreeParser
 			AST tmp34_AST_in = (AST) _t;
 			match(_t,METHOD);
 			_t = _t.getFirstChild();
-			unary_pattern = nameAndArgs(_t, f, args);
+			selector = nameAndArgs(_t, f, args);
 			_t = retTree_;
 			// Temporaries and primitive are optional. When they are absent, temps stays empty and
 			// primexpr is "".
@@ -242,7 +242,7 @@ public 	class Smalltalk2Normal : TreeParser
 			// restore-then-advance pattern follows every descent in this file.
 			_t = tmp34_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.MakeMethod (unary_pattern, args, temps, primexpr, stmt_list, return_found);
+			rc = f.MakeMethod (selector, args, temps, primexpr, stmt_list, return_found);
 		}
     catch( RecognitionException ex ) {
 			reportError(ex);
@@ -263,7 +263,7 @@ public 	class Smalltalk2Normal : TreeParser
 		ICompileFactory f, ArrayList args
 	)
 {
-		String prim_or_selector="";
+		String selector="";
 		
 		AST  k = null;
 		
@@ -277,7 +277,7 @@ public 	class Smalltalk2Normal : TreeParser
 				AST tmp35_AST_in = (AST) _t;
 				match(_t,UNARY_PATTERN);
 				_t = _t.getFirstChild();
-				prim_or_selector = unarySelector(_t);
+				selector = unarySelector(_t);
 				_t = retTree_;
 				
 				_t = tmp35_AST_in;
@@ -306,7 +306,7 @@ public 	class Smalltalk2Normal : TreeParser
 							_t = retTree_;
 							// Keywords are concatenated with no separator, so each keyword text
 							// must already carry its colon.
-							prim_or_selector += k.getText(); 
+							selector += k.getText(); 
 							args.Add(arg); 
 						}
 						else
@@ -328,7 +328,7 @@ public 	class Smalltalk2Normal : TreeParser
 				AST tmp37_AST_in = (AST) _t;
 				match(_t,BINARY_PATTERN);
 				_t = _t.getFirstChild();
-				prim_or_selector = binarySelector(_t);
+				selector = binarySelector(_t);
 				_t = retTree_;
 				arg = variableNode(_t, f);
 				_t = retTree_;
@@ -352,7 +352,7 @@ public 	class Smalltalk2Normal : TreeParser
 			if (_t != null) {_t = _t.getNextSibling();}
 		}
 		retTree_ = _t;
-		return prim_or_selector;
+		return selector;
 	}
 	
 	/// <summary>
@@ -1445,17 +1445,17 @@ public 	class Smalltalk2Normal : TreeParser
 		
 		try {      // for error handling
 			ArrayList args = new ArrayList();
-			String prim_or_selector = "";
+			String selector = "";
 			
 			AST tmp54_AST_in = (AST) _t;
 			match(_t,KEYWORD_MESSAGE);
 			_t = _t.getFirstChild();
-			prim_or_selector = keywordMessage2(_t, f, args);
+			selector = keywordMessage2(_t, f, args);
 			_t = retTree_;
 			
 			_t = tmp54_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.MakeMessage (rcvr, prim_or_selector, args, MsgType(prim_or_selector, f));
+			rc = f.MakeMessage (rcvr, selector, args, MsgType(selector, f));
 		}
 		
 		catch( RecognitionException ex ) {
@@ -1474,11 +1474,11 @@ public 	class Smalltalk2Normal : TreeParser
 		ICompileFactory f, ArrayList args
 	)
 {
-		String prim_or_selector="";
+		String selector="";
 		
 		
 		try {      // for error handling
-			String selector = "";
+			String part = "";
 			IAbstractNode operand = null;
 			
 			{    // ( ... )+
@@ -1488,11 +1488,11 @@ public 	class Smalltalk2Normal : TreeParser
 					if (_t == null) _t = ASTNULL;
 					if ((_t.Type == KEYWORD))
 					{
-						selector = keyword(_t);
+						part = keyword(_t);
 						_t = retTree_;
 						operand = keywordOperand(_t, f);
 						_t = retTree_;
-						prim_or_selector += selector;
+						selector += part;
 						args.Add ( operand );
 					}
 					else
@@ -1510,7 +1510,7 @@ public 	class Smalltalk2Normal : TreeParser
 			if (_t != null) {_t = _t.getNextSibling();}
 		}
 		retTree_ = _t;
-		return prim_or_selector;
+		return selector;
 	}
 	
 	/// <summary>

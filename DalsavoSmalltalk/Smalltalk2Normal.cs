@@ -661,11 +661,11 @@ public 	class Smalltalk2Normal : TreeParser
 		
 		
 		try {      // for error handling
-			  IAbstractNode psv = null;   
+			  IAbstractNode rcvr = null;   
 			AST tmp44_AST_in = (AST) _t;
 			match(_t,EXPRESSION);
 			_t = _t.getFirstChild();
-			psv = primary(_t, f);
+			rcvr = primary(_t, f);
 			_t = retTree_;
 			if (_t == null) _t = ASTNULL;
 			switch ( _t.Type )
@@ -675,7 +675,7 @@ public 	class Smalltalk2Normal : TreeParser
 			case KEYWORD_MESSAGE: 
 			case UNARY_MESSAGE: 
 			{
-				rc = messages(_t, f, psv);
+				rc = messages(_t, f, rcvr);
 				_t = retTree_;
 				{
 					if (_t == null) _t = ASTNULL;
@@ -686,7 +686,7 @@ public 	class Smalltalk2Normal : TreeParser
 					{
 						// The factory sends every cascaded message to the receiver of the first
 						// message's last send, which that message hands over.
-						rc = cascades(_t, f, psv, rc);
+						rc = cascades(_t, f, rcvr, rc);
 						_t = retTree_;
 						break;
 					}
@@ -720,7 +720,7 @@ public 	class Smalltalk2Normal : TreeParser
 			_t = _t.getNextSibling();
 			// A bare primary with no messages leaves rc null, so the primary itself becomes the
 			// expression.
-			if ( rc == null ) rc = psv;       
+			if ( rc == null ) rc = rcvr;       
 		}
     catch( RecognitionException ex ) {
 			reportError(ex);

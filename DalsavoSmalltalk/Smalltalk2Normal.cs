@@ -2105,7 +2105,7 @@ public 	class Smalltalk2Normal : TreeParser
 	}
 	
 	/// <summary>
-	/// The child of a return node is always an expression, never an assignment.
+	/// Takes only an expression as the return node's child, so a returned assignment does not match.
 	/// </summary>
 	public   IAbstractNode  returnExpression(AST _t,
 		ICompileFactory f

@@ -6,7 +6,7 @@ namespace DalsavoSmalltalk
 	{
 		/// <summary>
 		/// Each token type value is also an index into tokenNames_ and must stay in step with it.
-		/// Values from 65 up are imaginary node types produced by the parser, not by the lexer.
+		/// Values 65 to 96 are imaginary node types produced by the parser, not by the lexer.
 		/// </summary>
 		new public const int EOF = 1;
 		new public const int NULL_TREE_LOOKAHEAD = 3;

@@ -1041,7 +1041,7 @@ public 	class Smalltalk2Normal : TreeParser
 				AST tmp50_AST_in = (AST) _t;
 				match(_t,BLOCK_ARGS);
 				_t = _t.getFirstChild();
-				blockArgs2(_t, f, args);
+				blockArgNames(_t, f, args);
 				_t = retTree_;
 				
 				_t = tmp50_AST_in;
@@ -1071,7 +1071,7 @@ public 	class Smalltalk2Normal : TreeParser
 		retTree_ = _t;
 	}
 	
-	public   void blockArgs2(AST _t,
+	public   void blockArgNames(AST _t,
 		ICompileFactory f, ArrayList args
 	)
 {
@@ -1450,7 +1450,7 @@ public 	class Smalltalk2Normal : TreeParser
 			AST tmp54_AST_in = (AST) _t;
 			match(_t,KEYWORD_MESSAGE);
 			_t = _t.getFirstChild();
-			selector = keywordMessage2(_t, f, args);
+			selector = keywordParts(_t, f, args);
 			_t = retTree_;
 			
 			_t = tmp54_AST_in;
@@ -1470,7 +1470,7 @@ public 	class Smalltalk2Normal : TreeParser
 	/// One or more keyword parts. Their texts are joined into one selector, and each operand is
 	/// appended to args in order.
 	/// </summary>
-	public   String  keywordMessage2(AST _t,
+	public   String  keywordParts(AST _t,
 		ICompileFactory f, ArrayList args
 	)
 {

@@ -1977,7 +1977,7 @@ public 	class Smalltalk2Normal : TreeParser
 		
 		
 		try {      // for error handling
-			ArrayList ar = new ArrayList();          // for literal arrays
+			ArrayList elements = new ArrayList();
 			IAbstractNode item = null;
 			{    // ( ... )*
 				for (;;)
@@ -1990,7 +1990,7 @@ public 	class Smalltalk2Normal : TreeParser
 					{
 						item = litArrayElement(_t, f);
 						_t = retTree_;
-						ar.Add ( item );
+						elements.Add ( item );
 					}
 					else
 					{
@@ -1999,7 +1999,7 @@ public 	class Smalltalk2Normal : TreeParser
 					
 				}
 			}    // ( ... )*
-			rc = f.MakeArray ( ar );
+			rc = f.MakeArray ( elements );
 		}
 		
 		catch( RecognitionException ex ) {

@@ -39,8 +39,8 @@ namespace DalsavoParser
 			}
 			DalsavoSmalltalk.Smalltalk2Normal t = new DalsavoSmalltalk.Smalltalk2Normal();
 			node = t.start(ast,f);
-			// When install is false the parsed method is removed instead, so the caller decides
-			// whether it stays in the system.
+			// A method to install answers self when it returns nothing else; one not installed,
+			// such as a doIt, answers its last statement's value.
 			if( !install ) node.Remove(); else node.Install();
 			return node;
 		}

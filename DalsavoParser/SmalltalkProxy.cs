@@ -1,7 +1,6 @@
 using Kernel;
 using Dalsavo;
 using DalsavoSmalltalk;
-using antlr;
 using System.IO;
 
 namespace DalsavoParser

@@ -6,11 +6,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 
-// SmalltalkProxy.cs says "using antlr;"; its names all live in DalsavoParser.
-namespace antlr
-{
-}
-
 namespace DalsavoParser
 {
 	/// <summary>

@@ -215,7 +215,7 @@ public 	class Smalltalk2Normal : TreeParser
 		
 		
 		try {      // for error handling
-			String unary_pattern, primexpr;
+			String selector, primexpr;
 			ArrayList args = new ArrayList();
 			ArrayList stmt_list = new ArrayList();
 			ArrayList temps = new ArrayList();
@@ -227,7 +227,7 @@ public 	class Smalltalk2Normal : TreeParser
 			AST tmp34_AST_in = (AST) _t;
 			match(_t,METHOD);
 			_t = _t.getFirstChild();
-			unary_pattern = nameAndArgs(_t, f, args);
+			selector = nameAndArgs(_t, f, args);
 			_t = retTree_;
 			// Temporaries and primitive are optional. When they are absent, temps stays empty and
 			// primexpr is "".
@@ -242,7 +242,7 @@ public 	class Smalltalk2Normal : TreeParser
 			// restore-then-advance pattern follows every descent in this file.
 			_t = tmp34_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.MakeMethod (unary_pattern, args, temps, primexpr, stmt_list, return_found);
+			rc = f.MakeMethod (selector, args, temps, primexpr, stmt_list, return_found);
 		}
     catch( RecognitionException ex ) {
 			reportError(ex);
@@ -263,7 +263,7 @@ public 	class Smalltalk2Normal : TreeParser
 		ICompileFactory f, ArrayList args
 	)
 {
-		String prim_or_selector="";
+		String selector="";
 		
 		AST  k = null;
 		
@@ -277,7 +277,7 @@ public 	class Smalltalk2Normal : TreeParser
 				AST tmp35_AST_in = (AST) _t;
 				match(_t,UNARY_PATTERN);
 				_t = _t.getFirstChild();
-				prim_or_selector = unarySelector(_t);
+				selector = unarySelector(_t);
 				_t = retTree_;
 				
 				_t = tmp35_AST_in;
@@ -306,7 +306,7 @@ public 	class Smalltalk2Normal : TreeParser
 							_t = retTree_;
 							// Keywords are concatenated with no separator, so each keyword text
 							// must already carry its colon.
-							prim_or_selector += k.getText(); 
+							selector += k.getText(); 
 							args.Add(arg); 
 						}
 						else
@@ -328,7 +328,7 @@ public 	class Smalltalk2Normal : TreeParser
 				AST tmp37_AST_in = (AST) _t;
 				match(_t,BINARY_PATTERN);
 				_t = _t.getFirstChild();
-				prim_or_selector = binarySelector(_t);
+				selector = binarySelector(_t);
 				_t = retTree_;
 				arg = variableNode(_t, f);
 				_t = retTree_;
@@ -352,7 +352,7 @@ public 	class Smalltalk2Normal : TreeParser
 			if (_t != null) {_t = _t.getNextSibling();}
 		}
 		retTree_ = _t;
-		return prim_or_selector;
+		return selector;
 	}
 	
 	/// <summary>
@@ -661,11 +661,11 @@ public 	class Smalltalk2Normal : TreeParser
 		
 		
 		try {      // for error handling
-			  IAbstractNode psv = null;   
+			  IAbstractNode rcvr = null;   
 			AST tmp44_AST_in = (AST) _t;
 			match(_t,EXPRESSION);
 			_t = _t.getFirstChild();
-			psv = primary(_t, f);
+			rcvr = primary(_t, f);
 			_t = retTree_;
 			if (_t == null) _t = ASTNULL;
 			switch ( _t.Type )
@@ -675,7 +675,7 @@ public 	class Smalltalk2Normal : TreeParser
 			case KEYWORD_MESSAGE: 
 			case UNARY_MESSAGE: 
 			{
-				rc = messages(_t, f, psv);
+				rc = messages(_t, f, rcvr);
 				_t = retTree_;
 				{
 					if (_t == null) _t = ASTNULL;
@@ -686,7 +686,7 @@ public 	class Smalltalk2Normal : TreeParser
 					{
 						// The factory sends every cascaded message to the receiver of the first
 						// message's last send, which that message hands over.
-						rc = cascades(_t, f, psv, rc);
+						rc = cascades(_t, f, rcvr, rc);
 						_t = retTree_;
 						break;
 					}
@@ -720,7 +720,7 @@ public 	class Smalltalk2Normal : TreeParser
 			_t = _t.getNextSibling();
 			// A bare primary with no messages leaves rc null, so the primary itself becomes the
 			// expression.
-			if ( rc == null ) rc = psv;       
+			if ( rc == null ) rc = rcvr;       
 		}
     catch( RecognitionException ex ) {
 			reportError(ex);
@@ -924,8 +924,7 @@ public 	class Smalltalk2Normal : TreeParser
 	}
 	
 	/// <summary>
-	/// Unary sends pass an empty argument list. Despite the local names, the selector is what the
-	/// factory receives.
+	/// Unary sends pass an empty argument list.
 	/// </summary>
 	public   IAbstractNode  unaryMessage(AST _t,
 		ICompileFactory f, IAbstractNode rcvr
@@ -935,18 +934,18 @@ public 	class Smalltalk2Normal : TreeParser
 		
 		
 		try {      // for error handling
-			ArrayList unused_args = new ArrayList();
-			String unused_selector = "";     
+			ArrayList args = new ArrayList();
+			String selector = "";     
 			
 			AST tmp47_AST_in = (AST) _t;
 			match(_t,UNARY_MESSAGE);
 			_t = _t.getFirstChild();
-			unused_selector = unarySelector(_t);
+			selector = unarySelector(_t);
 			_t = retTree_;
 			
 			_t = tmp47_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.MakeMessage (rc, unused_selector, unused_args, MsgType ( unused_selector, f ));
+			rc = f.MakeMessage (rc, selector, args, MsgType ( selector, f ));
 		}
     catch( RecognitionException ex ) {
 			reportError(ex);
@@ -1042,7 +1041,7 @@ public 	class Smalltalk2Normal : TreeParser
 				AST tmp50_AST_in = (AST) _t;
 				match(_t,BLOCK_ARGS);
 				_t = _t.getFirstChild();
-				blockArgs2(_t, f, args);
+				blockArgNames(_t, f, args);
 				_t = retTree_;
 				
 				_t = tmp50_AST_in;
@@ -1072,7 +1071,7 @@ public 	class Smalltalk2Normal : TreeParser
 		retTree_ = _t;
 	}
 	
-	public   void blockArgs2(AST _t,
+	public   void blockArgNames(AST _t,
 		ICompileFactory f, ArrayList args
 	)
 {
@@ -1446,17 +1445,17 @@ public 	class Smalltalk2Normal : TreeParser
 		
 		try {      // for error handling
 			ArrayList args = new ArrayList();
-			String prim_or_selector = "";
+			String selector = "";
 			
 			AST tmp54_AST_in = (AST) _t;
 			match(_t,KEYWORD_MESSAGE);
 			_t = _t.getFirstChild();
-			prim_or_selector = keywordMessage2(_t, f, args);
+			selector = keywordParts(_t, f, args);
 			_t = retTree_;
 			
 			_t = tmp54_AST_in;
 			_t = _t.getNextSibling();
-			rc = f.MakeMessage (rcvr, prim_or_selector, args, MsgType(prim_or_selector, f));
+			rc = f.MakeMessage (rcvr, selector, args, MsgType(selector, f));
 		}
 		
 		catch( RecognitionException ex ) {
@@ -1471,15 +1470,15 @@ public 	class Smalltalk2Normal : TreeParser
 	/// One or more keyword parts. Their texts are joined into one selector, and each operand is
 	/// appended to args in order.
 	/// </summary>
-	public   String  keywordMessage2(AST _t,
+	public   String  keywordParts(AST _t,
 		ICompileFactory f, ArrayList args
 	)
 {
-		String prim_or_selector="";
+		String selector="";
 		
 		
 		try {      // for error handling
-			String selector = "";
+			String part = "";
 			IAbstractNode operand = null;
 			
 			{    // ( ... )+
@@ -1489,11 +1488,11 @@ public 	class Smalltalk2Normal : TreeParser
 					if (_t == null) _t = ASTNULL;
 					if ((_t.Type == KEYWORD))
 					{
-						selector = keyword(_t);
+						part = keyword(_t);
 						_t = retTree_;
 						operand = keywordOperand(_t, f);
 						_t = retTree_;
-						prim_or_selector += selector;
+						selector += part;
 						args.Add ( operand );
 					}
 					else
@@ -1511,7 +1510,7 @@ public 	class Smalltalk2Normal : TreeParser
 			if (_t != null) {_t = _t.getNextSibling();}
 		}
 		retTree_ = _t;
-		return prim_or_selector;
+		return selector;
 	}
 	
 	/// <summary>
@@ -1978,7 +1977,7 @@ public 	class Smalltalk2Normal : TreeParser
 		
 		
 		try {      // for error handling
-			ArrayList ar = new ArrayList();          // for literal arrays
+			ArrayList elements = new ArrayList();
 			IAbstractNode item = null;
 			{    // ( ... )*
 				for (;;)
@@ -1991,7 +1990,7 @@ public 	class Smalltalk2Normal : TreeParser
 					{
 						item = litArrayElement(_t, f);
 						_t = retTree_;
-						ar.Add ( item );
+						elements.Add ( item );
 					}
 					else
 					{
@@ -2000,7 +1999,7 @@ public 	class Smalltalk2Normal : TreeParser
 					
 				}
 			}    // ( ... )*
-			rc = f.MakeArray ( ar );
+			rc = f.MakeArray ( elements );
 		}
 		
 		catch( RecognitionException ex ) {
@@ -2106,7 +2105,7 @@ public 	class Smalltalk2Normal : TreeParser
 	}
 	
 	/// <summary>
-	/// The child of a return node is always an expression, never an assignment.
+	/// Takes only an expression as the return node's child, so a returned assignment does not match.
 	/// </summary>
 	public   IAbstractNode  returnExpression(AST _t,
 		ICompileFactory f

@@ -201,11 +201,11 @@ namespace Dalsavo
 		
 		public override VOop Perform(VSymbol selector, params VOop[] arguments)
 		{
-			if ( selector == reservedSymbol1 ) {
+			if ( selector == subclassSelector ) {
 				return AddSubclass(arguments);
 			}
 			
-			if ( selector == reservedSymbol2 ) {
+			if ( selector == subclassSelectorMapped ) {
 				return AddSubclassMapped(arguments);
 			}
 			

@@ -66,10 +66,10 @@ internal class ImageBuilder : VmBase {
     }
 
     private void BuildStandardObjects() {
-        specialObject1 = new VInteger(-1);
-        specialObject4 = new VInteger(0);
-        specialObject2 = new VInteger(1);
-        specialObject3 = new VInteger(2);
+        minusOneObject = new VInteger(-1);
+        zeroObject = new VInteger(0);
+        oneObject = new VInteger(1);
+        twoObject = new VInteger(2);
         nilObject = (VOop) undefinedObjectClass.CreateInstance();
         falseObject = new VBoolean(false, falseClass);
         trueObject = new VBoolean(true, trueClass);

@@ -178,7 +178,7 @@ namespace Kernel
 				m_ip += offset;
 			else if (temp != trueObject)
 				{
-				m_selector = specialSelector23;
+				m_selector = stdSelectorValue;
 				m_argCount = 0;
 				SendSelector();
 				return;
@@ -194,7 +194,7 @@ namespace Kernel
 				m_ip += offset;
 			else if (temp != falseObject)
 				{
-				m_selector = specialSelector23;
+				m_selector = stdSelectorValue;
 				m_argCount = 0;
 				SendSelector();
 				return;
@@ -748,16 +748,16 @@ namespace Kernel
 							m_stack[++m_sp] = nilObject; break;
 							
 						/*116*/case 116: 
-							m_stack[++m_sp] = specialObject1; break;
+							m_stack[++m_sp] = minusOneObject; break;
 							
 						/*117*/case 117: 
-							m_stack[++m_sp] = specialObject4; break;
+							m_stack[++m_sp] = zeroObject; break;
 							
 						/*118*/case 118: 
-							m_stack[++m_sp] = specialObject2; break;
+							m_stack[++m_sp] = oneObject; break;
 							
 						/*119*/case 119: 
-							m_stack[++m_sp] = specialObject3; break;
+							m_stack[++m_sp] = twoObject; break;
 							
 						/*120*/case 120: 
 							// Cases 120-124 return from the home method context to its sender, so
@@ -1084,7 +1084,7 @@ namespace Kernel
 								{
 								// the receiver and argument are in m_stack[m_sp-1]
 								// and m_stack[m_sp]
-								m_selector = VmBase.specialSelector1;
+								m_selector = VmBase.stdSelectorAdd;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1098,7 +1098,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Sub(m);
 							else
 								{
-								m_selector = VmBase.specialSelector22;
+								m_selector = VmBase.stdSelectorSubtract;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1112,7 +1112,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Lt(m);
 							else
 								{
-								m_selector = VmBase.specialSelector15;
+								m_selector = VmBase.stdSelectorLt;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1126,7 +1126,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Gt(m);
 							else
 								{
-								m_selector = VmBase.specialSelector13;
+								m_selector = VmBase.stdSelectorGt;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1140,7 +1140,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Le(m);
 							else
 								{
-								m_selector = VmBase.specialSelector14;
+								m_selector = VmBase.stdSelectorLe;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1154,7 +1154,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Ge(m);
 							else
 								{
-								m_selector = VmBase.specialSelector12;
+								m_selector = VmBase.stdSelectorGe;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1168,7 +1168,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Eq(m);
 							else
 								{
-								m_selector = VmBase.specialSelector10;
+								m_selector = VmBase.stdSelectorEq;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1182,7 +1182,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Ne(m);
 							else
 								{
-								m_selector = VmBase.specialSelector18;
+								m_selector = VmBase.stdSelectorNe;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1196,7 +1196,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Mul(m);
 							else
 								{
-								m_selector = VmBase.specialSelector17;
+								m_selector = VmBase.stdSelectorMultiply;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1210,7 +1210,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Div(m);
 							else
 								{
-								m_selector = VmBase.specialSelector8;
+								m_selector = VmBase.stdSelectorDivide;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1224,7 +1224,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.Mod(m);
 							else
 								{
-								m_selector = VmBase.specialSelector16;
+								m_selector = VmBase.stdSelectorMod;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1242,7 +1242,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.DivInt(m);
 							else
 								{
-								m_selector = VmBase.specialSelector9;
+								m_selector = VmBase.stdSelectorDivideInt;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1258,7 +1258,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.BitAnd(m);
 							else
 								{
-								m_selector = VmBase.specialSelector4;
+								m_selector = VmBase.stdSelectorBitAnd;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1272,7 +1272,7 @@ namespace Kernel
 								m_stack[--m_sp] = l.BitOr(m);
 							else
 								{
-								m_selector = VmBase.specialSelector5;
+								m_selector = VmBase.stdSelectorBitOr;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1286,7 +1286,7 @@ namespace Kernel
 								m_stack[--m_sp] = (l.InstanceAt(m.IntGet() - 1));
 							else
 								{
-								m_selector = VmBase.specialSelector2;
+								m_selector = VmBase.stdSelectorAt;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1306,7 +1306,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector3;
+								m_selector = VmBase.stdSelectorAtPut;
 								m_argCount = 2;
 								SendSelector();
 								}
@@ -1336,7 +1336,7 @@ namespace Kernel
 							break;
 
 						/*201*/case 201:
-							// implements: popped2 = m_stack[m_sp]; msgSel = specialSelector23;
+							// implements: popped2 = m_stack[m_sp]; msgSel = stdSelectorValue;
 							l = m_stack[m_sp];
 							if(l.IsBlock())
 								{
@@ -1345,7 +1345,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector23;
+								m_selector = VmBase.stdSelectorValue;
 								m_argCount = 0;
 								SendSelector();
 								}
@@ -1361,7 +1361,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector24;
+								m_selector = VmBase.stdSelectorValueArg;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1386,7 +1386,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector25;
+								m_selector = VmBase.stdSelectorValueWithArguments;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1407,7 +1407,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector19;
+								m_selector = VmBase.stdSelectorPerform;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1429,7 +1429,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector20;
+								m_selector = VmBase.stdSelectorPerformArg;
 								m_argCount = 2;
 								SendSelector();
 								}
@@ -1455,7 +1455,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector21;
+								m_selector = VmBase.stdSelectorPerformWithArguments;
 								m_argCount = 2;
 								SendSelector();
 								}

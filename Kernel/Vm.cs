@@ -166,13 +166,13 @@ public class Vm : z_bo_z
     return(VmBase.FindSenders(methodName));
   }
   public static VOop MinusOneObject() {
-    return(VmBase.specialObject1);
+    return(VmBase.minusOneObject);
   }
   public static VOop NilObject() {
     return(VmBase.nilObject);
   }
   public static VOop OneObject() {
-    return(VmBase.specialObject2);
+    return(VmBase.oneObject);
   }
   public static VClass ParseSubclass(VBehavior currentClass, string text) {
     return(defaultCompiler.ParseSubclass(currentClass,text));
@@ -292,166 +292,166 @@ public class Vm : z_bo_z
   /// symbol for all later lookups, so callers should pass interned symbols from InternSymbol.
   /// </summary>
   public static VSymbol StdSelectorAdd() {
-    return(VmBase.specialSelector1);
+    return(VmBase.stdSelectorAdd);
   }
   public static void StdSelectorAdd(VSymbol aSymbol) {
-    VmBase.specialSelector1 = aSymbol;
+    VmBase.stdSelectorAdd = aSymbol;
   }
   public static VSymbol StdSelectorAt() {
-    return(VmBase.specialSelector2);
+    return(VmBase.stdSelectorAt);
   }
   public static void StdSelectorAt(VSymbol aSymbol) {
-    VmBase.specialSelector2 = aSymbol;
+    VmBase.stdSelectorAt = aSymbol;
   }
   public static VSymbol StdSelectorAtPut() {
-    return VmBase.specialSelector3;
+    return VmBase.stdSelectorAtPut;
   }
   public static void StdSelectorAtPut(VSymbol aSymbol) {
-    VmBase.specialSelector3 = aSymbol;
+    VmBase.stdSelectorAtPut = aSymbol;
   }
   public static VSymbol StdSelectorBitAnd() {
-    return VmBase.specialSelector4;
+    return VmBase.stdSelectorBitAnd;
   }
   public static void StdSelectorBitAnd(VSymbol aSymbol) {
-    VmBase.specialSelector4 = aSymbol;
+    VmBase.stdSelectorBitAnd = aSymbol;
   }
   public static VSymbol StdSelectorBitOr() {
-    return VmBase.specialSelector5;
+    return VmBase.stdSelectorBitOr;
   }
   public static void StdSelectorBitOr(VSymbol aSymbol) {
-    VmBase.specialSelector5 = aSymbol;
+    VmBase.stdSelectorBitOr = aSymbol;
   }
   public static VSymbol StdSelectorBlockCopy() {
-    return VmBase.specialSelector6;
+    return VmBase.stdSelectorBlockCopy;
   }
   public static void StdSelectorBlockCopy(VSymbol aSymbol) {
-    VmBase.specialSelector6 = aSymbol;
+    VmBase.stdSelectorBlockCopy = aSymbol;
   }
   public static VSymbol StdSelectorClass() {
-    return VmBase.specialSelector7;
+    return VmBase.stdSelectorClass;
   }
   public static void StdSelectorClass(VSymbol aSymbol) {
-    VmBase.specialSelector7 = aSymbol;
+    VmBase.stdSelectorClass = aSymbol;
   }
   public static VSymbol StdSelectorDivide() {
-    return VmBase.specialSelector8;
+    return VmBase.stdSelectorDivide;
   }
   public static void StdSelectorDivide(VSymbol aSymbol) {
-    VmBase.specialSelector8 = aSymbol;
+    VmBase.stdSelectorDivide = aSymbol;
   }
   public static VSymbol StdSelectorDivideInt() {
-    return VmBase.specialSelector9;
+    return VmBase.stdSelectorDivideInt;
   }
   public static void StdSelectorDivideInt(VSymbol aSymbol) {
-    VmBase.specialSelector9 = aSymbol;
+    VmBase.stdSelectorDivideInt = aSymbol;
   }
   public static VSymbol StdSelectorEq() {
-    return VmBase.specialSelector10;
+    return VmBase.stdSelectorEq;
   }
   public static void StdSelectorEq(VSymbol aSymbol) {
-    VmBase.specialSelector10 = aSymbol;
+    VmBase.stdSelectorEq = aSymbol;
   }
   public static VSymbol StdSelectorEquals() {
-    return VmBase.specialSelector11;
+    return VmBase.stdSelectorEquals;
   }
   public static void StdSelectorEquals(VSymbol aSymbol) {
-    VmBase.specialSelector11 = aSymbol;
+    VmBase.stdSelectorEquals = aSymbol;
   }
   public static VSymbol StdSelectorGe() {
-    return VmBase.specialSelector12;
+    return VmBase.stdSelectorGe;
   }
   public static void StdSelectorGe(VSymbol aSymbol) {
-    VmBase.specialSelector12 = aSymbol;
+    VmBase.stdSelectorGe = aSymbol;
   }
   public static VSymbol StdSelectorGt() {
-    return VmBase.specialSelector13;
+    return VmBase.stdSelectorGt;
   }
   public static void StdSelectorGt(VSymbol aSymbol) {
-    VmBase.specialSelector13 = aSymbol;
+    VmBase.stdSelectorGt = aSymbol;
   }
   public static VSymbol StdSelectorLe() {
-    return VmBase.specialSelector14;
+    return VmBase.stdSelectorLe;
   }
   public static void StdSelectorLe(VSymbol aSymbol) {
-    VmBase.specialSelector14 = aSymbol;
+    VmBase.stdSelectorLe = aSymbol;
   }
   public static VSymbol StdSelectorLt() {
-    return VmBase.specialSelector15;
+    return VmBase.stdSelectorLt;
   }
   public static void StdSelectorLt(VSymbol aSymbol) {
-    VmBase.specialSelector15 = aSymbol;
+    VmBase.stdSelectorLt = aSymbol;
   }
   public static VSymbol StdSelectorMod() {
-    return VmBase.specialSelector16;
+    return VmBase.stdSelectorMod;
   }
   public static void StdSelectorMod(VSymbol aSymbol) {
-    VmBase.specialSelector16 = aSymbol;
+    VmBase.stdSelectorMod = aSymbol;
   }
   public static VSymbol StdSelectorMultiply() {
-    return VmBase.specialSelector17;
+    return VmBase.stdSelectorMultiply;
   }
   public static void StdSelectorMultiply(VSymbol aSymbol) {
-    VmBase.specialSelector17 = aSymbol;
+    VmBase.stdSelectorMultiply = aSymbol;
   }
   public static VSymbol StdSelectorNe() {
-    return VmBase.specialSelector18;
+    return VmBase.stdSelectorNe;
   }
   public static void StdSelectorNe(VSymbol aSymbol) {
-    VmBase.specialSelector18 = aSymbol;
+    VmBase.stdSelectorNe = aSymbol;
   }
   public static VSymbol StdSelectorPerform() {
-    return VmBase.specialSelector19;
+    return VmBase.stdSelectorPerform;
   }
   public static void StdSelectorPerform(VSymbol aSymbol) {
-    VmBase.specialSelector19 = aSymbol;
+    VmBase.stdSelectorPerform = aSymbol;
   }
   public static VSymbol StdSelectorPerformArg() {
-    return VmBase.specialSelector20;
+    return VmBase.stdSelectorPerformArg;
   }
   public static void StdSelectorPerformArg(VSymbol aSymbol) {
-    VmBase.specialSelector20 = aSymbol;
+    VmBase.stdSelectorPerformArg = aSymbol;
   }
   public static VSymbol StdSelectorPerformWithArguments() {
-    return VmBase.specialSelector21;
+    return VmBase.stdSelectorPerformWithArguments;
     }
   public static void StdSelectorPerformWithArguments(VSymbol aSymbol) {
-    VmBase.specialSelector21 = aSymbol;
+    VmBase.stdSelectorPerformWithArguments = aSymbol;
   }
   public static VSymbol StdSelectorSubtract() {
-    return VmBase.specialSelector22;
+    return VmBase.stdSelectorSubtract;
   }
   public static void StdSelectorSubtract(VSymbol aSymbol) {
-    VmBase.specialSelector22 = aSymbol;
+    VmBase.stdSelectorSubtract = aSymbol;
   }
   public static VSymbol StdSelectorValue() {
-    return VmBase.specialSelector23;
+    return VmBase.stdSelectorValue;
   }
   public static void StdSelectorValue(VSymbol aSymbol) {
-    VmBase.specialSelector23 = aSymbol;
+    VmBase.stdSelectorValue = aSymbol;
   }
   public static VSymbol StdSelectorValueArg() {
-    return VmBase.specialSelector24;
+    return VmBase.stdSelectorValueArg;
   }
   public static void StdSelectorValueArg(VSymbol aSymbol) {
-    VmBase.specialSelector24 = aSymbol;
+    VmBase.stdSelectorValueArg = aSymbol;
   }
   public static VSymbol StdSelectorValueWithArguments() {
-    return VmBase.specialSelector25;
+    return VmBase.stdSelectorValueWithArguments;
     }
   public static void StdSelectorValueWithArguments(VSymbol aSymbol) {
-    VmBase.specialSelector25 = aSymbol;
+    VmBase.stdSelectorValueWithArguments = aSymbol;
   }
   public static VSymbol SubclassSelector() {
-    return VmBase.reservedSymbol1;
+    return VmBase.subclassSelector;
   }
   public static void SubclassSelector(VSymbol aSymbol) {
-    VmBase.reservedSymbol1 = aSymbol;
+    VmBase.subclassSelector = aSymbol;
   }
   public static VSymbol SubclassSelectorMapped() {
-    return VmBase.reservedSymbol2;
+    return VmBase.subclassSelectorMapped;
   }
   public static void SubclassSelectorMapped(VSymbol aSymbol) {
-    VmBase.reservedSymbol2 = aSymbol;
+    VmBase.subclassSelectorMapped = aSymbol;
   }
   public static Hashtable SystemDictionary() {
     return VmBase.systemDictionary;
@@ -460,7 +460,7 @@ public class Vm : z_bo_z
     return(VmBase.trueObject);
   }
   public static VOop TwoObject() {
-    return VmBase.specialObject3;
+    return VmBase.twoObject;
   }
   public static VClass UndefinedClass() {
     return VmBase.undefinedObjectClass;
@@ -476,7 +476,7 @@ public class Vm : z_bo_z
            z_bo_z.z_gk_z;
   }
   public static VOop ZeroObject() {
-    return(VmBase.specialObject4);
+    return(VmBase.zeroObject);
     }
 
 } // Vm

@@ -220,7 +220,7 @@ namespace Kernel
 				instanceRefs[i].Target = null;
 
 			// From an empty array, 0 >= 0 holds, so the very first track grows the array to one
-			// block of z_gq_z slots.
+			// block of InstanceBlockSize slots.
 			if (instanceTop >= (instanceRefs.Length/2))
 				GrowInstances();
 		}
@@ -231,19 +231,19 @@ namespace Kernel
 		}
 
 		/// <summary>
-		/// Rounds the new length to the next whole block: a length L becomes (L / z_gq_z + 1) *
-		/// z_gq_z. When L is already a multiple, this adds exactly one block. Old WeakReference
+		/// Rounds the new length to the next whole block: a length L becomes (L / InstanceBlockSize + 1) *
+		/// InstanceBlockSize. When L is already a multiple, this adds exactly one block. Old WeakReference
 		/// objects are reused and only the new tail slots get fresh ones.
 		/// </summary>
 		protected static void GrowInstances()
 		{
 			int i;
-			int inc = instanceRefs.Length/z_gq_z;
-			WeakReference[] newones = instanceRefs;
-			instanceRefs = new WeakReference[(inc + 1) * z_gq_z];
-			for (i = 0; i < newones.Length; i++)
-				instanceRefs[i] = newones[i];
-			for (i = newones.Length; i < instanceRefs.Length; i++)
+			int blockCount = instanceRefs.Length/InstanceBlockSize;
+			WeakReference[] oldRefs = instanceRefs;
+			instanceRefs = new WeakReference[(blockCount + 1) * InstanceBlockSize];
+			for (i = 0; i < oldRefs.Length; i++)
+				instanceRefs[i] = oldRefs[i];
+			for (i = oldRefs.Length; i < instanceRefs.Length; i++)
 				instanceRefs[i] = new WeakReference(null);
 		}
 
@@ -508,7 +508,7 @@ namespace Kernel
 
 		internal static Dalsavo.VClass RootClass()
 		{
-			return (Dalsavo.VClass)GetGlobal(Intern(z_bo_z.z_gw_z));
+			return (Dalsavo.VClass)GetGlobal(Intern(z_bo_z.RootClassName));
 		}
 
 		internal static void MapType(System.Type aType, Dalsavo.VClass aClass)

@@ -6,11 +6,11 @@ public class z_bo_z {
     /// <summary>
     /// Block size, in slots, of the weak-reference array that tracks instances.
     /// </summary>
-    protected const int z_gq_z = 1024;
+    protected const int InstanceBlockSize = 1024;
     /// <summary>
     /// Name of the global that holds the root class.
     /// </summary>
-    protected const string z_gw_z = "Object";
+    protected const string RootClassName = "Object";
     /// <summary>
     /// Developer licence flag: false until CheckLicense accepts a licence.
     /// </summary>

@@ -264,24 +264,24 @@ namespace Kernel
 		internal static MethodBase FindMethod(object[] args)
 		{
 			System.Reflection.Assembly anAssembly = null;
-			int iModVal = 0;
+			int firstParamIndex = 0;
 			if (args[0] is System.Reflection.Assembly)
 			{
 				anAssembly = (System.Reflection.Assembly)args[0];
-				iModVal = 3;
+				firstParamIndex = 3;
 			}
 			else
-				iModVal = 2;
-			// iModVal is the index of the first parameter type name: 3 when an Assembly leads,
+				firstParamIndex = 2;
+			// firstParamIndex is the index of the first parameter type name: 3 when an Assembly leads,
 			// otherwise 2.
-			string aClass = args[iModVal-2].ToString();
-			string aSelector = args[iModVal-1].ToString();
-			Type aType = FindType(anAssembly, aClass);
+			string typeName = args[firstParamIndex-2].ToString();
+			string aSelector = args[firstParamIndex-1].ToString();
+			Type aType = FindType(anAssembly, typeName);
 			if (aType == null)
 				return null;
-			Type[] types = new Type[args.Length - iModVal];
-			for (int i = iModVal; i < args.Length; i++)
-				types[i-iModVal] = FindType(anAssembly, args[i].ToString());
+			Type[] types = new Type[args.Length - firstParamIndex];
+			for (int i = firstParamIndex; i < args.Length; i++)
+				types[i-firstParamIndex] = FindType(anAssembly, args[i].ToString());
 			MethodBase method;
 			if (aSelector == ".ctor")
 				method = aType.GetConstructor(types);

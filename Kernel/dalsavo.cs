@@ -375,22 +375,22 @@ namespace Kernel
             if (assy != null)
             {
                 bigIntegerType = FindType("Dalsavo.BigInteger");
-                bigIntAdd = (System.Reflection.MethodBase)FindMethod(bigint_add);
-                bigIntSub = (System.Reflection.MethodBase)FindMethod(bigint_sub);
-                bigIntMul = (System.Reflection.MethodBase)FindMethod(bigint_mul);
-                bigIntDiv = (System.Reflection.MethodBase)FindMethod(bigint_div);
-                bigIntBitAnd = (System.Reflection.MethodBase)FindMethod(bigint_and);
-                bigIntBitOr = (System.Reflection.MethodBase)FindMethod(bigint_or);
-                bigIntGe = (System.Reflection.MethodBase)FindMethod(bigint_ge);
-                bigIntGt = (System.Reflection.MethodBase)FindMethod(bigint_gt);
-                bigIntEq = (System.Reflection.MethodBase)FindMethod(bigint_eq);
-                bigIntLe = (System.Reflection.MethodBase)FindMethod(bigint_le);
-                bigIntLt = (System.Reflection.MethodBase)FindMethod(bigint_lt);
-                bigIntMod = (System.Reflection.MethodBase)FindMethod(bigint_mod);
-                bigIntIntValue = (System.Reflection.MethodBase)FindMethod(bigint_int);
-                bigIntInc = (System.Reflection.MethodBase)FindMethod(bigint_inc);
-                bigIntNegate = (System.Reflection.MethodBase)FindMethod(bigint_negate);
-                bigIntIsZero = (System.Reflection.MethodBase)FindMethod(bigint_is_zero);
+                bigIntAdd = FindMethod(bigint_add);
+                bigIntSub = FindMethod(bigint_sub);
+                bigIntMul = FindMethod(bigint_mul);
+                bigIntDiv = FindMethod(bigint_div);
+                bigIntBitAnd = FindMethod(bigint_and);
+                bigIntBitOr = FindMethod(bigint_or);
+                bigIntGe = FindMethod(bigint_ge);
+                bigIntGt = FindMethod(bigint_gt);
+                bigIntEq = FindMethod(bigint_eq);
+                bigIntLe = FindMethod(bigint_le);
+                bigIntLt = FindMethod(bigint_lt);
+                bigIntMod = FindMethod(bigint_mod);
+                bigIntIntValue = FindMethod(bigint_int);
+                bigIntInc = FindMethod(bigint_inc);
+                bigIntNegate = FindMethod(bigint_negate);
+                bigIntIsZero = FindMethod(bigint_is_zero);
             }
 		}
 

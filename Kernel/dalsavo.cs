@@ -475,17 +475,17 @@ namespace Kernel
 		private static void FindSenders(Dalsavo.VClass aClass, Dalsavo.VSymbol methodName, System.Collections.Hashtable dict)
 		{
 			Dalsavo.VCompiledMethod compmeth;
-			foreach (Dalsavo.VSymbol senders in aClass.SendersOf(methodName))
+			foreach (Dalsavo.VSymbol selector in aClass.SendersOf(methodName))
 			{
-				compmeth = aClass.LookupSelectorLocally(senders);
+				compmeth = aClass.LookupSelectorLocally(selector);
 				if (compmeth != null)
-					dict[aClass.ToString() + ">>" + senders.ToString()] = compmeth.Text();
+					dict[aClass.ToString() + ">>" + selector.ToString()] = compmeth.Text();
 			}
-			foreach (Dalsavo.VSymbol senders in aClass.GetClass().SendersOf(methodName))
+			foreach (Dalsavo.VSymbol selector in aClass.GetClass().SendersOf(methodName))
 			{
-				compmeth = aClass.GetClass().LookupSelectorLocally(senders);
+				compmeth = aClass.GetClass().LookupSelectorLocally(selector);
 				if (compmeth != null)
-					dict[aClass.GetClass().ToString() + ">>" + senders.ToString()] = compmeth.Text();
+					dict[aClass.GetClass().ToString() + ">>" + selector.ToString()] = compmeth.Text();
 			}
 			foreach (Dalsavo.VClass subclass in aClass.GetSubclasses())
 				FindSenders(subclass, methodName, dict);

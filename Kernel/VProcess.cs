@@ -389,7 +389,7 @@ namespace Kernel
 					m_spinCount++;
 					// m_ip always points at the last byte consumed, so operand reads use ++m_ip
 					// and jump offsets are relative to the byte after the instruction.
-					m_ip = ++m_ip;
+					++m_ip;
 					byte bc = m_byteCodes[m_ip];
 
 					VOop l,m;
@@ -785,7 +785,7 @@ namespace Kernel
 
 						/*128*/case 128: 
 							// implements: push the addressed variable or literal
-							op = (uint) m_byteCodes[++m_ip];
+							op = m_byteCodes[++m_ip];
 							// The top two bits select the variable kind and the low six bits give
 							// the index. Example: op=0x85 is kind 2 with index 5, which pushes
 							// literal 5.
@@ -812,7 +812,7 @@ namespace Kernel
 
 						/*129*/case 129: 
 							// implements: store m_stack[m_sp] into the addressed variable
-							op = (uint) m_byteCodes[++m_ip];
+							op = m_byteCodes[++m_ip];
 							// Stores without popping, so the value stays as the expression's
 							// result. Kind 2 has no case here and does nothing.
 							lo = op & 0x3F;
@@ -834,7 +834,7 @@ namespace Kernel
 
 						/*130*/case 130: 
 							// implements: pop m_stack[m_sp--] into the addressed variable
-							op = (uint) m_byteCodes[++m_ip];
+							op = m_byteCodes[++m_ip];
 							lo = op & 0x3F;
 							switch ((op >> 6) & 3)
 								{
@@ -854,7 +854,7 @@ namespace Kernel
 
 						/*131*/case 131: 
 							// implements: send literal selector
-							op = (uint) m_byteCodes[++m_ip];
+							op = m_byteCodes[++m_ip];
 							// The low five bits give the selector literal and the high three bits
 							// the argument count. Example: op=0x45 sends literal 5 with 2
 							// arguments.
@@ -865,10 +865,10 @@ namespace Kernel
 
 						/*132*/case 132: 
 							// implements: extended operation, switch(op >> 5)
-							op = (uint) m_byteCodes[++m_ip];
+							op = m_byteCodes[++m_ip];
 							// This form reads two operand bytes: op holds the kind in its top
 							// three bits and lo is a full 0..255 literal or variable index.
-							lo = (uint) m_byteCodes[++m_ip];
+							lo = m_byteCodes[++m_ip];
 							j = op >> 5;
 							if (j == 0)		// send
 								{
@@ -912,7 +912,7 @@ namespace Kernel
 
 						/*134*/case 134: 
 							// implements: send literal selector
-							op = (uint) m_byteCodes[++m_ip];
+							op = m_byteCodes[++m_ip];
 							// Here six bits give the selector index and the top two bits the
 							// argument count (0..3).
 							m_selector = m_literals[op & 0x3F];
@@ -1032,7 +1032,7 @@ namespace Kernel
 							b = m_byteCodes[++m_ip];
 							// Cases 168-175 take only forward offsets; 256, 512 or 768 is added to
 							// the operand byte for reaches up to 1023.
-							JumpIfTrue((int) b);
+							JumpIfTrue(b);
 							break;
 
 						/*169*/case 169: 
@@ -1053,7 +1053,7 @@ namespace Kernel
 
 						/*172*/case 172: //in: JumpIfFalse(m_byteCodes[++m_ip]); return;
 							b = m_byteCodes[++m_ip];
-							JumpIfFalse((int)b);
+							JumpIfFalse(b);
 							break;
 
 						/*173*/case 173: //in: JumpIfFalse(m_byteCodes[++m_ip] + 256); return;

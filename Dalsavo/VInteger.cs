@@ -41,7 +41,7 @@ namespace Dalsavo {
 		public override Object AsObject() {return value;} 
 
 		/// <summary>
-		/// Built by reflection from the big integer type held by ClassFactory, taking the int as
+		/// Built by reflection from the big integer type held by VmBase, taking the int as
 		/// its one argument.
 		/// </summary>
 		public override object BigIntGet() 
@@ -68,11 +68,11 @@ namespace Dalsavo {
 			{if (aNumber.IsZero()) throw new VmException("Divide by zero");
 			  // A big integer divisor takes the truncating integer division path.
 			  if (aNumber.IsBigInteger()) return DivInt(aNumber);
-			 decimal mdmInt = DecGet();
-			 decimal mdmArg = aNumber.DecGet();
+			 decimal dividend = DecGet();
+			 decimal divisor = aNumber.DecGet();
 			 // Remainder is worked out in decimal so the exactness test cannot overflow on the int
 			 // operands.
-			 if (aNumber.IsInteger() && Decimal.Remainder(mdmInt, mdmArg) == 0) return new VInteger(value / aNumber.IntGet());
+			 if (aNumber.IsInteger() && Decimal.Remainder(dividend, divisor) == 0) return new VInteger(value / aNumber.IntGet());
 			 return new VDecimal(this.value / aNumber.DecGet());}
 
 

@@ -49,33 +49,33 @@ namespace Dalsavo
 		public VClass AddSubclass(VOop[] arguments)
 		{
 			string className = arguments[0].AsObject().ToString();
-			string s1 = arguments[1].AsObject().ToString().Trim();
+			string instVarNames = arguments[1].AsObject().ToString().Trim();
 			// Variable names are separated by single spaces; an empty or blank string gives no
 			// variables.
-			string[] instvars = s1.Length > 0 ? s1.Split(' ') : new string[0];
-			string s2 = arguments[2].AsObject().ToString().Trim();
-			string[] clsvars = s2.Length > 0 ? s2.Split(' ') : new string[0];
+			string[] instvars = instVarNames.Length > 0 ? instVarNames.Split(' ') : new string[0];
+			string classVarNames = arguments[2].AsObject().ToString().Trim();
+			string[] clsvars = classVarNames.Length > 0 ? classVarNames.Split(' ') : new string[0];
 			
 			return AddSubclass(className, instvars, clsvars);
 		}
 		
 		public VClass AddSubclass(string name, string[] instvars, string[] clsvars)
 		{
-			VClass bClass = Create(name, instvars, clsvars);
-			bClass.SetSuperclass(this);
-			return bClass;
+			VClass subclass = Create(name, instvars, clsvars);
+			subclass.SetSuperclass(this);
+			return subclass;
 		}
 		
 		public VClass AddSubclassMapped(VOop[] arguments)
 		{
 			VClass subClass = AddSubclass(arguments);
 
-			string s3;
-			s3 = arguments[3].AsObject().ToString();
+			string typeName;
+			typeName = arguments[3].AsObject().ToString();
 			
 			// When the type name does not resolve, the subclass is still returned, just without a
 			// mapped type.
-			Type mapType = VmBase.FindType(s3);
+			Type mapType = VmBase.FindType(typeName);
 			if ( mapType != null ) {
 				subClass.SetMapType(mapType);
 				VmBase.MapType(mapType, subClass);

@@ -57,7 +57,7 @@ namespace Dalsavo
             VBehavior result = current;
             string[] tokens = chunk.Split(' ');
             VClass c = Kernel.VmBase.ClassNamed(tokens[1]);
-            current = (VBehavior) c;
+            current = c;
             if(c != null)
                 result = current;
             if(tokens.Length > 2 && tokens[2] == "class") {

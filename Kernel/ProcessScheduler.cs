@@ -113,7 +113,7 @@ internal class ProcessScheduler : VmBase {
     }
 
     internal static Dalsavo.VOop Evaluate(object requestor, string text) {
-        Vm.ExceptionMessage((string)null);
+        Vm.ExceptionMessage(null);
         Dalsavo.VOop result = null;
         Dalsavo.VCompiledMethod method = Vm.CompileMethod("doIt\n" + text);
         if (method != null) {

@@ -179,8 +179,7 @@ public class Vm : z_bo_z
   }
   public static Object ParseTest(string text) {
     VCompiledMethod method = basicCompiler.CompileMethod(text);
-    Object retVal = ProcessScheduler.RunMethod(method);
-    return retVal;
+    return ProcessScheduler.RunMethod(method);
   }
   /// <summary>
   /// Does nothing when no idle handler is registered.

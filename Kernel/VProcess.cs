@@ -1078,7 +1078,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Add(popped2);
+								// implements: m_stack[--m_sp] = l.Add(m);
 								m_stack[--m_sp] = l.Add(m);
 							else
 								{
@@ -1094,7 +1094,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Sub(popped2);
+								// implements: m_stack[--m_sp] = l.Sub(m);
 								m_stack[--m_sp] = l.Sub(m);
 							else
 								{
@@ -1108,7 +1108,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Lt(popped2);
+								// implements: m_stack[--m_sp] = l.Lt(m);
 								m_stack[--m_sp] = l.Lt(m);
 							else
 								{
@@ -1122,7 +1122,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Gt(popped2);
+								// implements: m_stack[--m_sp] = l.Gt(m);
 								m_stack[--m_sp] = l.Gt(m);
 							else
 								{
@@ -1136,7 +1136,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Le(popped2);
+								// implements: m_stack[--m_sp] = l.Le(m);
 								m_stack[--m_sp] = l.Le(m);
 							else
 								{
@@ -1150,7 +1150,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Ge(popped2);
+								// implements: m_stack[--m_sp] = l.Ge(m);
 								m_stack[--m_sp] = l.Ge(m);
 							else
 								{
@@ -1164,7 +1164,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Eq(popped2);
+								// implements: m_stack[--m_sp] = l.Eq(m);
 								m_stack[--m_sp] = l.Eq(m);
 							else
 								{
@@ -1178,7 +1178,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Ne(popped2);
+								// implements: m_stack[--m_sp] = l.Ne(m);
 								m_stack[--m_sp] = l.Ne(m);
 							else
 								{
@@ -1192,7 +1192,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Mul(popped2);
+								// implements: m_stack[--m_sp] = l.Mul(m);
 								m_stack[--m_sp] = l.Mul(m);
 							else
 								{
@@ -1206,7 +1206,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Div(popped2);
+								// implements: m_stack[--m_sp] = l.Div(m);
 								m_stack[--m_sp] = l.Div(m);
 							else
 								{
@@ -1220,7 +1220,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Mod(popped2);
+								// implements: m_stack[--m_sp] = l.Mod(m);
 								m_stack[--m_sp] = l.Mod(m);
 							else
 								{
@@ -1238,7 +1238,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.DivInt(popped2);
+								// implements: m_stack[--m_sp] = l.DivInt(m);
 								m_stack[--m_sp] = l.DivInt(m);
 							else
 								{
@@ -1254,7 +1254,7 @@ namespace Kernel
 							// The bit operations take the fast path only for integers, not for
 							// other numbers.
 							if (l.IsInteger() && m.IsInteger())
-								// implements: m_stack[--m_sp] = pushed3Early.BitAnd(popped2);
+								// implements: m_stack[--m_sp] = l.BitAnd(m);
 								m_stack[--m_sp] = l.BitAnd(m);
 							else
 								{
@@ -1268,7 +1268,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsInteger() && m.IsInteger())
-								// implements: m_stack[--m_sp] = pushed3Early.BitOr(popped2);
+								// implements: m_stack[--m_sp] = l.BitOr(m);
 								m_stack[--m_sp] = l.BitOr(m);
 							else
 								{
@@ -1282,7 +1282,7 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsObject() && m.IsInteger())
-								// implements: m_stack[--m_sp] = pushed3Early.InstanceAt(popped2.IntGet() - 1);
+								// implements: m_stack[--m_sp] = l.InstanceAt(m.IntGet() - 1);
 								m_stack[--m_sp] = (l.InstanceAt(m.IntGet() - 1));
 							else
 								{
@@ -1336,7 +1336,7 @@ namespace Kernel
 							break;
 
 						/*201*/case 201:
-							// implements: popped2 = m_stack[m_sp]; msgSel = stdSelectorValue;
+							// implements: l = m_stack[m_sp]; m_selector = stdSelectorValue;
 							l = m_stack[m_sp];
 							if(l.IsBlock())
 								{
@@ -1352,7 +1352,7 @@ namespace Kernel
 							break;
 
 						/*202*/case 202:
-							// implements: popped2 = m_stack[m_sp - 1]; msgSel = ValueWithArgSelector;
+							// implements: l = m_stack[m_sp - 1]; m_selector = stdSelectorValueArg;
 							l = m_stack[m_sp - 1];
 							if(l.IsBlock())
 								{
@@ -1368,8 +1368,8 @@ namespace Kernel
 							break;
 
 						/*203*/case 203:
-							// implements: popped2 = m_stack[m_sp - 1];
-							// implements: pushed3Early = m_stack[m_sp]; msgSel = ValueWithArgumentsSelector;
+							// implements: l = m_stack[m_sp - 1];
+							// implements: m = m_stack[m_sp]; m_selector = stdSelectorValueWithArguments;
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							// The argument array is popped and its elements are pushed in order,
@@ -1393,8 +1393,8 @@ namespace Kernel
 							break;
 
 						/*204*/case 204:
-							// implements: popped2 = m_stack[m_sp - 1];
-							// implements: pushed3Early = m_stack[m_sp]; msgSel = PerformSelector;
+							// implements: l = m_stack[m_sp - 1];
+							// implements: m = m_stack[m_sp]; m_selector = stdSelectorPerform;
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							// The selector is popped, leaving the receiver on top as a
@@ -1414,8 +1414,8 @@ namespace Kernel
 							break;
 
 						/*205*/case 205:
-							// implements: popped2 = m_stack[m_sp - 2];
-							// implements: pushed3Early = m_stack[m_sp - 1]; msgSel = PerformWithSelector;
+							// implements: l = m_stack[m_sp - 2];
+							// implements: m = m_stack[m_sp - 1]; m_selector = stdSelectorPerformArg;
 							l = m_stack[m_sp - 2];
 							m = m_stack[m_sp - 1];
 							if (m.IsSymbol())
@@ -1436,8 +1436,8 @@ namespace Kernel
 							break;
 
 						/*206*/case 206:
-							// implements: popped2 = m_stack[m_sp - 2];
-							// implements: pushed3Early = m_stack[m_sp - 1]; msgSel = PerformWithArgumentsSelector;
+							// implements: l = m_stack[m_sp - 2];
+							// implements: m = m_stack[m_sp - 1]; m_selector = stdSelectorPerformWithArguments;
 							l = m_stack[m_sp - 2];
 							m = m_stack[m_sp - 1];
 							n = m_stack[m_sp];

@@ -35,7 +35,7 @@ internal class ImageBuilder : VmBase {
         decimalClass = VClass.Create("Decimal", new string[] {}, new string[] {});
         falseClass = VClass.Create("False", new string[] {}, new string[] {});
         handlerClass = VClass.Create("Handler", new string[] {}, new string[] {});
-        handleVmClass = VClass.Create("HandlerVm", new string[] {}, new string[] {});
+        handlerVmClass = VClass.Create("HandlerVm", new string[] {}, new string[] {});
         integerClass = VClass.Create("Integer", new string[] {}, new string[] {});
         keyedVariableClass = VClass.Create("KeyedVariable", new string[] {}, new string[] {});
         messageClass = VClass.Create("Message", new string[] {}, new string[] {});

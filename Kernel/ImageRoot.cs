@@ -24,7 +24,7 @@ internal class ImageRoot : VmBase
         compiledMethodClass = (VClass)info.GetValue("compiledMethodClass", typeof(VClass));
         decimalClass = (VClass)info.GetValue("decimalClass", typeof(VClass));
         handlerClass = (VClass)info.GetValue("handlerClass", typeof(VClass));
-        handleVmClass = (VClass)info.GetValue("handlerVmClass", typeof(VClass));
+        handlerVmClass = (VClass)info.GetValue("handlerVmClass", typeof(VClass));
         integerClass = (VClass)info.GetValue("integerClass", typeof(VClass));
         keyedVariableClass = (VClass)info.GetValue("keyedVariableClass", typeof(VClass));
         messageClass = (VClass)info.GetValue("messageClass", typeof(VClass));
@@ -83,7 +83,7 @@ internal class ImageRoot : VmBase
         info.AddValue("compiledMethodClass", compiledMethodClass, typeof(VClass));
         info.AddValue("decimalClass", decimalClass, typeof(VClass));
         info.AddValue("handlerClass", handlerClass, typeof(VClass));
-        info.AddValue("handlerVmClass", handleVmClass, typeof(VClass));
+        info.AddValue("handlerVmClass", handlerVmClass, typeof(VClass));
         info.AddValue("integerClass", integerClass, typeof(VClass));
         info.AddValue("keyedVariableClass", keyedVariableClass, typeof(VClass));
         info.AddValue("messageClass", messageClass, typeof(VClass));

@@ -47,7 +47,7 @@ namespace Kernel
 		internal static Dalsavo.VClass compiledMethodClass;
 		internal static Dalsavo.VClass decimalClass;
 		public static Dalsavo.VClass handlerClass;
-		public static Dalsavo.VClass handleVmClass;
+		public static Dalsavo.VClass handlerVmClass;
 		internal static Dalsavo.VClass integerClass;
 		internal static Dalsavo.VClass keyedVariableClass;
 		internal static Dalsavo.VClass messageClass;
@@ -538,7 +538,7 @@ namespace Kernel
 				case "CompiledMethod": compiledMethodClass = (Dalsavo.VClass)anObject; break;
 				case "Decimal": decimalClass = (Dalsavo.VClass)anObject; break;
 				case "Handler": handlerClass = (Dalsavo.VClass)anObject; break;
-				case "HandlerVm": handleVmClass = (Dalsavo.VClass)anObject; break;
+				case "HandlerVm": handlerVmClass = (Dalsavo.VClass)anObject; break;
 				case "Integer": integerClass = (Dalsavo.VClass)anObject; break;
 				case "KeyedVariable": keyedVariableClass = (Dalsavo.VClass)anObject; break;
 				case "Message": messageClass = (Dalsavo.VClass)anObject; break;
@@ -1017,13 +1017,13 @@ namespace Handlers
     [Serializable()]
 	public class VHandlerVm : VHandler
 	{
-		public VHandlerVm(Dalsavo.VOop requestor, Dalsavo.VBlockContext block) : base(block, Kernel.VmBase.handleVmClass)
+		public VHandlerVm(Dalsavo.VOop requestor, Dalsavo.VBlockContext block) : base(block, Kernel.VmBase.handlerVmClass)
 		{
 			m_eventHandler = new Kernel.Vm.VmEventDelegate(Perform);
 			m_requestor = new WeakReference(requestor);
 		}
 
-		public VHandlerVm(Dalsavo.VOop requestor, Dalsavo.VBlockContext block, bool synchFlag) : base(block, Kernel.VmBase.handleVmClass, synchFlag)
+		public VHandlerVm(Dalsavo.VOop requestor, Dalsavo.VBlockContext block, bool synchFlag) : base(block, Kernel.VmBase.handlerVmClass, synchFlag)
 		{
 			m_eventHandler = new Kernel.Vm.VmEventDelegate(Perform);
 			m_requestor = new WeakReference(requestor);

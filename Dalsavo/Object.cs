@@ -190,24 +190,24 @@ namespace Dalsavo
 			if ( m_superclass == null )
 				return m_instanceVariables;
 			
-			string[] instvars1 = m_superclass.GetInstanceVariablesAll();
-			string[] instvars2 = new string[instvars1.Length + m_instanceVariables.Length];
+			string[] inheritedVars = m_superclass.GetInstanceVariablesAll();
+			string[] allVars = new string[inheritedVars.Length + m_instanceVariables.Length];
 
-			for ( int i = 0; i < instvars1.Length; i++ )
-				instvars2[i] = instvars1[i];
+			for ( int i = 0; i < inheritedVars.Length; i++ )
+				allVars[i] = inheritedVars[i];
 			
-			for ( int i = instvars1.Length; i < instvars2.Length; i++ )
-				instvars2[i] = m_instanceVariables[i - instvars1.Length];
+			for ( int i = inheritedVars.Length; i < allVars.Length; i++ )
+				allVars[i] = m_instanceVariables[i - inheritedVars.Length];
 
-			return instvars2;
+			return allVars;
 		}
 		
 		public VSymbol[] GetMethodSelectors()
 		{
 			int i = 0;
 			VSymbol[] selectors = new VSymbol[m_methodDict.Count];
-			foreach ( DictionaryEntry methods in m_methodDict ) {
-				selectors[i++] = (VSymbol)methods.Key;
+			foreach ( DictionaryEntry entry in m_methodDict ) {
+				selectors[i++] = (VSymbol)entry.Key;
 			}
 			
 			return selectors;

@@ -239,11 +239,9 @@ namespace Dalsavo
 		
 		public VCompiledMethod LookupSelector(string name)
 		{
-			VCompiledMethod method;
 			VSymbol selector = VmBase.Intern(name);
 
-			method = LookupSelector(selector);
-			return method;
+			return LookupSelector(selector);
 		}
 		
 		/// <summary>

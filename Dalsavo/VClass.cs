@@ -136,10 +136,7 @@ namespace Dalsavo
 		
 		public static VClass CreateNoSymbol(string name, string[] instvars, string[] clsvars)
 		{
-			VClass newClass;
-			
-			newClass = new VClass(name, instvars, clsvars);
-			return newClass;
+			return new VClass(name, instvars, clsvars);
 		}
 		
 		public VObject CreateInstance()

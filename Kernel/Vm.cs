@@ -23,7 +23,7 @@ public class Vm : z_bo_z
   private static IProcessIdle processIdleHandler = null;
 
   private static string lastExceptionMessage;
-  public delegate void VmEventDelegate(Object sender, VmEventArgs dummy);  
+  public delegate void VmEventDelegate(Object sender, VmEventArgs e);  
   private static VmEventDelegate vmEventHandlers;
   /// <summary>
   /// The add and remove accessors are synchronized so concurrent subscriptions do not lose updates

@@ -35,7 +35,7 @@ internal class ImageBuilder : VmBase {
         decimalClass = VClass.Create("Decimal", new string[] {}, new string[] {});
         falseClass = VClass.Create("False", new string[] {}, new string[] {});
         handlerClass = VClass.Create("Handler", new string[] {}, new string[] {});
-        handleVmClass = VClass.Create("HandlerVm", new string[] {}, new string[] {});
+        handlerVmClass = VClass.Create("HandlerVm", new string[] {}, new string[] {});
         integerClass = VClass.Create("Integer", new string[] {}, new string[] {});
         keyedVariableClass = VClass.Create("KeyedVariable", new string[] {}, new string[] {});
         messageClass = VClass.Create("Message", new string[] {}, new string[] {});
@@ -66,10 +66,10 @@ internal class ImageBuilder : VmBase {
     }
 
     private void BuildStandardObjects() {
-        specialObject1 = new VInteger(-1);
-        specialObject4 = new VInteger(0);
-        specialObject2 = new VInteger(1);
-        specialObject3 = new VInteger(2);
+        minusOneObject = new VInteger(-1);
+        zeroObject = new VInteger(0);
+        oneObject = new VInteger(1);
+        twoObject = new VInteger(2);
         nilObject = (VOop) undefinedObjectClass.CreateInstance();
         falseObject = new VBoolean(false, falseClass);
         trueObject = new VBoolean(true, trueClass);

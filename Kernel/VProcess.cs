@@ -178,7 +178,7 @@ namespace Kernel
 				m_ip += offset;
 			else if (temp != trueObject)
 				{
-				m_selector = specialSelector23;
+				m_selector = stdSelectorValue;
 				m_argCount = 0;
 				SendSelector();
 				return;
@@ -194,7 +194,7 @@ namespace Kernel
 				m_ip += offset;
 			else if (temp != falseObject)
 				{
-				m_selector = specialSelector23;
+				m_selector = stdSelectorValue;
 				m_argCount = 0;
 				SendSelector();
 				return;
@@ -389,7 +389,7 @@ namespace Kernel
 					m_spinCount++;
 					// m_ip always points at the last byte consumed, so operand reads use ++m_ip
 					// and jump offsets are relative to the byte after the instruction.
-					m_ip = ++m_ip;
+					++m_ip;
 					byte bc = m_byteCodes[m_ip];
 
 					VOop l,m;
@@ -748,16 +748,16 @@ namespace Kernel
 							m_stack[++m_sp] = nilObject; break;
 							
 						/*116*/case 116: 
-							m_stack[++m_sp] = specialObject1; break;
+							m_stack[++m_sp] = minusOneObject; break;
 							
 						/*117*/case 117: 
-							m_stack[++m_sp] = specialObject4; break;
+							m_stack[++m_sp] = zeroObject; break;
 							
 						/*118*/case 118: 
-							m_stack[++m_sp] = specialObject2; break;
+							m_stack[++m_sp] = oneObject; break;
 							
 						/*119*/case 119: 
-							m_stack[++m_sp] = specialObject3; break;
+							m_stack[++m_sp] = twoObject; break;
 							
 						/*120*/case 120: 
 							// Cases 120-124 return from the home method context to its sender, so
@@ -785,7 +785,7 @@ namespace Kernel
 
 						/*128*/case 128: 
 							// implements: push the addressed variable or literal
-							op = (uint) m_byteCodes[++m_ip];
+							op = m_byteCodes[++m_ip];
 							// The top two bits select the variable kind and the low six bits give
 							// the index. Example: op=0x85 is kind 2 with index 5, which pushes
 							// literal 5.
@@ -812,7 +812,7 @@ namespace Kernel
 
 						/*129*/case 129: 
 							// implements: store m_stack[m_sp] into the addressed variable
-							op = (uint) m_byteCodes[++m_ip];
+							op = m_byteCodes[++m_ip];
 							// Stores without popping, so the value stays as the expression's
 							// result. Kind 2 has no case here and does nothing.
 							lo = op & 0x3F;
@@ -834,7 +834,7 @@ namespace Kernel
 
 						/*130*/case 130: 
 							// implements: pop m_stack[m_sp--] into the addressed variable
-							op = (uint) m_byteCodes[++m_ip];
+							op = m_byteCodes[++m_ip];
 							lo = op & 0x3F;
 							switch ((op >> 6) & 3)
 								{
@@ -854,7 +854,7 @@ namespace Kernel
 
 						/*131*/case 131: 
 							// implements: send literal selector
-							op = (uint) m_byteCodes[++m_ip];
+							op = m_byteCodes[++m_ip];
 							// The low five bits give the selector literal and the high three bits
 							// the argument count. Example: op=0x45 sends literal 5 with 2
 							// arguments.
@@ -865,10 +865,10 @@ namespace Kernel
 
 						/*132*/case 132: 
 							// implements: extended operation, switch(op >> 5)
-							op = (uint) m_byteCodes[++m_ip];
+							op = m_byteCodes[++m_ip];
 							// This form reads two operand bytes: op holds the kind in its top
 							// three bits and lo is a full 0..255 literal or variable index.
-							lo = (uint) m_byteCodes[++m_ip];
+							lo = m_byteCodes[++m_ip];
 							j = op >> 5;
 							if (j == 0)		// send
 								{
@@ -912,7 +912,7 @@ namespace Kernel
 
 						/*134*/case 134: 
 							// implements: send literal selector
-							op = (uint) m_byteCodes[++m_ip];
+							op = m_byteCodes[++m_ip];
 							// Here six bits give the selector index and the top two bits the
 							// argument count (0..3).
 							m_selector = m_literals[op & 0x3F];
@@ -1032,7 +1032,7 @@ namespace Kernel
 							b = m_byteCodes[++m_ip];
 							// Cases 168-175 take only forward offsets; 256, 512 or 768 is added to
 							// the operand byte for reaches up to 1023.
-							JumpIfTrue((int) b);
+							JumpIfTrue(b);
 							break;
 
 						/*169*/case 169: 
@@ -1053,7 +1053,7 @@ namespace Kernel
 
 						/*172*/case 172: //in: JumpIfFalse(m_byteCodes[++m_ip]); return;
 							b = m_byteCodes[++m_ip];
-							JumpIfFalse((int)b);
+							JumpIfFalse(b);
 							break;
 
 						/*173*/case 173: //in: JumpIfFalse(m_byteCodes[++m_ip] + 256); return;
@@ -1078,13 +1078,13 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Add(popped2);
+								// implements: m_stack[--m_sp] = l.Add(m);
 								m_stack[--m_sp] = l.Add(m);
 							else
 								{
 								// the receiver and argument are in m_stack[m_sp-1]
 								// and m_stack[m_sp]
-								m_selector = VmBase.specialSelector1;
+								m_selector = VmBase.stdSelectorAdd;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1094,11 +1094,11 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Sub(popped2);
+								// implements: m_stack[--m_sp] = l.Sub(m);
 								m_stack[--m_sp] = l.Sub(m);
 							else
 								{
-								m_selector = VmBase.specialSelector22;
+								m_selector = VmBase.stdSelectorSubtract;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1108,11 +1108,11 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Lt(popped2);
+								// implements: m_stack[--m_sp] = l.Lt(m);
 								m_stack[--m_sp] = l.Lt(m);
 							else
 								{
-								m_selector = VmBase.specialSelector15;
+								m_selector = VmBase.stdSelectorLt;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1122,11 +1122,11 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Gt(popped2);
+								// implements: m_stack[--m_sp] = l.Gt(m);
 								m_stack[--m_sp] = l.Gt(m);
 							else
 								{
-								m_selector = VmBase.specialSelector13;
+								m_selector = VmBase.stdSelectorGt;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1136,11 +1136,11 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Le(popped2);
+								// implements: m_stack[--m_sp] = l.Le(m);
 								m_stack[--m_sp] = l.Le(m);
 							else
 								{
-								m_selector = VmBase.specialSelector14;
+								m_selector = VmBase.stdSelectorLe;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1150,11 +1150,11 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Ge(popped2);
+								// implements: m_stack[--m_sp] = l.Ge(m);
 								m_stack[--m_sp] = l.Ge(m);
 							else
 								{
-								m_selector = VmBase.specialSelector12;
+								m_selector = VmBase.stdSelectorGe;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1164,11 +1164,11 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Eq(popped2);
+								// implements: m_stack[--m_sp] = l.Eq(m);
 								m_stack[--m_sp] = l.Eq(m);
 							else
 								{
-								m_selector = VmBase.specialSelector10;
+								m_selector = VmBase.stdSelectorEq;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1178,11 +1178,11 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Ne(popped2);
+								// implements: m_stack[--m_sp] = l.Ne(m);
 								m_stack[--m_sp] = l.Ne(m);
 							else
 								{
-								m_selector = VmBase.specialSelector18;
+								m_selector = VmBase.stdSelectorNe;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1192,11 +1192,11 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Mul(popped2);
+								// implements: m_stack[--m_sp] = l.Mul(m);
 								m_stack[--m_sp] = l.Mul(m);
 							else
 								{
-								m_selector = VmBase.specialSelector17;
+								m_selector = VmBase.stdSelectorMultiply;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1206,11 +1206,11 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Div(popped2);
+								// implements: m_stack[--m_sp] = l.Div(m);
 								m_stack[--m_sp] = l.Div(m);
 							else
 								{
-								m_selector = VmBase.specialSelector8;
+								m_selector = VmBase.stdSelectorDivide;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1220,11 +1220,11 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.Mod(popped2);
+								// implements: m_stack[--m_sp] = l.Mod(m);
 								m_stack[--m_sp] = l.Mod(m);
 							else
 								{
-								m_selector = VmBase.specialSelector16;
+								m_selector = VmBase.stdSelectorMod;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1238,11 +1238,11 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsNumber() && m.IsNumber())
-								// implements: m_stack[--m_sp] = pushed3Early.DivInt(popped2);
+								// implements: m_stack[--m_sp] = l.DivInt(m);
 								m_stack[--m_sp] = l.DivInt(m);
 							else
 								{
-								m_selector = VmBase.specialSelector9;
+								m_selector = VmBase.stdSelectorDivideInt;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1254,11 +1254,11 @@ namespace Kernel
 							// The bit operations take the fast path only for integers, not for
 							// other numbers.
 							if (l.IsInteger() && m.IsInteger())
-								// implements: m_stack[--m_sp] = pushed3Early.BitAnd(popped2);
+								// implements: m_stack[--m_sp] = l.BitAnd(m);
 								m_stack[--m_sp] = l.BitAnd(m);
 							else
 								{
-								m_selector = VmBase.specialSelector4;
+								m_selector = VmBase.stdSelectorBitAnd;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1268,11 +1268,11 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsInteger() && m.IsInteger())
-								// implements: m_stack[--m_sp] = pushed3Early.BitOr(popped2);
+								// implements: m_stack[--m_sp] = l.BitOr(m);
 								m_stack[--m_sp] = l.BitOr(m);
 							else
 								{
-								m_selector = VmBase.specialSelector5;
+								m_selector = VmBase.stdSelectorBitOr;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1282,11 +1282,11 @@ namespace Kernel
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							if (l.IsObject() && m.IsInteger())
-								// implements: m_stack[--m_sp] = pushed3Early.InstanceAt(popped2.IntGet() - 1);
+								// implements: m_stack[--m_sp] = l.InstanceAt(m.IntGet() - 1);
 								m_stack[--m_sp] = (l.InstanceAt(m.IntGet() - 1));
 							else
 								{
-								m_selector = VmBase.specialSelector2;
+								m_selector = VmBase.stdSelectorAt;
 								m_argCount = 1;
 								SendSelector();
 								}
@@ -1306,7 +1306,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector3;
+								m_selector = VmBase.stdSelectorAtPut;
 								m_argCount = 2;
 								SendSelector();
 								}
@@ -1336,7 +1336,7 @@ namespace Kernel
 							break;
 
 						/*201*/case 201:
-							// implements: popped2 = m_stack[m_sp]; msgSel = specialSelector23;
+							// implements: l = m_stack[m_sp]; m_selector = stdSelectorValue;
 							l = m_stack[m_sp];
 							if(l.IsBlock())
 								{
@@ -1345,14 +1345,14 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector23;
+								m_selector = VmBase.stdSelectorValue;
 								m_argCount = 0;
 								SendSelector();
 								}
 							break;
 
 						/*202*/case 202:
-							// implements: popped2 = m_stack[m_sp - 1]; msgSel = ValueWithArgSelector;
+							// implements: l = m_stack[m_sp - 1]; m_selector = stdSelectorValueArg;
 							l = m_stack[m_sp - 1];
 							if(l.IsBlock())
 								{
@@ -1361,15 +1361,15 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector24;
+								m_selector = VmBase.stdSelectorValueArg;
 								m_argCount = 1;
 								SendSelector();
 								}
 							break;
 
 						/*203*/case 203:
-							// implements: popped2 = m_stack[m_sp - 1];
-							// implements: pushed3Early = m_stack[m_sp]; msgSel = ValueWithArgumentsSelector;
+							// implements: l = m_stack[m_sp - 1];
+							// implements: m = m_stack[m_sp]; m_selector = stdSelectorValueWithArguments;
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							// The argument array is popped and its elements are pushed in order,
@@ -1386,15 +1386,15 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector25;
+								m_selector = VmBase.stdSelectorValueWithArguments;
 								m_argCount = 1;
 								SendSelector();
 								}
 							break;
 
 						/*204*/case 204:
-							// implements: popped2 = m_stack[m_sp - 1];
-							// implements: pushed3Early = m_stack[m_sp]; msgSel = PerformSelector;
+							// implements: l = m_stack[m_sp - 1];
+							// implements: m = m_stack[m_sp]; m_selector = stdSelectorPerform;
 							l = m_stack[m_sp - 1];
 							m = m_stack[m_sp];
 							// The selector is popped, leaving the receiver on top as a
@@ -1407,15 +1407,15 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector19;
+								m_selector = VmBase.stdSelectorPerform;
 								m_argCount = 1;
 								SendSelector();
 								}
 							break;
 
 						/*205*/case 205:
-							// implements: popped2 = m_stack[m_sp - 2];
-							// implements: pushed3Early = m_stack[m_sp - 1]; msgSel = PerformWithSelector;
+							// implements: l = m_stack[m_sp - 2];
+							// implements: m = m_stack[m_sp - 1]; m_selector = stdSelectorPerformArg;
 							l = m_stack[m_sp - 2];
 							m = m_stack[m_sp - 1];
 							if (m.IsSymbol())
@@ -1429,15 +1429,15 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector20;
+								m_selector = VmBase.stdSelectorPerformArg;
 								m_argCount = 2;
 								SendSelector();
 								}
 							break;
 
 						/*206*/case 206:
-							// implements: popped2 = m_stack[m_sp - 2];
-							// implements: pushed3Early = m_stack[m_sp - 1]; msgSel = PerformWithArgumentsSelector;
+							// implements: l = m_stack[m_sp - 2];
+							// implements: m = m_stack[m_sp - 1]; m_selector = stdSelectorPerformWithArguments;
 							l = m_stack[m_sp - 2];
 							m = m_stack[m_sp - 1];
 							n = m_stack[m_sp];
@@ -1455,7 +1455,7 @@ namespace Kernel
 								}
 							else
 								{
-								m_selector = VmBase.specialSelector21;
+								m_selector = VmBase.stdSelectorPerformWithArguments;
 								m_argCount = 2;
 								SendSelector();
 								}

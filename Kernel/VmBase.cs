@@ -36,8 +36,8 @@ namespace Kernel
 		internal static System.String startupString = "";
 		internal static System.Collections.Hashtable symbolTable = new System.Collections.Hashtable();
 		internal static System.Collections.Hashtable systemDictionary = new System.Collections.Hashtable();
-		internal static Dalsavo.VSymbol reservedSymbol1;
-		internal static Dalsavo.VSymbol reservedSymbol2;
+		internal static Dalsavo.VSymbol subclassSelector;
+		internal static Dalsavo.VSymbol subclassSelectorMapped;
 		internal static Dalsavo.VClass arrayClass;
 		internal static Dalsavo.VClass behaviorClass;
 		internal static Dalsavo.VClass bigIntegerClass;
@@ -47,7 +47,7 @@ namespace Kernel
 		internal static Dalsavo.VClass compiledMethodClass;
 		internal static Dalsavo.VClass decimalClass;
 		public static Dalsavo.VClass handlerClass;
-		public static Dalsavo.VClass handleVmClass;
+		public static Dalsavo.VClass handlerVmClass;
 		internal static Dalsavo.VClass integerClass;
 		internal static Dalsavo.VClass keyedVariableClass;
 		internal static Dalsavo.VClass messageClass;
@@ -58,12 +58,12 @@ namespace Kernel
 		internal static Dalsavo.VClass undefinedObjectClass;
 		internal static Dalsavo.VClass unmappedObjectClass;
 		internal static Dalsavo.VOop falseObject = null;
-		internal static Dalsavo.VOop specialObject1 = null;
+		internal static Dalsavo.VOop minusOneObject = null;
 		public static Dalsavo.VOop nilObject = null;
-		internal static Dalsavo.VOop specialObject2 = null;
+		internal static Dalsavo.VOop oneObject = null;
 		internal static Dalsavo.VOop trueObject = null;
-		internal static Dalsavo.VOop specialObject3 = null;
-		internal static Dalsavo.VOop specialObject4 = null;
+		internal static Dalsavo.VOop twoObject = null;
+		internal static Dalsavo.VOop zeroObject = null;
 		internal static Type bigIntegerType = null;
 		internal static MethodBase bigIntAdd = null;
 		internal static MethodBase bigIntSub = null;
@@ -83,31 +83,31 @@ namespace Kernel
 		internal static MethodBase bigIntIsZero = null;
 		private static bool instanceTracing = true;
 
-		internal static Dalsavo.VSymbol specialSelector1;
-		internal static Dalsavo.VSymbol specialSelector2;
-		internal static Dalsavo.VSymbol specialSelector3;
-		internal static Dalsavo.VSymbol specialSelector4;
-		internal static Dalsavo.VSymbol specialSelector5;
-		internal static Dalsavo.VSymbol specialSelector6;
-		internal static Dalsavo.VSymbol specialSelector7;
-		internal static Dalsavo.VSymbol specialSelector8;
-		internal static Dalsavo.VSymbol specialSelector9;
-		internal static Dalsavo.VSymbol specialSelector10;
-		internal static Dalsavo.VSymbol specialSelector11;
-		internal static Dalsavo.VSymbol specialSelector12;
-		internal static Dalsavo.VSymbol specialSelector13;
-		internal static Dalsavo.VSymbol specialSelector14;
-		internal static Dalsavo.VSymbol specialSelector15;
-		internal static Dalsavo.VSymbol specialSelector16;
-		internal static Dalsavo.VSymbol specialSelector17;
-		internal static Dalsavo.VSymbol specialSelector18;
-		internal static Dalsavo.VSymbol specialSelector19;
-		internal static Dalsavo.VSymbol specialSelector20;
-		internal static Dalsavo.VSymbol specialSelector21;
-		internal static Dalsavo.VSymbol specialSelector22;
-		internal static Dalsavo.VSymbol specialSelector23;
-		internal static Dalsavo.VSymbol specialSelector24;
-		internal static Dalsavo.VSymbol specialSelector25;
+		internal static Dalsavo.VSymbol stdSelectorAdd;
+		internal static Dalsavo.VSymbol stdSelectorAt;
+		internal static Dalsavo.VSymbol stdSelectorAtPut;
+		internal static Dalsavo.VSymbol stdSelectorBitAnd;
+		internal static Dalsavo.VSymbol stdSelectorBitOr;
+		internal static Dalsavo.VSymbol stdSelectorBlockCopy;
+		internal static Dalsavo.VSymbol stdSelectorClass;
+		internal static Dalsavo.VSymbol stdSelectorDivide;
+		internal static Dalsavo.VSymbol stdSelectorDivideInt;
+		internal static Dalsavo.VSymbol stdSelectorEq;
+		internal static Dalsavo.VSymbol stdSelectorEquals;
+		internal static Dalsavo.VSymbol stdSelectorGe;
+		internal static Dalsavo.VSymbol stdSelectorGt;
+		internal static Dalsavo.VSymbol stdSelectorLe;
+		internal static Dalsavo.VSymbol stdSelectorLt;
+		internal static Dalsavo.VSymbol stdSelectorMod;
+		internal static Dalsavo.VSymbol stdSelectorMultiply;
+		internal static Dalsavo.VSymbol stdSelectorNe;
+		internal static Dalsavo.VSymbol stdSelectorPerform;
+		internal static Dalsavo.VSymbol stdSelectorPerformArg;
+		internal static Dalsavo.VSymbol stdSelectorPerformWithArguments;
+		internal static Dalsavo.VSymbol stdSelectorSubtract;
+		internal static Dalsavo.VSymbol stdSelectorValue;
+		internal static Dalsavo.VSymbol stdSelectorValueArg;
+		internal static Dalsavo.VSymbol stdSelectorValueWithArguments;
 		/// <summary>
 		/// Interned by the static constructor: Intern creates a tracked VSymbol, so it must run
 		/// after ResetInstances has built instanceRefs, which no field initializer may precede.
@@ -220,7 +220,7 @@ namespace Kernel
 				instanceRefs[i].Target = null;
 
 			// From an empty array, 0 >= 0 holds, so the very first track grows the array to one
-			// block of z_gq_z slots.
+			// block of InstanceBlockSize slots.
 			if (instanceTop >= (instanceRefs.Length/2))
 				GrowInstances();
 		}
@@ -231,19 +231,19 @@ namespace Kernel
 		}
 
 		/// <summary>
-		/// Rounds the new length to the next whole block: a length L becomes (L / z_gq_z + 1) *
-		/// z_gq_z. When L is already a multiple, this adds exactly one block. Old WeakReference
+		/// Rounds the new length to the next whole block: a length L becomes (L / InstanceBlockSize + 1) *
+		/// InstanceBlockSize. When L is already a multiple, this adds exactly one block. Old WeakReference
 		/// objects are reused and only the new tail slots get fresh ones.
 		/// </summary>
 		protected static void GrowInstances()
 		{
 			int i;
-			int inc = instanceRefs.Length/z_gq_z;
-			WeakReference[] newones = instanceRefs;
-			instanceRefs = new WeakReference[(inc + 1) * z_gq_z];
-			for (i = 0; i < newones.Length; i++)
-				instanceRefs[i] = newones[i];
-			for (i = newones.Length; i < instanceRefs.Length; i++)
+			int blockCount = instanceRefs.Length/InstanceBlockSize;
+			WeakReference[] oldRefs = instanceRefs;
+			instanceRefs = new WeakReference[(blockCount + 1) * InstanceBlockSize];
+			for (i = 0; i < oldRefs.Length; i++)
+				instanceRefs[i] = oldRefs[i];
+			for (i = oldRefs.Length; i < instanceRefs.Length; i++)
 				instanceRefs[i] = new WeakReference(null);
 		}
 
@@ -264,24 +264,24 @@ namespace Kernel
 		internal static MethodBase FindMethod(object[] args)
 		{
 			System.Reflection.Assembly anAssembly = null;
-			int iModVal = 0;
+			int firstParamIndex = 0;
 			if (args[0] is System.Reflection.Assembly)
 			{
 				anAssembly = (System.Reflection.Assembly)args[0];
-				iModVal = 3;
+				firstParamIndex = 3;
 			}
 			else
-				iModVal = 2;
-			// iModVal is the index of the first parameter type name: 3 when an Assembly leads,
+				firstParamIndex = 2;
+			// firstParamIndex is the index of the first parameter type name: 3 when an Assembly leads,
 			// otherwise 2.
-			string aClass = args[iModVal-2].ToString();
-			string aSelector = args[iModVal-1].ToString();
-			Type aType = FindType(anAssembly, aClass);
+			string typeName = args[firstParamIndex-2].ToString();
+			string aSelector = args[firstParamIndex-1].ToString();
+			Type aType = FindType(anAssembly, typeName);
 			if (aType == null)
 				return null;
-			Type[] types = new Type[args.Length - iModVal];
-			for (int i = iModVal; i < args.Length; i++)
-				types[i-iModVal] = FindType(anAssembly, args[i].ToString());
+			Type[] types = new Type[args.Length - firstParamIndex];
+			for (int i = firstParamIndex; i < args.Length; i++)
+				types[i-firstParamIndex] = FindType(anAssembly, args[i].ToString());
 			MethodBase method;
 			if (aSelector == ".ctor")
 				method = aType.GetConstructor(types);
@@ -375,22 +375,22 @@ namespace Kernel
             if (assy != null)
             {
                 bigIntegerType = FindType("Dalsavo.BigInteger");
-                bigIntAdd = (System.Reflection.MethodBase)FindMethod(bigint_add);
-                bigIntSub = (System.Reflection.MethodBase)FindMethod(bigint_sub);
-                bigIntMul = (System.Reflection.MethodBase)FindMethod(bigint_mul);
-                bigIntDiv = (System.Reflection.MethodBase)FindMethod(bigint_div);
-                bigIntBitAnd = (System.Reflection.MethodBase)FindMethod(bigint_and);
-                bigIntBitOr = (System.Reflection.MethodBase)FindMethod(bigint_or);
-                bigIntGe = (System.Reflection.MethodBase)FindMethod(bigint_ge);
-                bigIntGt = (System.Reflection.MethodBase)FindMethod(bigint_gt);
-                bigIntEq = (System.Reflection.MethodBase)FindMethod(bigint_eq);
-                bigIntLe = (System.Reflection.MethodBase)FindMethod(bigint_le);
-                bigIntLt = (System.Reflection.MethodBase)FindMethod(bigint_lt);
-                bigIntMod = (System.Reflection.MethodBase)FindMethod(bigint_mod);
-                bigIntIntValue = (System.Reflection.MethodBase)FindMethod(bigint_int);
-                bigIntInc = (System.Reflection.MethodBase)FindMethod(bigint_inc);
-                bigIntNegate = (System.Reflection.MethodBase)FindMethod(bigint_negate);
-                bigIntIsZero = (System.Reflection.MethodBase)FindMethod(bigint_is_zero);
+                bigIntAdd = FindMethod(bigint_add);
+                bigIntSub = FindMethod(bigint_sub);
+                bigIntMul = FindMethod(bigint_mul);
+                bigIntDiv = FindMethod(bigint_div);
+                bigIntBitAnd = FindMethod(bigint_and);
+                bigIntBitOr = FindMethod(bigint_or);
+                bigIntGe = FindMethod(bigint_ge);
+                bigIntGt = FindMethod(bigint_gt);
+                bigIntEq = FindMethod(bigint_eq);
+                bigIntLe = FindMethod(bigint_le);
+                bigIntLt = FindMethod(bigint_lt);
+                bigIntMod = FindMethod(bigint_mod);
+                bigIntIntValue = FindMethod(bigint_int);
+                bigIntInc = FindMethod(bigint_inc);
+                bigIntNegate = FindMethod(bigint_negate);
+                bigIntIsZero = FindMethod(bigint_is_zero);
             }
 		}
 
@@ -475,17 +475,17 @@ namespace Kernel
 		private static void FindSenders(Dalsavo.VClass aClass, Dalsavo.VSymbol methodName, System.Collections.Hashtable dict)
 		{
 			Dalsavo.VCompiledMethod compmeth;
-			foreach (Dalsavo.VSymbol senders in aClass.SendersOf(methodName))
+			foreach (Dalsavo.VSymbol selector in aClass.SendersOf(methodName))
 			{
-				compmeth = aClass.LookupSelectorLocally(senders);
+				compmeth = aClass.LookupSelectorLocally(selector);
 				if (compmeth != null)
-					dict[aClass.ToString() + ">>" + senders.ToString()] = compmeth.Text();
+					dict[aClass.ToString() + ">>" + selector.ToString()] = compmeth.Text();
 			}
-			foreach (Dalsavo.VSymbol senders in aClass.GetClass().SendersOf(methodName))
+			foreach (Dalsavo.VSymbol selector in aClass.GetClass().SendersOf(methodName))
 			{
-				compmeth = aClass.GetClass().LookupSelectorLocally(senders);
+				compmeth = aClass.GetClass().LookupSelectorLocally(selector);
 				if (compmeth != null)
-					dict[aClass.GetClass().ToString() + ">>" + senders.ToString()] = compmeth.Text();
+					dict[aClass.GetClass().ToString() + ">>" + selector.ToString()] = compmeth.Text();
 			}
 			foreach (Dalsavo.VClass subclass in aClass.GetSubclasses())
 				FindSenders(subclass, methodName, dict);
@@ -508,7 +508,7 @@ namespace Kernel
 
 		internal static Dalsavo.VClass RootClass()
 		{
-			return (Dalsavo.VClass)GetGlobal(Intern(z_bo_z.z_gw_z));
+			return (Dalsavo.VClass)GetGlobal(Intern(z_bo_z.RootClassName));
 		}
 
 		internal static void MapType(System.Type aType, Dalsavo.VClass aClass)
@@ -538,7 +538,7 @@ namespace Kernel
 				case "CompiledMethod": compiledMethodClass = (Dalsavo.VClass)anObject; break;
 				case "Decimal": decimalClass = (Dalsavo.VClass)anObject; break;
 				case "Handler": handlerClass = (Dalsavo.VClass)anObject; break;
-				case "HandlerVm": handleVmClass = (Dalsavo.VClass)anObject; break;
+				case "HandlerVm": handlerVmClass = (Dalsavo.VClass)anObject; break;
 				case "Integer": integerClass = (Dalsavo.VClass)anObject; break;
 				case "KeyedVariable": keyedVariableClass = (Dalsavo.VClass)anObject; break;
 				case "Message": messageClass = (Dalsavo.VClass)anObject; break;
@@ -1017,13 +1017,13 @@ namespace Handlers
     [Serializable()]
 	public class VHandlerVm : VHandler
 	{
-		public VHandlerVm(Dalsavo.VOop requestor, Dalsavo.VBlockContext block) : base(block, Kernel.VmBase.handleVmClass)
+		public VHandlerVm(Dalsavo.VOop requestor, Dalsavo.VBlockContext block) : base(block, Kernel.VmBase.handlerVmClass)
 		{
 			m_eventHandler = new Kernel.Vm.VmEventDelegate(Perform);
 			m_requestor = new WeakReference(requestor);
 		}
 
-		public VHandlerVm(Dalsavo.VOop requestor, Dalsavo.VBlockContext block, bool synchFlag) : base(block, Kernel.VmBase.handleVmClass, synchFlag)
+		public VHandlerVm(Dalsavo.VOop requestor, Dalsavo.VBlockContext block, bool synchFlag) : base(block, Kernel.VmBase.handlerVmClass, synchFlag)
 		{
 			m_eventHandler = new Kernel.Vm.VmEventDelegate(Perform);
 			m_requestor = new WeakReference(requestor);

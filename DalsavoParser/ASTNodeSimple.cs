@@ -280,7 +280,7 @@ namespace DalsavoParser {
   }
 
   ////////////////////////////////////////////////////
-  public class z_jw_z : ParseNode {
+  public class MessageNode : ParseNode {
     ParseNode[] argumentNodes;
     CompilerUtil compilerUtil;
     LiteralSelector compareSelector;
@@ -288,7 +288,7 @@ namespace DalsavoParser {
     LiteralSelector selector;
     int[] jumpOffsets;
     int messageType;
-    public z_jw_z(ParseNode aReceiver, Dalsavo.VSymbol aSelector, ArrayList arguments, int msgType, CompilerUtil aCompilerUtil) {
+    public MessageNode(ParseNode aReceiver, Dalsavo.VSymbol aSelector, ArrayList arguments, int msgType, CompilerUtil aCompilerUtil) {
       receiver = aReceiver;
       messageType = msgType;
       argumentNodes = new ParseNode[arguments.Count];
@@ -896,7 +896,7 @@ namespace DalsavoParser {
       messageType = 3;
       System.Collections.ArrayList args = new System.Collections.ArrayList();
       args.Add(ParseNode.s_nilNode);
-      this.receiver = new z_jw_z(this.receiver, Vm.InternSymbol("=="), args, 0, aCompilerUtil);
+      this.receiver = new MessageNode(this.receiver, Vm.InternSymbol("=="), args, 0, aCompilerUtil);
       return true;
     }
     bool RewriteIfNotNilIfNil(CompilerUtil aCompilerUtil) {
@@ -906,7 +906,7 @@ namespace DalsavoParser {
       messageType = 3;
       System.Collections.ArrayList args = new System.Collections.ArrayList();
       args.Add(ParseNode.s_nilNode);
-      this.receiver = new z_jw_z(this.receiver, Vm.InternSymbol("=="), args, 0, aCompilerUtil);
+      this.receiver = new MessageNode(this.receiver, Vm.InternSymbol("=="), args, 0, aCompilerUtil);
       // Arguments are swapped so the ifNil: block sits where the true branch is expected.
       var ast = new ParseNode[2];
       ast[0] = argumentNodes[1];
@@ -988,10 +988,10 @@ namespace DalsavoParser {
       args1.Add(limit);
       // A positive step tests index <= limit and a negative one index >= limit; for example 10 to:
       // 1 by: -1 uses >=.
-      extCond = new z_jw_z(first, incr.LiteralValue().IntGet() > 0 ? Vm.StdSelectorLe() : Vm.StdSelectorGe(), args1, 0, aCompilerUtil);
+      extCond = new MessageNode(first, incr.LiteralValue().IntGet() > 0 ? Vm.StdSelectorLe() : Vm.StdSelectorGe(), args1, 0, aCompilerUtil);
       System.Collections.ArrayList argsl = new System.Collections.ArrayList();
       argsl.Add(incr);
-      second = new AssignmentNode(((TempVar)first), new z_jw_z(first, Vm.StdSelectorAdd(), argsl, 0, aCompilerUtil), aCompilerUtil);
+      second = new AssignmentNode(((TempVar)first), new MessageNode(first, Vm.StdSelectorAdd(), argsl, 0, aCompilerUtil), aCompilerUtil);
       // Slot order is relied on by SizeToDoLoop and EmitToDoLoop: 0 limit, 1 step, 2 block, 3
       // start assignment, 4 loop test, 5 increment, 6 limit setup or s_nilNode.
       this.argumentNodes = new ParseNode[7];

@@ -194,7 +194,7 @@ namespace DalsavoParser
 		
 		public IAbstractNode MakeMessage(IAbstractNode aReceiver, String aSelector, ArrayList arguments, int msgType)
 		{
-			return new z_jw_z((ParseNode) aReceiver, Kernel.Vm.InternSymbol(aSelector), arguments, msgType, m_compilerUtil);
+			return new MessageNode((ParseNode) aReceiver, Kernel.Vm.InternSymbol(aSelector), arguments, msgType, m_compilerUtil);
 		}
 		
 		public IAbstractNode MakeMethod(String selector, ArrayList argList, ArrayList tempList, String primitive, ArrayList stmtList, bool ret)

@@ -7,8 +7,8 @@ namespace DalsavoParser
 	public class Block : ParseNode, IAbstractNode
 	{
 		private ParseNode[] arguments;
-		private Literal literal;
-		private LiteralSelector code;
+		private Literal argCountLiteral;
+		private LiteralSelector blockCopySelector;
 		private bool returns;
 		private int byteSize;
 		private ParseNode[] statements;
@@ -27,7 +27,7 @@ namespace DalsavoParser
 			return arguments.Length == 0;
 		}
 
-		public void LiteralBytecodes(CodeStack stack, ArrayList bytecodes) {
+		public void EmitLeadingStatements(CodeStack stack, ArrayList bytecodes) {
 			int stop = statements.Length - 1;
 			// With zero or one statement there is nothing before the final statement, so nothing
 			// is emitted here. Callers handle the final statement themselves.
@@ -56,14 +56,14 @@ namespace DalsavoParser
 				EmitMethodBody(stack, bytecodes);
 				stack.Pop(1);
 			} else {
-				LiteralBytecodes(stack, bytecodes);
+				EmitLeadingStatements(stack, bytecodes);
 				statements[statements.Length - 1].EmitForEffect(stack, bytecodes);
 			}
 		}
 
 		public override void EmitMethodBody(CodeStack stack, ArrayList bytecodes)
 		{
-			LiteralBytecodes(stack, bytecodes);
+			EmitLeadingStatements(stack, bytecodes);
 			statements[statements.Length - 1].EmitForValue(stack, bytecodes);
 		}
 
@@ -76,8 +76,8 @@ namespace DalsavoParser
 		{
 			bytecodes.Add((byte)137);
 			stack.Push(this);
-			literal.EmitForValue(stack, bytecodes);
-			code.EmitSend(stack, 1, bytecodes);
+			argCountLiteral.EmitForValue(stack, bytecodes);
+			blockCopySelector.EmitSend(stack, 1, bytecodes);
 			EmitLongJump(byteSize, 164, bytecodes);
 			
 			stack.Push(arguments.Length);
@@ -181,8 +181,8 @@ namespace DalsavoParser
 		
 		public override void AllocateTemps(CompilerUtil aCompilerUtil) 
 		{
-			if(code != null) code.AllocateTemps(aCompilerUtil);
-			if(literal != null) literal.AllocateTemps(aCompilerUtil);
+			if(blockCopySelector != null) blockCopySelector.AllocateTemps(aCompilerUtil);
+			if(argCountLiteral != null) argCountLiteral.AllocateTemps(aCompilerUtil);
 			foreach(ParseNode node in arguments) {
 				node.AllocateTemps(aCompilerUtil);
 			}
@@ -192,10 +192,10 @@ namespace DalsavoParser
 		}
 		
 		/// <summary>
-		/// This must count exactly the statements LiteralBytecodes emits, which is all but the
+		/// This must count exactly the statements EmitLeadingStatements emits, which is all but the
 		/// last. With three statements it sums the sizes of the first two.
 		/// </summary>
-		public int LiteralSize(CompilerUtil aCompilerUtil)
+		public int SizeOfLeadingStatements(CompilerUtil aCompilerUtil)
 		{
 			int stop, i, size;
 			
@@ -217,14 +217,14 @@ namespace DalsavoParser
 			if(returns) {
 				return SizeForMethodBody(aCompilerUtil);
 			} else {
-				return LiteralSize(aCompilerUtil) + 
+				return SizeOfLeadingStatements(aCompilerUtil) + 
 					statements[statements.Length - 1].SizeForEffect(aCompilerUtil);
 			}
 		}
 
 		public override int SizeForMethodBody(CompilerUtil aCompilerUtil)
 		{
-			return (LiteralSize(aCompilerUtil) + 
+			return (SizeOfLeadingStatements(aCompilerUtil) + 
 				statements[statements.Length - 1].SizeForValue(aCompilerUtil));
 		}
 
@@ -233,13 +233,13 @@ namespace DalsavoParser
 			ArrayList args;
 			int byteSize;
 			
-			literal = aCompilerUtil.CreateLiteral(new Dalsavo.VInteger(arguments.Length), false);
-			code = aCompilerUtil.CreateLiteralSelector(Vm.InternSymbol("blockCopy:"));
+			argCountLiteral = aCompilerUtil.CreateLiteral(new Dalsavo.VInteger(arguments.Length), false);
+			blockCopySelector = aCompilerUtil.CreateLiteralSelector(Vm.InternSymbol("blockCopy:"));
 			
 			// byteSize is the body size plus, for a block that does not return, one byte for the
 			// trailing pop. It is stored in this.byteSize for EmitForValue to emit later.
-			// SizeForValue must therefore run before EmitForValue, which also relies on literal and
-			// code being set here.
+			// SizeForValue must therefore run before EmitForValue, which also relies on argCountLiteral and
+			// blockCopySelector being set here.
 			byteSize = SizeForMethodBody(aCompilerUtil)
 						+(returns ? 0 : 1);  // add one for byte code to pop the result of the block (won't be executed of course except if the block is sent value)		
 			
@@ -259,8 +259,8 @@ namespace DalsavoParser
 			// emits byte for byte.
 			return (
 				1 + 
-				this.literal.SizeForValue(aCompilerUtil)+
-				this.code.SizeOfSend(aCompilerUtil, 1, false) + 
+				this.argCountLiteral.SizeForValue(aCompilerUtil)+
+				this.blockCopySelector.SizeOfSend(aCompilerUtil, 1, false) + 
 				2+byteSize);
 		}
 		

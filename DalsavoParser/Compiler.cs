@@ -230,7 +230,6 @@ namespace DalsavoParser
 
 		public override int SizeForValue(CompilerUtil aCompilerUtil)
 		{
-			ArrayList args;
 			int byteSize;
 			
 			argCountLiteral = aCompilerUtil.CreateLiteral(new Dalsavo.VInteger(arguments.Length), false);
@@ -243,13 +242,7 @@ namespace DalsavoParser
 			byteSize = SizeForMethodBody(aCompilerUtil)
 						+(returns ? 0 : 1);  // add one for byte code to pop the result of the block (won't be executed of course except if the block is sent value)		
 			
-			args = new ArrayList();
-			
 			foreach(ParseNode node in arguments) {
-				args.Add(node);
-			}
-			
-			foreach(ParseNode node in args) {
 				byteSize += node.SizeOfStorePop(aCompilerUtil);
 			}
 			

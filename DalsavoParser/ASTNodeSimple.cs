@@ -949,10 +949,10 @@ namespace DalsavoParser {
     bool RewriteToDo(CompilerUtil aCompilerUtil) {
       if (!(this.argumentNodes[this.argumentNodes.Length - 1] is Block) || this.argumentNodes[this.argumentNodes.Length - 1].NumberOfArguments() != 1 || !this.argumentNodes[this.argumentNodes.Length - 1].GetReceiver().IsVariableNode())
         return false;
-      ParseNode first;
-      ParseNode second;
-      ParseNode third;
-      ParseNode wrap;
+      ParseNode index;
+      ParseNode increment;
+      ParseNode init;
+      ParseNode block;
       ParseNode incr;
 
       // With three arguments the step must be an integer literal other than zero, because its sign
@@ -970,38 +970,38 @@ namespace DalsavoParser {
         this.selector = compilerUtil.CreateLiteralSelector(Vm.InternSymbol("to:by:do:"));
         this.messageType = 12;
       }
-      wrap = this.argumentNodes[this.argumentNodes.Length - 1];
-      first = wrap.GetReceiver();
-      third = new AssignmentNode(((TempVar)first), this.receiver, aCompilerUtil);
+      block = this.argumentNodes[this.argumentNodes.Length - 1];
+      index = block.GetReceiver();
+      init = new AssignmentNode(((TempVar)index), this.receiver, aCompilerUtil);
       ParseNode limit = argumentNodes[0];
-      ParseNode piece1;
+      ParseNode limitSetup;
       // A variable or integer literal limit is read again each time round; any other limit is
       // stored once into a "<name>_dummy_" temporary, whose assignment goes in slot 6.
       if (limit.IsVariableNode() || limit.IsLiteralNode())
-        piece1 = ParseNode.s_nilNode;
+        limitSetup = ParseNode.s_nilNode;
       else {
-        limit = compilerUtil.CreatePrimitive(first.LiteralValue() + "_dummy_", 0);
-        piece1 = new AssignmentNode(((TempVar)limit), argumentNodes[0], aCompilerUtil);
+        limit = compilerUtil.CreatePrimitive(index.LiteralValue() + "_dummy_", 0);
+        limitSetup = new AssignmentNode(((TempVar)limit), argumentNodes[0], aCompilerUtil);
       }
-      ParseNode extCond;
+      ParseNode test;
       System.Collections.ArrayList args1 = new System.Collections.ArrayList();
       args1.Add(limit);
       // A positive step tests index <= limit and a negative one index >= limit; for example 10 to:
       // 1 by: -1 uses >=.
-      extCond = new MessageNode(first, incr.LiteralValue().IntGet() > 0 ? Vm.StdSelectorLe() : Vm.StdSelectorGe(), args1, 0, aCompilerUtil);
+      test = new MessageNode(index, incr.LiteralValue().IntGet() > 0 ? Vm.StdSelectorLe() : Vm.StdSelectorGe(), args1, 0, aCompilerUtil);
       System.Collections.ArrayList argsl = new System.Collections.ArrayList();
       argsl.Add(incr);
-      second = new AssignmentNode(((TempVar)first), new MessageNode(first, Vm.StdSelectorAdd(), argsl, 0, aCompilerUtil), aCompilerUtil);
+      increment = new AssignmentNode(((TempVar)index), new MessageNode(index, Vm.StdSelectorAdd(), argsl, 0, aCompilerUtil), aCompilerUtil);
       // Slot order is relied on by SizeToDoLoop and EmitToDoLoop: 0 limit, 1 step, 2 block, 3
       // start assignment, 4 loop test, 5 increment, 6 limit setup or s_nilNode.
       this.argumentNodes = new ParseNode[7];
       this.argumentNodes[0] = limit;
       this.argumentNodes[1] = incr;
-      this.argumentNodes[2] = wrap;
-      this.argumentNodes[3] = third;
-      this.argumentNodes[4] = extCond;
-      this.argumentNodes[5] = second;
-      this.argumentNodes[6] = piece1;
+      this.argumentNodes[2] = block;
+      this.argumentNodes[3] = init;
+      this.argumentNodes[4] = test;
+      this.argumentNodes[5] = increment;
+      this.argumentNodes[6] = limitSetup;
       return true;
     }
     /// <summary>

@@ -435,9 +435,9 @@ namespace DalsavoParser {
       }
     }
     void EmitConditional(CodeStack stack, ArrayList bytecodes, bool forValue) {
-      ParseNode firstBlock;
+      ParseNode falseBlock;
       int argSize;
-      ParseNode secondBlock;
+      ParseNode trueBlock;
       // jumpOffsets is filled only by the Size* methods, so the matching size pass must run before
       // any Emit* method or this read finds no array. Here [0] is the size of argumentNodes[0] and
       // [1] is the size of argumentNodes[1] (0 when that side is left out).
@@ -449,36 +449,36 @@ namespace DalsavoParser {
         base.EmitForEffect(stack, bytecodes);
       else {
 
-      secondBlock = argumentNodes[0];
-      firstBlock = argumentNodes[1];
+      trueBlock = argumentNodes[0];
+      falseBlock = argumentNodes[1];
 
       receiver.EmitMethodBody(stack, bytecodes);
 
       if (forValue) {
         this.EmitJumpIf(false, firstBlockOffset, stack, bytecodes);
-        secondBlock.EmitMethodBody(stack, bytecodes);
+        trueBlock.EmitMethodBody(stack, bytecodes);
         // Only one branch runs at runtime, so one of the two branch values is taken off the
         // tracked depth to keep maxDepth exact.
         stack.Pop(1);
         // A first branch that ends in IsReturnNode needs no jump over the other branch; SizeConditional
         // leaves out the same SizeOfJump bytes, so the two counts stay equal.
-        if (!secondBlock.IsReturnNode())
+        if (!trueBlock.IsReturnNode())
           this.EmitJump(argSize, bytecodes);
-        firstBlock.EmitMethodBody(stack, bytecodes);
+        falseBlock.EmitMethodBody(stack, bytecodes);
       }
       else if (firstBlockOffset > 0) {
         this.EmitJumpIf(false, firstBlockOffset, stack, bytecodes);
-        secondBlock.EmitStatement(stack, bytecodes);
+        trueBlock.EmitStatement(stack, bytecodes);
       }
       else {
         this.EmitJumpIf(true, argSize, stack, bytecodes);
-        firstBlock.EmitStatement(stack, bytecodes);
+        falseBlock.EmitStatement(stack, bytecodes);
       }
       }
     }
     void EmitNilCheck(CodeStack stack, ArrayList bytecodes, bool forValue)
     {
-      ParseNode secondBlock = argumentNodes[0];
+      ParseNode block = argumentNodes[0];
       int firstBlockOffset = jumpOffsets[0];
 
       receiver.EmitForValue(stack, bytecodes);
@@ -497,10 +497,10 @@ namespace DalsavoParser {
       if (forValue) {
         stack.Pop();
         this.EmitPop(stack, bytecodes);
-        secondBlock.EmitMethodBody(stack, bytecodes);
+        block.EmitMethodBody(stack, bytecodes);
       }
       else {
-        secondBlock.EmitStatement(stack, bytecodes);
+        block.EmitStatement(stack, bytecodes);
       }
     }
     void EmitToDoLoop(CodeStack stack, ArrayList bytecodes, bool forValue) {
@@ -663,30 +663,30 @@ namespace DalsavoParser {
     int SizeConditional(CompilerUtil aCompilerUtil, bool forValue) {
       int thenBlockSize;
       int elseBlockSize;
-      ParseNode firstBlock;
-      ParseNode secondBlock;
+      ParseNode falseBlock;
+      ParseNode trueBlock;
       int blockSize1;
 
-      secondBlock = argumentNodes[0];
-      firstBlock = argumentNodes[1];
+      trueBlock = argumentNodes[0];
+      falseBlock = argumentNodes[1];
 
-      if (!forValue && !secondBlock.IsNilNode(ParseNode.s_nilNode) && !firstBlock.IsNilNode(ParseNode.s_nilNode))
+      if (!forValue && !trueBlock.IsNilNode(ParseNode.s_nilNode) && !falseBlock.IsNilNode(ParseNode.s_nilNode))
         return base.SizeForEffect(aCompilerUtil);
       if (forValue) {
-        elseBlockSize = firstBlock.SizeForMethodBody(aCompilerUtil);
+        elseBlockSize = falseBlock.SizeForMethodBody(aCompilerUtil);
         // In value form the jump after the first branch covers elseBlockSize; for example a first
         // branch of 5 and a second of 3 give blockSize1 = 5 + SizeOfJump(3).
-        blockSize1 = secondBlock.SizeForMethodBody(aCompilerUtil) + ((secondBlock.IsReturnNode()) ? 0 : this.SizeOfJump(elseBlockSize));
+        blockSize1 = trueBlock.SizeForMethodBody(aCompilerUtil) + ((trueBlock.IsReturnNode()) ? 0 : this.SizeOfJump(elseBlockSize));
         thenBlockSize = this.SizeOfJumpIf(false, blockSize1);
       }
-      else if (firstBlock.IsNilNode(ParseNode.s_nilNode)) {
+      else if (falseBlock.IsNilNode(ParseNode.s_nilNode)) {
         elseBlockSize = 0;
-        blockSize1 = secondBlock.SizeForStatement(aCompilerUtil);
+        blockSize1 = trueBlock.SizeForStatement(aCompilerUtil);
         thenBlockSize = this.SizeOfJumpIf(false, blockSize1);
       }
       else {
         blockSize1 = 0;
-        elseBlockSize = firstBlock.SizeForStatement(aCompilerUtil);
+        elseBlockSize = falseBlock.SizeForStatement(aCompilerUtil);
         thenBlockSize = SizeOfJumpIf(true, elseBlockSize);
       }
       this.jumpOffsets = new int[2];
@@ -701,17 +701,17 @@ namespace DalsavoParser {
     int SizeNilCheck(CompilerUtil aCompilerUtil, bool forValue) {
       compareSelector = compilerUtil.CreateLiteralSelector(Vm.InternSymbol("=="));
       jumpOffsets = new int[1];
-      ParseNode secondBlock = argumentNodes[0];
+      ParseNode block = argumentNodes[0];
       int count;
       int blockSize1;
       if (forValue) {
-        blockSize1 = 1 + secondBlock.SizeForMethodBody(aCompilerUtil);
+        blockSize1 = 1 + block.SizeForMethodBody(aCompilerUtil);
         jumpOffsets[0] = blockSize1;
         count = receiver.SizeForValue(aCompilerUtil) + 2 + compareSelector.SizeOfSend(aCompilerUtil, 1, false) + this.SizeOfJumpIf(messageType == 16, blockSize1) + blockSize1;
         return count;
       }
       else {
-        blockSize1 = secondBlock.SizeForStatement(aCompilerUtil);
+        blockSize1 = block.SizeForStatement(aCompilerUtil);
         jumpOffsets[0] = blockSize1;
         count = receiver.SizeForValue(aCompilerUtil) + 1 + compareSelector.SizeOfSend(aCompilerUtil, 1, false) + SizeOfJumpIf(messageType == 16, blockSize1) + blockSize1;
         return count;
@@ -721,14 +721,12 @@ namespace DalsavoParser {
       ParseNode addArgBlock;
       ParseNode receiver2;
       int blockSize2;
-      ParseNode receiver1;
       int blockSize1;
       ParseNode nayBlock;
       int yayBlockSize;
       ParseNode yayBlock;
       ParseNode bodyBlock;
       receiver2 = argumentNodes[2];
-      receiver1 = receiver2.GetReceiver();
       yayBlock = argumentNodes[3];
       nayBlock = argumentNodes[4];
       bodyBlock = argumentNodes[5];

@@ -670,7 +670,7 @@ namespace DalsavoParser {
       trueBlock = argumentNodes[0];
       falseBlock = argumentNodes[1];
 
-      if (!forValue && !trueBlock.IsNilNode(ParseNode.s_nilNode) && !falseBlock.IsNilNode(ParseNode.s_nilNode))
+      if (!forValue && !trueBlock.IsBlockOf(ParseNode.s_nilNode) && !falseBlock.IsBlockOf(ParseNode.s_nilNode))
         return base.SizeForEffect(aCompilerUtil);
       if (forValue) {
         elseBlockSize = falseBlock.SizeForMethodBody(aCompilerUtil);
@@ -679,7 +679,7 @@ namespace DalsavoParser {
         blockSize1 = trueBlock.SizeForMethodBody(aCompilerUtil) + ((trueBlock.IsReturnNode()) ? 0 : this.SizeOfJump(elseBlockSize));
         thenBlockSize = this.SizeOfJumpIf(false, blockSize1);
       }
-      else if (falseBlock.IsNilNode(ParseNode.s_nilNode)) {
+      else if (falseBlock.IsBlockOf(ParseNode.s_nilNode)) {
         elseBlockSize = 0;
         blockSize1 = trueBlock.SizeForStatement(aCompilerUtil);
         thenBlockSize = this.SizeOfJumpIf(false, blockSize1);
@@ -978,7 +978,7 @@ namespace DalsavoParser {
       if (limit.IsVariableNode() || limit.IsLiteralNode())
         limitSetup = ParseNode.s_nilNode;
       else {
-        limit = compilerUtil.CreatePrimitive(index.LiteralValue() + "_dummy_", 0);
+        limit = compilerUtil.CreateTemporary(index.LiteralValue() + "_dummy_", 0);
         limitSetup = new AssignmentNode(((TempVar)limit), argumentNodes[0], aCompilerUtil);
       }
       ParseNode test;

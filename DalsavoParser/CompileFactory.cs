@@ -236,7 +236,7 @@ namespace DalsavoParser
 
 		public IAbstractNode MakeTemporary(String txt, int level)
 		{
-			return m_compilerUtil.CreatePrimitive(txt, level);
+			return m_compilerUtil.CreateTemporary(txt, level);
 		}
 		
 		public IAbstractNode MakeVariable(String txt, int level)

@@ -128,7 +128,7 @@ namespace DalsavoParser
 			return statements;
 		}
 		
-		public override bool IsNilNode(ParseNode aNode)
+		public override bool IsBlockOf(ParseNode aNode)
 		{
 			if (returns) {
 				return false;

@@ -137,7 +137,7 @@ namespace DalsavoParser
 			return literal;
 		}
 
-		public ParseNode CreatePrimitive(string name, int level)
+		public ParseNode CreateTemporary(string name, int level)
 		{
 			// Temporaries are keyed as name_level, so the same name at different levels makes
 			// distinct entries.
@@ -175,7 +175,7 @@ namespace DalsavoParser
 				}
 			}
 
-			return CreatePrimitive(name, level);
+			return CreateTemporary(name, level);
 		}
 
 		public VarReference CreateVarReference(Dalsavo.VOop aRef, Dalsavo.VSymbol aName)

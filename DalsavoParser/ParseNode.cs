@@ -320,7 +320,7 @@ namespace DalsavoParser
 		/// <summary>
 		/// True for a block whose one statement is just aNode.
 		/// </summary>
-		public virtual bool IsNilNode(ParseNode aNode)
+		public virtual bool IsBlockOf(ParseNode aNode)
 		{
 			return false;
 		}

@@ -82,7 +82,7 @@ namespace DalsavoParser
 			if (related <= 63)
 			{
 				bytecodes.Add(mode);
-				bytecodes.Add((int) (byteIndex * 64 + related));
+				bytecodes.Add(byteIndex * 64 + related);
 			}
 			else
 			{

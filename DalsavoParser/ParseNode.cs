@@ -123,10 +123,10 @@ namespace DalsavoParser
 					}
 				
 				// False jumps beyond 8 bytes use the long conditional form.
-				EmitLongJump(dist, (int) ((byte)172), bytecodes);
+				EmitLongJump(dist, 172, bytecodes);
 			}
 			else
-				EmitLongJump(dist, (int) ((byte)168), bytecodes);
+				EmitLongJump(dist, 168, bytecodes);
 		}
 
 		/// <summary>
@@ -214,7 +214,7 @@ namespace DalsavoParser
 
 
 				default: 
-					EmitLongJump(dist, (int) ((byte)164), bytecodes);
+					EmitLongJump(dist, 164, bytecodes);
 					break;
 			}
 		}
@@ -246,8 +246,8 @@ namespace DalsavoParser
 				-- distance;
 			if (distance < 0)
 				Kernel.Vm.Error("A block compiles more than 1K bytes of code");
-            bytecodes.Add((int)(distance / 256 + highbits));
-			bytecodes.Add((int) (distance % 256));
+            bytecodes.Add(distance / 256 + highbits);
+			bytecodes.Add(distance % 256);
 		}
 
 		public void EmitOp(int op, System.Collections.ArrayList bytecodes)

@@ -45,25 +45,25 @@ namespace DalsavoParser
 		/// </summary>
 		public override void EmitExtended(int mode, System.Collections.ArrayList bytecodes)
 		{
-			int related = 0;
+			int offset = 0;
 			int byteIndex = 0;
 			if (m_code < 256)
 			{
 				if (m_code < 16)
 				{
 					byteIndex = 0;
-					related = m_code;
+					offset = m_code;
 				}
 				else if (m_code < 32)
 				{
 					// 16-31
 					byteIndex = 1;
-					related = m_code - 16;
+					offset = m_code - 16;
 				}
 				else if (m_code < 96)
 				{
 					byteIndex = m_code / 32 + 1;
-					related = m_code % 32;
+					offset = m_code % 32;
 				}
 				else
 				{
@@ -72,23 +72,23 @@ namespace DalsavoParser
 			}
 			else
 			{
-				related = m_code % 256;
+				offset = m_code % 256;
 				byteIndex = m_code / 256 - 1;
 			}
 			
 			// The operand byte holds an offset of 6 bits. Larger offsets take the three-byte form
 			// 132, whose kinds are: push receiver variable 2, push literal 3, push literal variable
 			// 4, store receiver variable 5, pop into receiver variable 6, pop into literal variable 7.
-			if (related <= 63)
+			if (offset <= 63)
 			{
 				bytecodes.Add(mode);
-				bytecodes.Add(byteIndex * 64 + related);
+				bytecodes.Add(byteIndex * 64 + offset);
 			}
 			else
 			{
 				bytecodes.Add(132);
 				bytecodes.Add((mode == 128 ? (byteIndex == 0 ? 2 : byteIndex + 1) : mode == 129 ? 5 : (byteIndex == 0 ? 6 : 7)) << 5);
-				bytecodes.Add(related);
+				bytecodes.Add(offset);
 			}
 		}
 		

@@ -45,7 +45,7 @@ namespace DalsavoParser
 			// more.
 			int literalCount = m_compilerUtil.Literals().Length;
 			m_block.AllocateTemps(m_compilerUtil);
-			int point = m_block.SizeForMethodBody(m_compilerUtil);
+			m_block.SizeForMethodBody(m_compilerUtil);
 			int tempCount = m_compilerUtil.NextTempOffset();
 			VOop[] literals = m_compilerUtil.Literals();
 			
@@ -63,8 +63,7 @@ namespace DalsavoParser
 			    if (bytecodes[i] is byte) bytes[i] = (byte) bytecodes[i];
 			    if (bytecodes[i] is int) bytes[i] = (byte) (int)bytecodes[i];
 			}
-			VCompiledMethod method = new VCompiledMethod(bytes, literals, parameterCount, tempCount, literalCount, stackSize, m_primitiveMethod, m_text);
-			return method;
+			return new VCompiledMethod(bytes, literals, parameterCount, tempCount, literalCount, stackSize, m_primitiveMethod, m_text);
 		}
 		public override void Optimize()
 		{

@@ -60,10 +60,9 @@ namespace DalsavoParser
                         SetTypes(new CompileFactory(currentClass, text)));
 			if (code == null)
 				return null;
-			Block node = code.GetBlock();
-			VMessage node2 = (VMessage)node.GetStatements()[0].AsObject();
-			VClass cl = (VClass) node2.Eval();
-			return cl;
+			Block block = code.GetBlock();
+			VMessage message = (VMessage)block.GetStatements()[0].AsObject();
+			return (VClass) message.Eval();
 		}
 
         /// <summary>

@@ -14,7 +14,7 @@ namespace DalsavoParser
 		private int numberOfTemps;
 		private Hashtable tempTable;
 		private Hashtable referenceTable;
-		private static Hashtable primitives;
+		private static Hashtable pseudoVariables;
 		private bool trackArgs;
 		
 		/// <summary>
@@ -54,27 +54,27 @@ namespace DalsavoParser
 			Vm.SubclassSelector(Vm.InternSymbol("subclass:instanceVariableNames:classVariableNames:"));
 			Vm.SubclassSelectorMapped(Vm.InternSymbol("subclass:instanceVariableNames:classVariableNames:mapToType:"));
 			
-			// primitives is shared by all instances. Setup copies it into each tempTable so that
+			// pseudoVariables is shared by all instances. Setup copies it into each tempTable so that
 			// per-method entries never reach the shared table.
-			primitives = new Hashtable();
+			pseudoVariables = new Hashtable();
 			
 			Dalsavo.VSymbol sym = Vm.InternSymbol("self");
-			primitives[sym] = 
+			pseudoVariables[sym] = 
 				ParseNode.s_selfNode = new TempVar(sym, 112); // "SELF"
 			sym = Vm.InternSymbol("thisContext");
-			primitives[sym] = 
+			pseudoVariables[sym] = 
 				ParseNode.s_contextNode = new TempVar(sym, 137); // "THISCONTEXT"
 			sym = Vm.InternSymbol("super");
-			primitives[sym] = 
+			pseudoVariables[sym] = 
 				ParseNode.s_superNode = new TempVar(sym, 133); // "SUPER"
 			sym = Vm.InternSymbol("nil");
-			primitives[sym] =
+			pseudoVariables[sym] =
 				ParseNode.s_nilNode = new TempVar(sym, 115); // "NIL"
 			sym = Vm.InternSymbol("false");
-			primitives[sym] =
+			pseudoVariables[sym] =
 				ParseNode.s_falseNode = new TempVar(sym, 114); // "FALSE"
 			sym = Vm.InternSymbol("true");
-			primitives[sym] =
+			pseudoVariables[sym] =
 				ParseNode.s_trueNode = new TempVar(sym, 113); // "TRUE"
 		}
 		public CompilerUtil(VBehavior cclass, Dalsavo.VContext context)
@@ -153,7 +153,7 @@ namespace DalsavoParser
 			Dalsavo.VSymbol key;
 			Dalsavo.VOop assoc;
 			
-			// Lookup order is as follows. First an exact name match (primitives and instance
+			// Lookup order is as follows. First an exact name match (pseudo-variables and instance
 			// variables). Then a capitalized name becomes a global reference. Then level-suffixed
 			// temporaries are tried from level down to 0. Otherwise a new temporary is created at
 			// this level. For "x" at level 2 the search checks x_2, x_1, then x_0.
@@ -257,7 +257,7 @@ namespace DalsavoParser
 			// codes and take no literal frame slot.
 			literalTable = bvl;
 			referenceTable = refbvl;
-			tempTable = new Hashtable(primitives);
+			tempTable = new Hashtable(pseudoVariables);
 		}
 		
 		/// <summary>

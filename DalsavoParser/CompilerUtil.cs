@@ -215,48 +215,48 @@ namespace DalsavoParser
 		}
 		public void Setup()
 		{
-			System.Collections.Hashtable bvl = new Hashtable();
-			System.Collections.Hashtable refbvl = new Hashtable();
+			System.Collections.Hashtable literals = new Hashtable();
+			System.Collections.Hashtable selectors = new Hashtable();
 			
-			bvl[Vm.FalseObject()] = new Literal(Vm.FalseObject(), 114); // LITERAL 14
-			bvl[Vm.MinusOneObject()] = new Literal(Vm.MinusOneObject(), 116);
-			bvl[Vm.NilObject()] = new Literal(Vm.NilObject(), 115); // LITERAL 15
-			bvl[Vm.OneObject()] = new Literal(Vm.OneObject(), 118);  // LITERAL 18
-			bvl[Vm.TrueObject()] = new Literal(Vm.TrueObject(), 113); // LITERAL 13
-			bvl[Vm.TwoObject()] = new Literal(Vm.TwoObject(), 119); // LITERAL 19
-			bvl[Vm.ZeroObject()] = new Literal(Vm.ZeroObject(), 117);  // LITERAL 17
+			literals[Vm.FalseObject()] = new Literal(Vm.FalseObject(), 114); // LITERAL 14
+			literals[Vm.MinusOneObject()] = new Literal(Vm.MinusOneObject(), 116);
+			literals[Vm.NilObject()] = new Literal(Vm.NilObject(), 115); // LITERAL 15
+			literals[Vm.OneObject()] = new Literal(Vm.OneObject(), 118);  // LITERAL 18
+			literals[Vm.TrueObject()] = new Literal(Vm.TrueObject(), 113); // LITERAL 13
+			literals[Vm.TwoObject()] = new Literal(Vm.TwoObject(), 119); // LITERAL 19
+			literals[Vm.ZeroObject()] = new Literal(Vm.ZeroObject(), 117);  // LITERAL 17
 			
-			refbvl[Vm.StdSelectorAdd()] = new LiteralSelector(Vm.StdSelectorAdd(), 176); // PLUS 
-			refbvl[Vm.StdSelectorSubtract()] = new LiteralSelector(Vm.StdSelectorSubtract(), 177); // LESS 
-			refbvl[Vm.StdSelectorLt()] = new LiteralSelector(Vm.StdSelectorLt(), 178); // LESSTHAN 
-			refbvl[Vm.StdSelectorGt()] = new LiteralSelector(Vm.StdSelectorGt(), 179); // GRTRTHAN 
-			refbvl[Vm.StdSelectorLe()] = new LiteralSelector(Vm.StdSelectorLe(), 180); // LESSOREQUAL 
-			refbvl[Vm.StdSelectorGe()] = new LiteralSelector(Vm.StdSelectorGe(), 181); // GRTROREQUAL 
-			refbvl[Vm.StdSelectorEq()] = new LiteralSelector(Vm.StdSelectorEq(), 182); // EQUAL
-			refbvl[Vm.StdSelectorNe()] = new LiteralSelector(Vm.StdSelectorNe(), 183); // NOTEQUAL 
-			refbvl[Vm.StdSelectorMultiply()] = new LiteralSelector(Vm.StdSelectorMultiply(), 184); // TIMES 
-			refbvl[Vm.StdSelectorDivide()] = new LiteralSelector(Vm.StdSelectorDivide(), 185); // DIVIDE 
-			refbvl[Vm.StdSelectorMod()] = new LiteralSelector(Vm.StdSelectorMod(), 186); // MOD 
-			refbvl[Vm.StdSelectorDivideInt()] = new LiteralSelector(Vm.StdSelectorDivideInt(), 189); // INTDIV 
-			refbvl[Vm.StdSelectorBitAnd()] = new LiteralSelector(Vm.StdSelectorBitAnd(), 190); // BITAND 
-			refbvl[Vm.StdSelectorBitOr()] = new LiteralSelector(Vm.StdSelectorBitOr(), 191); // BITOR 
-			refbvl[Vm.StdSelectorAt()] = new LiteralSelector(Vm.StdSelectorAt(), 192); // ARRAYAT 
-			refbvl[Vm.StdSelectorAtPut()] = new LiteralSelector(Vm.StdSelectorAtPut(), 193); // ARRAYATPUT 
-			refbvl[Vm.StdSelectorEquals()] = new LiteralSelector(Vm.StdSelectorEquals(), 198);
-			refbvl[Vm.StdSelectorClass()] = new LiteralSelector(Vm.StdSelectorClass(), 199); // CLASS 
+			selectors[Vm.StdSelectorAdd()] = new LiteralSelector(Vm.StdSelectorAdd(), 176); // PLUS 
+			selectors[Vm.StdSelectorSubtract()] = new LiteralSelector(Vm.StdSelectorSubtract(), 177); // LESS 
+			selectors[Vm.StdSelectorLt()] = new LiteralSelector(Vm.StdSelectorLt(), 178); // LESSTHAN 
+			selectors[Vm.StdSelectorGt()] = new LiteralSelector(Vm.StdSelectorGt(), 179); // GRTRTHAN 
+			selectors[Vm.StdSelectorLe()] = new LiteralSelector(Vm.StdSelectorLe(), 180); // LESSOREQUAL 
+			selectors[Vm.StdSelectorGe()] = new LiteralSelector(Vm.StdSelectorGe(), 181); // GRTROREQUAL 
+			selectors[Vm.StdSelectorEq()] = new LiteralSelector(Vm.StdSelectorEq(), 182); // EQUAL
+			selectors[Vm.StdSelectorNe()] = new LiteralSelector(Vm.StdSelectorNe(), 183); // NOTEQUAL 
+			selectors[Vm.StdSelectorMultiply()] = new LiteralSelector(Vm.StdSelectorMultiply(), 184); // TIMES 
+			selectors[Vm.StdSelectorDivide()] = new LiteralSelector(Vm.StdSelectorDivide(), 185); // DIVIDE 
+			selectors[Vm.StdSelectorMod()] = new LiteralSelector(Vm.StdSelectorMod(), 186); // MOD 
+			selectors[Vm.StdSelectorDivideInt()] = new LiteralSelector(Vm.StdSelectorDivideInt(), 189); // INTDIV 
+			selectors[Vm.StdSelectorBitAnd()] = new LiteralSelector(Vm.StdSelectorBitAnd(), 190); // BITAND 
+			selectors[Vm.StdSelectorBitOr()] = new LiteralSelector(Vm.StdSelectorBitOr(), 191); // BITOR 
+			selectors[Vm.StdSelectorAt()] = new LiteralSelector(Vm.StdSelectorAt(), 192); // ARRAYAT 
+			selectors[Vm.StdSelectorAtPut()] = new LiteralSelector(Vm.StdSelectorAtPut(), 193); // ARRAYATPUT 
+			selectors[Vm.StdSelectorEquals()] = new LiteralSelector(Vm.StdSelectorEquals(), 198);
+			selectors[Vm.StdSelectorClass()] = new LiteralSelector(Vm.StdSelectorClass(), 199); // CLASS 
 
-			refbvl[Vm.StdSelectorBlockCopy()] = new LiteralSelector(Vm.StdSelectorBlockCopy(), 200);
-			refbvl[Vm.StdSelectorValue()] =  new LiteralSelector(Vm.StdSelectorValue(), 201); // INVOKEBLOCK0 
-			refbvl[Vm.StdSelectorValueArg()] = new LiteralSelector(Vm.StdSelectorValueArg(), 202); // INVOKEBLOCK1
-			refbvl[Vm.StdSelectorValueWithArguments()] = new LiteralSelector(Vm.StdSelectorValueWithArguments(), 203);
-			refbvl[Vm.StdSelectorPerform()] = new LiteralSelector(Vm.StdSelectorPerform(), 204);
-			refbvl[Vm.StdSelectorPerformArg()] = new LiteralSelector(Vm.StdSelectorPerformArg(), 205);
-			refbvl[Vm.StdSelectorPerformWithArguments()] = new LiteralSelector(Vm.StdSelectorPerformWithArguments(), 206);
+			selectors[Vm.StdSelectorBlockCopy()] = new LiteralSelector(Vm.StdSelectorBlockCopy(), 200);
+			selectors[Vm.StdSelectorValue()] =  new LiteralSelector(Vm.StdSelectorValue(), 201); // INVOKEBLOCK0 
+			selectors[Vm.StdSelectorValueArg()] = new LiteralSelector(Vm.StdSelectorValueArg(), 202); // INVOKEBLOCK1
+			selectors[Vm.StdSelectorValueWithArguments()] = new LiteralSelector(Vm.StdSelectorValueWithArguments(), 203);
+			selectors[Vm.StdSelectorPerform()] = new LiteralSelector(Vm.StdSelectorPerform(), 204);
+			selectors[Vm.StdSelectorPerformArg()] = new LiteralSelector(Vm.StdSelectorPerformArg(), 205);
+			selectors[Vm.StdSelectorPerformWithArguments()] = new LiteralSelector(Vm.StdSelectorPerformWithArguments(), 206);
 
 			// Each Setup builds fresh tables. The listed constants and selectors map to fixed
 			// codes and take no literal frame slot.
-			literalTable = bvl;
-			referenceTable = refbvl;
+			literalTable = literals;
+			referenceTable = selectors;
 			tempTable = new Hashtable(pseudoVariables);
 		}
 		

@@ -114,8 +114,8 @@ namespace DalsavoParser
         {
             try
             {
-                int temp = Int32.Parse(buffer);
-                switch (temp)
+                int value = Int32.Parse(buffer);
+                switch (value)
                 {
                     case -1:
                         return Kernel.Vm.MinusOneObject();
@@ -126,7 +126,7 @@ namespace DalsavoParser
                     case 2:
                         return Kernel.Vm.TwoObject();
                     default:
-                        return new Dalsavo.VInteger(temp);
+                        return new Dalsavo.VInteger(value);
                 }
             }
             catch (OverflowException e)

@@ -280,7 +280,7 @@ namespace DalsavoParser {
   }
 
   ////////////////////////////////////////////////////
-  public class z_jw_z : ParseNode {
+  public class MessageNode : ParseNode {
     ParseNode[] argumentNodes;
     CompilerUtil compilerUtil;
     LiteralSelector compareSelector;
@@ -288,7 +288,7 @@ namespace DalsavoParser {
     LiteralSelector selector;
     int[] jumpOffsets;
     int messageType;
-    public z_jw_z(ParseNode aReceiver, Dalsavo.VSymbol aSelector, ArrayList arguments, int msgType, CompilerUtil aCompilerUtil) {
+    public MessageNode(ParseNode aReceiver, Dalsavo.VSymbol aSelector, ArrayList arguments, int msgType, CompilerUtil aCompilerUtil) {
       receiver = aReceiver;
       messageType = msgType;
       argumentNodes = new ParseNode[arguments.Count];
@@ -435,9 +435,9 @@ namespace DalsavoParser {
       }
     }
     void EmitConditional(CodeStack stack, ArrayList bytecodes, bool forValue) {
-      ParseNode firstBlock;
+      ParseNode falseBlock;
       int argSize;
-      ParseNode secondBlock;
+      ParseNode trueBlock;
       // jumpOffsets is filled only by the Size* methods, so the matching size pass must run before
       // any Emit* method or this read finds no array. Here [0] is the size of argumentNodes[0] and
       // [1] is the size of argumentNodes[1] (0 when that side is left out).
@@ -449,36 +449,36 @@ namespace DalsavoParser {
         base.EmitForEffect(stack, bytecodes);
       else {
 
-      secondBlock = argumentNodes[0];
-      firstBlock = argumentNodes[1];
+      trueBlock = argumentNodes[0];
+      falseBlock = argumentNodes[1];
 
       receiver.EmitMethodBody(stack, bytecodes);
 
       if (forValue) {
         this.EmitJumpIf(false, firstBlockOffset, stack, bytecodes);
-        secondBlock.EmitMethodBody(stack, bytecodes);
+        trueBlock.EmitMethodBody(stack, bytecodes);
         // Only one branch runs at runtime, so one of the two branch values is taken off the
         // tracked depth to keep maxDepth exact.
         stack.Pop(1);
         // A first branch that ends in IsReturnNode needs no jump over the other branch; SizeConditional
         // leaves out the same SizeOfJump bytes, so the two counts stay equal.
-        if (!secondBlock.IsReturnNode())
+        if (!trueBlock.IsReturnNode())
           this.EmitJump(argSize, bytecodes);
-        firstBlock.EmitMethodBody(stack, bytecodes);
+        falseBlock.EmitMethodBody(stack, bytecodes);
       }
       else if (firstBlockOffset > 0) {
         this.EmitJumpIf(false, firstBlockOffset, stack, bytecodes);
-        secondBlock.EmitStatement(stack, bytecodes);
+        trueBlock.EmitStatement(stack, bytecodes);
       }
       else {
         this.EmitJumpIf(true, argSize, stack, bytecodes);
-        firstBlock.EmitStatement(stack, bytecodes);
+        falseBlock.EmitStatement(stack, bytecodes);
       }
       }
     }
     void EmitNilCheck(CodeStack stack, ArrayList bytecodes, bool forValue)
     {
-      ParseNode secondBlock = argumentNodes[0];
+      ParseNode block = argumentNodes[0];
       int firstBlockOffset = jumpOffsets[0];
 
       receiver.EmitForValue(stack, bytecodes);
@@ -497,10 +497,10 @@ namespace DalsavoParser {
       if (forValue) {
         stack.Pop();
         this.EmitPop(stack, bytecodes);
-        secondBlock.EmitMethodBody(stack, bytecodes);
+        block.EmitMethodBody(stack, bytecodes);
       }
       else {
-        secondBlock.EmitStatement(stack, bytecodes);
+        block.EmitStatement(stack, bytecodes);
       }
     }
     void EmitToDoLoop(CodeStack stack, ArrayList bytecodes, bool forValue) {
@@ -663,30 +663,30 @@ namespace DalsavoParser {
     int SizeConditional(CompilerUtil aCompilerUtil, bool forValue) {
       int thenBlockSize;
       int elseBlockSize;
-      ParseNode firstBlock;
-      ParseNode secondBlock;
+      ParseNode falseBlock;
+      ParseNode trueBlock;
       int blockSize1;
 
-      secondBlock = argumentNodes[0];
-      firstBlock = argumentNodes[1];
+      trueBlock = argumentNodes[0];
+      falseBlock = argumentNodes[1];
 
-      if (!forValue && !secondBlock.IsNilNode(ParseNode.s_nilNode) && !firstBlock.IsNilNode(ParseNode.s_nilNode))
+      if (!forValue && !trueBlock.IsBlockOf(ParseNode.s_nilNode) && !falseBlock.IsBlockOf(ParseNode.s_nilNode))
         return base.SizeForEffect(aCompilerUtil);
       if (forValue) {
-        elseBlockSize = firstBlock.SizeForMethodBody(aCompilerUtil);
+        elseBlockSize = falseBlock.SizeForMethodBody(aCompilerUtil);
         // In value form the jump after the first branch covers elseBlockSize; for example a first
         // branch of 5 and a second of 3 give blockSize1 = 5 + SizeOfJump(3).
-        blockSize1 = secondBlock.SizeForMethodBody(aCompilerUtil) + ((secondBlock.IsReturnNode()) ? 0 : this.SizeOfJump(elseBlockSize));
+        blockSize1 = trueBlock.SizeForMethodBody(aCompilerUtil) + ((trueBlock.IsReturnNode()) ? 0 : this.SizeOfJump(elseBlockSize));
         thenBlockSize = this.SizeOfJumpIf(false, blockSize1);
       }
-      else if (firstBlock.IsNilNode(ParseNode.s_nilNode)) {
+      else if (falseBlock.IsBlockOf(ParseNode.s_nilNode)) {
         elseBlockSize = 0;
-        blockSize1 = secondBlock.SizeForStatement(aCompilerUtil);
+        blockSize1 = trueBlock.SizeForStatement(aCompilerUtil);
         thenBlockSize = this.SizeOfJumpIf(false, blockSize1);
       }
       else {
         blockSize1 = 0;
-        elseBlockSize = firstBlock.SizeForStatement(aCompilerUtil);
+        elseBlockSize = falseBlock.SizeForStatement(aCompilerUtil);
         thenBlockSize = SizeOfJumpIf(true, elseBlockSize);
       }
       this.jumpOffsets = new int[2];
@@ -701,17 +701,17 @@ namespace DalsavoParser {
     int SizeNilCheck(CompilerUtil aCompilerUtil, bool forValue) {
       compareSelector = compilerUtil.CreateLiteralSelector(Vm.InternSymbol("=="));
       jumpOffsets = new int[1];
-      ParseNode secondBlock = argumentNodes[0];
+      ParseNode block = argumentNodes[0];
       int count;
       int blockSize1;
       if (forValue) {
-        blockSize1 = 1 + secondBlock.SizeForMethodBody(aCompilerUtil);
+        blockSize1 = 1 + block.SizeForMethodBody(aCompilerUtil);
         jumpOffsets[0] = blockSize1;
         count = receiver.SizeForValue(aCompilerUtil) + 2 + compareSelector.SizeOfSend(aCompilerUtil, 1, false) + this.SizeOfJumpIf(messageType == 16, blockSize1) + blockSize1;
         return count;
       }
       else {
-        blockSize1 = secondBlock.SizeForStatement(aCompilerUtil);
+        blockSize1 = block.SizeForStatement(aCompilerUtil);
         jumpOffsets[0] = blockSize1;
         count = receiver.SizeForValue(aCompilerUtil) + 1 + compareSelector.SizeOfSend(aCompilerUtil, 1, false) + SizeOfJumpIf(messageType == 16, blockSize1) + blockSize1;
         return count;
@@ -721,14 +721,12 @@ namespace DalsavoParser {
       ParseNode addArgBlock;
       ParseNode receiver2;
       int blockSize2;
-      ParseNode receiver1;
       int blockSize1;
       ParseNode nayBlock;
       int yayBlockSize;
       ParseNode yayBlock;
       ParseNode bodyBlock;
       receiver2 = argumentNodes[2];
-      receiver1 = receiver2.GetReceiver();
       yayBlock = argumentNodes[3];
       nayBlock = argumentNodes[4];
       bodyBlock = argumentNodes[5];
@@ -896,7 +894,7 @@ namespace DalsavoParser {
       messageType = 3;
       System.Collections.ArrayList args = new System.Collections.ArrayList();
       args.Add(ParseNode.s_nilNode);
-      this.receiver = new z_jw_z(this.receiver, Vm.InternSymbol("=="), args, 0, aCompilerUtil);
+      this.receiver = new MessageNode(this.receiver, Vm.InternSymbol("=="), args, 0, aCompilerUtil);
       return true;
     }
     bool RewriteIfNotNilIfNil(CompilerUtil aCompilerUtil) {
@@ -906,7 +904,7 @@ namespace DalsavoParser {
       messageType = 3;
       System.Collections.ArrayList args = new System.Collections.ArrayList();
       args.Add(ParseNode.s_nilNode);
-      this.receiver = new z_jw_z(this.receiver, Vm.InternSymbol("=="), args, 0, aCompilerUtil);
+      this.receiver = new MessageNode(this.receiver, Vm.InternSymbol("=="), args, 0, aCompilerUtil);
       // Arguments are swapped so the ifNil: block sits where the true branch is expected.
       var ast = new ParseNode[2];
       ast[0] = argumentNodes[1];
@@ -949,10 +947,10 @@ namespace DalsavoParser {
     bool RewriteToDo(CompilerUtil aCompilerUtil) {
       if (!(this.argumentNodes[this.argumentNodes.Length - 1] is Block) || this.argumentNodes[this.argumentNodes.Length - 1].NumberOfArguments() != 1 || !this.argumentNodes[this.argumentNodes.Length - 1].GetReceiver().IsVariableNode())
         return false;
-      ParseNode first;
-      ParseNode second;
-      ParseNode third;
-      ParseNode wrap;
+      ParseNode index;
+      ParseNode increment;
+      ParseNode init;
+      ParseNode block;
       ParseNode incr;
 
       // With three arguments the step must be an integer literal other than zero, because its sign
@@ -970,38 +968,38 @@ namespace DalsavoParser {
         this.selector = compilerUtil.CreateLiteralSelector(Vm.InternSymbol("to:by:do:"));
         this.messageType = 12;
       }
-      wrap = this.argumentNodes[this.argumentNodes.Length - 1];
-      first = wrap.GetReceiver();
-      third = new AssignmentNode(((TempVar)first), this.receiver, aCompilerUtil);
+      block = this.argumentNodes[this.argumentNodes.Length - 1];
+      index = block.GetReceiver();
+      init = new AssignmentNode(((TempVar)index), this.receiver, aCompilerUtil);
       ParseNode limit = argumentNodes[0];
-      ParseNode piece1;
+      ParseNode limitSetup;
       // A variable or integer literal limit is read again each time round; any other limit is
       // stored once into a "<name>_dummy_" temporary, whose assignment goes in slot 6.
       if (limit.IsVariableNode() || limit.IsLiteralNode())
-        piece1 = ParseNode.s_nilNode;
+        limitSetup = ParseNode.s_nilNode;
       else {
-        limit = compilerUtil.CreatePrimitive(first.LiteralValue() + "_dummy_", 0);
-        piece1 = new AssignmentNode(((TempVar)limit), argumentNodes[0], aCompilerUtil);
+        limit = compilerUtil.CreateTemporary(index.LiteralValue() + "_dummy_", 0);
+        limitSetup = new AssignmentNode(((TempVar)limit), argumentNodes[0], aCompilerUtil);
       }
-      ParseNode extCond;
+      ParseNode test;
       System.Collections.ArrayList args1 = new System.Collections.ArrayList();
       args1.Add(limit);
       // A positive step tests index <= limit and a negative one index >= limit; for example 10 to:
       // 1 by: -1 uses >=.
-      extCond = new z_jw_z(first, incr.LiteralValue().IntGet() > 0 ? Vm.StdSelectorLe() : Vm.StdSelectorGe(), args1, 0, aCompilerUtil);
+      test = new MessageNode(index, incr.LiteralValue().IntGet() > 0 ? Vm.StdSelectorLe() : Vm.StdSelectorGe(), args1, 0, aCompilerUtil);
       System.Collections.ArrayList argsl = new System.Collections.ArrayList();
       argsl.Add(incr);
-      second = new AssignmentNode(((TempVar)first), new z_jw_z(first, Vm.StdSelectorAdd(), argsl, 0, aCompilerUtil), aCompilerUtil);
+      increment = new AssignmentNode(((TempVar)index), new MessageNode(index, Vm.StdSelectorAdd(), argsl, 0, aCompilerUtil), aCompilerUtil);
       // Slot order is relied on by SizeToDoLoop and EmitToDoLoop: 0 limit, 1 step, 2 block, 3
       // start assignment, 4 loop test, 5 increment, 6 limit setup or s_nilNode.
       this.argumentNodes = new ParseNode[7];
       this.argumentNodes[0] = limit;
       this.argumentNodes[1] = incr;
-      this.argumentNodes[2] = wrap;
-      this.argumentNodes[3] = third;
-      this.argumentNodes[4] = extCond;
-      this.argumentNodes[5] = second;
-      this.argumentNodes[6] = piece1;
+      this.argumentNodes[2] = block;
+      this.argumentNodes[3] = init;
+      this.argumentNodes[4] = test;
+      this.argumentNodes[5] = increment;
+      this.argumentNodes[6] = limitSetup;
       return true;
     }
     /// <summary>

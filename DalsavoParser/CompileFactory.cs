@@ -114,8 +114,8 @@ namespace DalsavoParser
         {
             try
             {
-                int temp = Int32.Parse(buffer);
-                switch (temp)
+                int value = Int32.Parse(buffer);
+                switch (value)
                 {
                     case -1:
                         return Kernel.Vm.MinusOneObject();
@@ -126,7 +126,7 @@ namespace DalsavoParser
                     case 2:
                         return Kernel.Vm.TwoObject();
                     default:
-                        return new Dalsavo.VInteger(temp);
+                        return new Dalsavo.VInteger(value);
                 }
             }
             catch (OverflowException e)
@@ -194,7 +194,7 @@ namespace DalsavoParser
 		
 		public IAbstractNode MakeMessage(IAbstractNode aReceiver, String aSelector, ArrayList arguments, int msgType)
 		{
-			return new z_jw_z((ParseNode) aReceiver, Kernel.Vm.InternSymbol(aSelector), arguments, msgType, m_compilerUtil);
+			return new MessageNode((ParseNode) aReceiver, Kernel.Vm.InternSymbol(aSelector), arguments, msgType, m_compilerUtil);
 		}
 		
 		public IAbstractNode MakeMethod(String selector, ArrayList argList, ArrayList tempList, String primitive, ArrayList stmtList, bool ret)
@@ -236,7 +236,7 @@ namespace DalsavoParser
 
 		public IAbstractNode MakeTemporary(String txt, int level)
 		{
-			return m_compilerUtil.CreatePrimitive(txt, level);
+			return m_compilerUtil.CreateTemporary(txt, level);
 		}
 		
 		public IAbstractNode MakeVariable(String txt, int level)

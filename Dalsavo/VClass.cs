@@ -70,8 +70,7 @@ namespace Dalsavo
 		{
 			VClass subClass = AddSubclass(arguments);
 
-			string typeName;
-			typeName = arguments[3].AsObject().ToString();
+			string typeName = arguments[3].AsObject().ToString();
 			
 			// When the type name does not resolve, the subclass is still returned, just without a
 			// mapped type.
